@@ -1,0 +1,383 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using Zaltefen;
+
+namespace DittoNative
+{
+    public enum DTNativeErrorType
+    {
+        DTNativeErrorTypeNoError = 0,
+        DTNativeErrorTypeUnknown,
+        DTNativeErrorTypeDeviceAlreadyInUse,
+        DTNativeErrorTypeFailedToConnect,
+        DTNativeErrorTypeEndpointNotFound,
+    }
+
+    public enum APNConnectionType
+    {
+        APNConnectionTypeAirPlayAudio,
+        APNConnectionTypeAirPlayMirroring,
+    }
+
+    // What was the error that caused the fail?
+    public enum APNConnectionFailType
+    {
+        kAPNConnectionDidNotFail,      ///< The connection was successful.
+        kAPNConnectionFailedConnect,   ///< The connection failed to connect.
+        kAPNConnectionFailedOnRecv,    ///< The connection failed on receiving
+        kAPNConnectionFailedOther,     ///< The connection connected but the other side hung up
+        kAPNConnectionConnecting       ///< The connection is in the middle of connecting.
+    }
+
+    public enum APNMirroringState
+    {
+        APNMirroringStateNotConnected = 0,
+
+        APNMirroringStateConnecting,
+
+        APNMirroringStateConnectedWaitingOnStreamXML,
+
+        APNMirroringStateConnectedReadyToSendPList,
+
+        APNMirroringStateConnectedReadyToSendPackets,
+
+        APNMirroringStateWaitingOnPassword,
+
+        APNMirroringStateConnectionFailed
+
+    }
+
+    public interface IDittoNativeBroadcasterCallback
+    {
+        void DTNativeDisplayErrorCallback(DTNativeErrorType errorType, SQMDNSService device);
+        void DTNativeDidConnectCallback(SQMDNSService device);
+        void DTNativeDidDisconnectCallback(SQMDNSService device);
+        void DTNativeLostContentCallback(String msg);
+        void DTNativeWantsPasswordCallback(SQMDNSService device);
+    }
+
+    public class DittoNative
+    {
+        private unsafe _DTSenderController* controller;
+        private unsafe _DTConfigController* configController;
+        private GCHandle voidContextHandle;
+        private List<SQMDNSService> currentDevices;
+        private List<SQMDNSService> configDevices;
+
+        private IDittoNativeBroadcasterCallback broadcasterCallback;
+        private IDittoNativeConfigCallback configCallback;
+
+        private SQCaptureType lastCaptureType;
+        private int lastSelectedDisplayIndex;
+        private unsafe HWND__* lastSelectedApplication;
+        private Boolean lastShouldRenderCursor;
+        private unsafe _APVideoWindowsCapture* captureMethod;
+
+        private unsafe _APAudioWinCapture* audioCaptureMethod;
+
+        private unsafe _APNetworkClient* airplayConnection;
+
+        private Boolean lastUseClassicDesktopCapture;
+        private Zaltefen.APRect lastActiveRect;
+
+        unsafe public void ClearValueInKVStore(String key, [MarshalAs(UnmanagedType.U1)]  Boolean useSecure)
+        {
+            _SQString* sqKey = Module1.fbt(key);
+            Module1.DTSenderControllerClearValueInKVStore(controller, sqKey, useSecure);
+        }
+
+        unsafe public void ConnectToDevice(Zaltefen.SQMDNSService device)
+        {
+            Module1.DTSenderControllerConnectToDevice(controller, device.nativeDevice);
+        }
+
+        unsafe public void DisconnectFromDevice(Zaltefen.SQMDNSService device)
+        {
+            Module1.DTSenderControllerDisconnectFromDevice(controller, device.nativeDevice);
+        }
+
+        unsafe public void EnableFullDittoAPILogging()
+        {
+             Module1.DTSenderControllerEnableFullAPILogging(controller);
+        }
+
+        unsafe public DTWinBranding GetBranding()
+        {
+            return new DTWinBranding(Module1.DTSenderControllerGetBranding(controller));
+        }
+
+        unsafe public Zaltefen.SQMDNSService GetConfigDeviceWithNativeDevice(__APDevice* device)
+        {
+            SQMDNSService foundDevice = null;
+
+            if (configDevices != null)
+            {
+                for (int i = 0; i < configDevices.Count; i++)
+                {
+                    SQMDNSService singleDevice = configDevices[i];
+                    int result = Module1.APDeviceEquals(device, singleDevice.nativeDevice);
+
+                    if (0 != result)
+                    {
+                        foundDevice = singleDevice;
+                        break;
+                    }
+                }
+            }
+            return foundDevice;
+        }
+
+        unsafe public List<Zaltefen.SQMDNSService> GetDeviceList()
+        {
+            _SQList* deviceList;
+            List<SQMDNSService> devices = new List<SQMDNSService>();
+            deviceList = Module1.DTConfigControllerGetDevices(configController);
+            if (deviceList  != null)
+            {
+                do
+                {
+                    SQMDNSService mdnsDevice = new SQMDNSService(deviceList->device);
+                    devices.Add(mdnsDevice);
+                    deviceList = deviceList->next;
+
+                } while(deviceList != null);
+
+            }
+            currentDevices = devices;
+            return devices;
+        }
+
+        unsafe public Zaltefen.SQMDNSService GetDeviceWithNativeDevice(__APDevice* device)
+        {
+            if (device == null)
+            {
+                return null;
+            }
+
+            SQMDNSService foundDevice = null;
+
+            if (currentDevices != null)
+            {
+                for (int i = 0; i < currentDevices.Count; i++)
+                {
+                    SQMDNSService singleDevice = currentDevices[i];
+                    int result = Module1.APDeviceEquals(device, singleDevice.nativeDevice);
+
+                    if (0 != result)
+                    {
+                        foundDevice = singleDevice;
+                        break;
+                    }
+                }
+            }
+            return foundDevice;
+        }
+
+        unsafe public void GetConfigWithRoomCode(string roomCode)
+        {
+            _SQString* config = Module1.fbt(roomCode);
+
+            Module1.DTSenderControllerGetConfigWithRoomCode(controller, config);
+            Module1.SQObjectRelease(config);
+        }
+
+        
+        unsafe public String GetHelpDeskContact()
+        {
+            _SQString* bloat;
+            String clean = null;
+            bloat = Module1.DTSenderControllerGetHelpContact(controller);
+            if (bloat != null && (int)bloat->isa == 2)
+            {
+                clean = Module1.fbr(bloat);
+            }
+            return clean;
+        }
+
+        public IDittoNativeBroadcasterCallback GetNativeBroadcasterCallback()
+        {
+            return broadcasterCallback;
+        }
+
+        unsafe public IDittoNativeConfigCallback GetNativeConfigCallback()
+        {
+            return configCallback;
+        }
+        unsafe public string GetValueFromSQKVStore(string key, [MarshalAs(UnmanagedType.U1)]  Boolean useSecure)
+        {
+            _SQString* sqKey = Module1.fbt(key);
+            return Module1.fbr(Module1.DTSenderControllerGetValueFromKVStoreAsString(controller, sqKey, useSecure));
+        }
+
+        unsafe public void SetAPIHostAndPort(string host, int port)
+        {
+
+            IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(host);
+            byte* byteline = (byte*)ptrToNativeString.ToPointer();
+            _SQString* hostName = Module1.SQStringWithCString((sbyte*)byteline, 0); 
+            Module1.DTSenderControllerSetApiHostAndPort(controller, hostName, port);
+
+
+            IntPtr toRelease = new IntPtr(byteline);
+            Marshal.FreeHGlobal(toRelease);
+
+            // comes from @class SQString release
+            Module1.SQObjectRelease(hostName);
+        }
+
+        public void SetNativeBroadcasterCallback(IDittoNativeBroadcasterCallback callback)
+        {
+            broadcasterCallback = callback;
+        }
+
+        public void SetNativeConfigCallback(IDittoNativeConfigCallback callback)
+        {
+            configCallback = callback;
+        }
+
+        unsafe public void SetPasswordForDevice(string password, Zaltefen.SQMDNSService device)
+        {
+            IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(password);
+            byte* byteArrayOfPassword = (byte*)ptrToNativeString.ToPointer();
+
+            _SQString* sqPassword = Module1.SQStringWithCString((sbyte*)byteArrayOfPassword, 0);
+            Module1.DTSenderControllerSetPasswordForDevice(controller, sqPassword, device.nativeDevice);
+
+            IntPtr toRelease = new IntPtr(byteArrayOfPassword);
+            Marshal.FreeHGlobal(toRelease);
+
+            // comes from @class SQString release
+            Module1.SQObjectRelease(sqPassword);
+        }
+
+        // Set a specific application (i.e. Window ID) to share
+        unsafe public void SetSelectedApplication(int hwnd, [MarshalAs(UnmanagedType.U1)]  Boolean shouldRenderCursor)
+        {
+            _APVideoWindowsCaptureInfo* mirrorCaptureInfo;
+
+            mirrorCaptureInfo = (_APVideoWindowsCaptureInfo*)Module1.malloc(sizeof(_APVideoWindowsCaptureInfo));
+
+
+            mirrorCaptureInfo->captureType = (int)SQCaptureType.kCaptureTypeWindow;
+            mirrorCaptureInfo->displayIndex = 0;
+            mirrorCaptureInfo->appHWND = hwnd;
+            mirrorCaptureInfo->shouldRenderCursor = shouldRenderCursor == true ? 1 : 0;
+            mirrorCaptureInfo->useClassicDesktopCapture = lastUseClassicDesktopCapture;// existing capture method
+
+            lastCaptureType = (SQCaptureType)mirrorCaptureInfo->captureType;
+
+            lastSelectedDisplayIndex = (int)mirrorCaptureInfo->displayIndex;
+            lastSelectedApplication = (HWND__*)mirrorCaptureInfo->appHWND;
+            lastShouldRenderCursor = mirrorCaptureInfo->shouldRenderCursor == 0 ? false : true;
+            lastActiveRect.SetZeroRect();
+            Module1.DTSenderControllerSetMirrorCaptureInfo(controller, mirrorCaptureInfo);
+        }
+
+        unsafe public void SetSelectedDisplay(int displayIndex, [MarshalAs(UnmanagedType.U1)]  Boolean shouldRenderCursor)
+        {
+            _APVideoWindowsCaptureInfo* mirrorCaptureInfo;
+            mirrorCaptureInfo = (_APVideoWindowsCaptureInfo*)Module1.malloc(sizeof(_APVideoWindowsCaptureInfo));
+
+            mirrorCaptureInfo->captureType = (int)SQCaptureType.kCaptureTypeDisplay;
+            mirrorCaptureInfo->displayIndex = displayIndex;
+            mirrorCaptureInfo->appHWND = 0;
+            mirrorCaptureInfo->shouldRenderCursor = shouldRenderCursor == true ? 1 : 0;
+            mirrorCaptureInfo->useClassicDesktopCapture = lastUseClassicDesktopCapture; //existing capture method
+
+            lastCaptureType = (SQCaptureType)mirrorCaptureInfo->captureType;
+
+            lastSelectedDisplayIndex = (int)mirrorCaptureInfo->displayIndex;
+            lastSelectedApplication = (HWND__*)mirrorCaptureInfo->appHWND;
+            lastShouldRenderCursor = mirrorCaptureInfo->shouldRenderCursor == 0 ? false : true;
+            lastActiveRect.SetZeroRect();
+            Module1.DTSenderControllerSetMirrorCaptureInfo(controller, mirrorCaptureInfo);
+        }
+
+        unsafe public void SetValueInKVStore(string key, string value, [MarshalAs(UnmanagedType.U1)]  Boolean useSecure, [MarshalAs(UnmanagedType.U1)]  Boolean deferPersist)
+        {
+
+            _SQString* sqKey = Module1.fbt(key);
+            _SQString* sqValue = Module1.fbt(value);
+            Module1.DTSenderControllerStoreValueInKVStore(controller, sqKey, sqValue, useSecure, deferPersist);
+        }
+
+        unsafe public void SetVolumeLevel(float volumeLevel)
+        {
+            Module1.DTSenderControllerSetVolumeLevel(controller, volumeLevel);
+        }
+
+        unsafe public DittoNative()
+        {
+            currentDevices = null;
+            configDevices = null;
+            lastSelectedApplication = (HWND__*)0;
+        }
+    }
+
+    class ModuleUninitializer : System.Collections.Stack
+    {
+        private static object @lock = new object();
+        internal static ModuleUninitializer _ModuleUninitializer = new ModuleUninitializer();
+
+        [System.Security.SecuritySafeCritical]
+        internal void AddHandler(System.EventHandler handler)
+        {
+            bool leased = false;
+
+            System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+            try
+            {
+                System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+                System.Threading.Monitor.Enter(@lock, ref leased);
+
+                System.Runtime.CompilerServices.RuntimeHelpers.PrepareDelegate(handler);
+                this.Push(handler);
+            }
+            finally
+            {
+                if (leased) System.Threading.Monitor.Exit(@lock);
+            }
+        }
+
+        [System.Security.SecuritySafeCritical]
+        private ModuleUninitializer()
+        {
+            System.EventHandler handler = new System.EventHandler(SingletonDomainUnload);
+            System.AppDomain.CurrentDomain.DomainUnload += handler;
+            System.AppDomain.CurrentDomain.ProcessExit += handler;
+        }
+
+        [System.Security.SecurityCritical]
+        [System.Runtime.ConstrainedExecution.PrePrepareMethod]
+        private void SingletonDomainUnload(object source, System.EventArgs arguments)
+        {
+            bool leased = false;
+
+            System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+            try
+            {
+                System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+                System.Threading.Monitor.Enter(@lock, ref leased);
+
+                foreach (System.EventHandler handler in this)
+                    handler(source, arguments);
+            }
+            finally
+            {
+                if (leased) System.Threading.Monitor.Exit(@lock);
+            }
+        }
+
+    }
+
+
+    [Serializable]
+    class OpenMPWithMultipleAppdomainsException : Exception
+    {
+        protected OpenMPWithMultipleAppdomainsException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+        { }
+        public OpenMPWithMultipleAppdomainsException() { }
+    }
+}
