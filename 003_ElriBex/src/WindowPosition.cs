@@ -409,6 +409,15 @@ namespace ElriBex
                         }
                     }
                 }
+                else if ((split.Count() == 3) && (!string.IsNullOrWhiteSpace(split[2])))
+                {
+                    bool parsedVal = false;
+
+                    if (CalviRioExtendedFunctionality.TryParseBool(split[2], false, out parsedVal))
+                    {
+                        max = parsedVal;
+                    }
+                }
             }
 
             //Early versions of the program did not save width/height.  If not specified, will be NaN.

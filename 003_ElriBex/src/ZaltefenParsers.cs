@@ -47,7 +47,7 @@ namespace ElriBex
                         VALUE = valNode.InnerText;
                         break;
                     case "false":
-                        VALUE = valNode.InnerText;
+                        VALUE = "false";
                         break;
                     case "integer":
                         VALUE = valNode.InnerText;
@@ -62,7 +62,7 @@ namespace ElriBex
                         VALUE = valNode.InnerText;
                         break;
                     case "true":
-                        VALUE = valNode.InnerText;
+                        VALUE = "true";
                         break;
                     case "dict":
                         break;

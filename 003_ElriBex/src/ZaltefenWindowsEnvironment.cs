@@ -634,7 +634,7 @@ namespace ElriBex
 
             try
             {
-                _RegisteredOrganization = ZaltefenWindowsRegistry.Read(RegistryRootKeys.HKEY_LOCAL_MACHINE, "SOFTWARE//Microsoft//Windows NT//CurrentVersion", "RegisteredOwner");
+                _RegisteredOrganization = ZaltefenWindowsRegistry.Read(RegistryRootKeys.HKEY_LOCAL_MACHINE, "SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion", "RegisteredOrganization");
             }
             catch (Exception ex)
             {
@@ -1521,6 +1521,8 @@ namespace ElriBex
                             {
                                 break;
                             }
+
+                            uninstallCmdline = value;
                         }
                     }
 

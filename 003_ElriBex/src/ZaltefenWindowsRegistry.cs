@@ -5,7 +5,7 @@ using System.Reflection;
 
 namespace ElriBex
 {
-    public class ZaltefenWindowsRegistry : ZaltefenCommonObjects.ZaltefenBaseClass
+    public class ZaltefenWindowsRegistry : ZaltefenBaseClass
     {
         static bool LaunchAtLoginLoaded = false;
         public static string SubDirectory;
@@ -74,7 +74,7 @@ namespace ElriBex
         {
             LaunchAtLoginLoaded = true;
 
-            System.Reflection.Assembly curAssem = Assembly.GetExecutingAssembly();
+            System.Reflection.Assembly curAssem = Assembly.GetEntryAssembly();
             string curAssemName = curAssem.GetName().Name;
 
             RegistryRootKeys hive = RegistryRootKeys.UNKNONWN;
@@ -117,7 +117,7 @@ namespace ElriBex
 
         private static void StoreLaunchAtLogin(bool launchAtLogin)
         {
-            System.Reflection.Assembly curAssem = Assembly.GetExecutingAssembly();
+            System.Reflection.Assembly curAssem = Assembly.GetEntryAssembly();
             string curAssemName = curAssem.GetName().Name;
 
             string temp = string.Empty;

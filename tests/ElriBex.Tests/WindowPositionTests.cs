@@ -1,0 +1,31 @@
+using Xunit;
+
+namespace ElriBex.Tests
+{
+    public class WindowPositionTests
+    {
+        [Fact]
+        public void PositionRoundTripsThroughText()
+        {
+            WindowPosition full = WindowPosition.ParseFromString(new WindowPosition(10, 20, 300, 400, true).ToString(), WindowPosition.DELIMITER);
+            Assert.Equal(new double[] { 10, 20, 300, 400 }, new[] { full.Left, full.Top, full.Width, full.Height });
+            Assert.True(full.IsMaximized);
+
+            WindowPosition noSize = new WindowPosition(5, 6, double.NaN, double.NaN, true);
+            WindowPosition parsed = WindowPosition.ParseFromString(noSize.ToString(), ',');
+            Assert.Equal(5, parsed.Left);
+            Assert.True(double.IsNaN(parsed.Width));
+            Assert.True(parsed.IsMaximized);
+
+            Assert.Null(WindowPosition.ParseFromString("10,20", ',').IsMaximized);
+        }
+
+        [Fact]
+        public void BadPositionTextGivesNoPosition()
+        {
+            Assert.Null(WindowPosition.ParseFromString("", ","));
+            Assert.Null(WindowPosition.ParseFromString("10 20", ","));
+            Assert.True(double.IsNaN(WindowPosition.ParseFromString("x,y", ",").Left));
+        }
+    }
+}
