@@ -352,6 +352,7 @@ namespace CyteNor
         public DateTimePicker()
         {
             InitializeComponent();
+            imgAlertIcon.Source = ElriBex.ZaltefenConversion.ConvertIconToImageSource(System.Drawing.SystemIcons.Warning);
         }
 
 
@@ -395,7 +396,7 @@ namespace CyteNor
 
 
             // An empty box is treated as 00 before stepping, so Up on an empty box gives 01.
-            if (string.IsNullOrEmpty(numtbMinute.Text))
+            if (string.IsNullOrEmpty(numericTextBox.Text))
             {
                 numericTextBox.Text = "00";
             }

@@ -24,7 +24,7 @@ namespace CyteNor
 
         public void SetBackground( Color color )
         {
-            ZaltefenCommonLogger.WriteLine("Mask window color: " + color.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.DEBUG);
+            ZaltefenCommonLogger.WriteLine("Mask window color: " + color.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Debug);
 
             // The colour fills the grid that covers the whole window; its own alpha combines with
             // the window opacity.
@@ -33,7 +33,7 @@ namespace CyteNor
 
         public void SetOpacity(double opacity)
         {
-            ZaltefenCommonLogger.WriteLine("Mask window opacity: " + opacity.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.DEBUG);
+            ZaltefenCommonLogger.WriteLine("Mask window opacity: " + opacity.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Debug);
 
             // Fades everything in the window, from 0 fully clear to 1 solid; the see-through
             // result relies on AllowsTransparency in the XAML.
@@ -73,17 +73,17 @@ namespace CyteNor
 
         private static void MaskWindow_Activated(object sender, EventArgs e)
         {
-            ZaltefenCommonLogger.WriteLine("Mask window activated", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.DEBUG);
+            ZaltefenCommonLogger.WriteLine("Mask window activated", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Debug);
         }
 
         private static void MaskWindow_Closed(object sender, EventArgs e)
         {
-            ZaltefenCommonLogger.WriteLine("Mask window closed", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.DEBUG);
+            ZaltefenCommonLogger.WriteLine("Mask window closed", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Debug);
         }
 
         private static void MaskWindow_Loaded(object sender, RoutedEventArgs e)
         {
-            ZaltefenCommonLogger.WriteLine("Mask window loaded", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.DEBUG);
+            ZaltefenCommonLogger.WriteLine("Mask window loaded", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Debug);
         }
     }
 }

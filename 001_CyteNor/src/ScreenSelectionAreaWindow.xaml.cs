@@ -25,7 +25,7 @@ namespace CyteNor
         public double LastWidth = Double.NaN;
         public Rectangle ScreenBoundsRectangle;
         #region DragDrop Dimensioning
-        private CymeZa.ResizeDirection DragDirection = CymeZa.ResizeDirection.InvalidDirection;
+        private CymeZa.ResizeDirection DragDirection = CymeZa.ResizeDirection.None;
         #endregion
         #region Window Dragging
         private System.Windows.Window DragAreaMaskWindow;
@@ -93,7 +93,7 @@ namespace CyteNor
 
         private void BottomResizeBorder_MouseEnter(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.S);
+            SetResizeCursor(CymeZa.ResizeDirection.Bottom);
         }
 
         private void BottomResizeBorder_MouseLeave(object sender, MouseEventArgs e)
@@ -104,12 +104,12 @@ namespace CyteNor
         private void BottomResizeBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Point mousePoint = System.Windows.Forms.Control.MousePosition;
-            SetDragResize(mousePoint, CymeZa.ResizeDirection.S);
+            SetDragResize(mousePoint, CymeZa.ResizeDirection.Bottom);
         }
 
         private void BottomLeftResizeBorder_MouseEnter(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.SW);
+            SetResizeCursor(CymeZa.ResizeDirection.BottomLeft);
         }
 
         private void BottomLeftResizeBorder_MouseLeave(object sender, MouseEventArgs e)
@@ -120,12 +120,12 @@ namespace CyteNor
         private void BottomLeftResizeBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Point mousePoint = System.Windows.Forms.Control.MousePosition;
-            SetDragResize(mousePoint, CymeZa.ResizeDirection.SW);
+            SetDragResize(mousePoint, CymeZa.ResizeDirection.BottomLeft);
         }
 
         private void BottomRightResizeBorder_MouseEnter(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.SE);
+            SetResizeCursor(CymeZa.ResizeDirection.BottomRight);
         }
 
         private void BottomRightResizeBorder_MouseLeave(object sender, MouseEventArgs e)
@@ -136,7 +136,7 @@ namespace CyteNor
         private void BottomRightResizeBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Point mousePoint = System.Windows.Forms.Control.MousePosition;
-            SetDragResize(mousePoint, CymeZa.ResizeDirection.SE);
+            SetDragResize(mousePoint, CymeZa.ResizeDirection.BottomRight);
         }
 
         private void btnCancel_MouseEnter(object sender, MouseEventArgs e)
@@ -146,7 +146,7 @@ namespace CyteNor
 
         private void btnCancel_MouseLeave(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.Jumble);
+            SetResizeCursor(CymeZa.ResizeDirection.All);
         }
 
         private void btnSelect_MouseEnter(object sender, MouseEventArgs e)
@@ -156,7 +156,7 @@ namespace CyteNor
 
         private void btnSelect_MouseLeave(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.Jumble);
+            SetResizeCursor(CymeZa.ResizeDirection.All);
         }
 
         private void CancelButton_Click(object sender, RoutedEventArgs e)
@@ -167,12 +167,12 @@ namespace CyteNor
 
         private void grdInterior_MouseEnter(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.Jumble);
+            SetResizeCursor(CymeZa.ResizeDirection.All);
         }
 
         private void grdInterior_MouseLeave(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.InvalidDirection);
+            SetResizeCursor(CymeZa.ResizeDirection.None);
         }
 
         private void grdInterior_PreviewMouseDown(object sender, MouseButtonEventArgs e)
@@ -181,14 +181,14 @@ namespace CyteNor
             {
                 IsMouseDown = true;
                 StartPoint = e.GetPosition(grd);
-                MouseDownFunction = CymeZa.MouseDownFunctions.Move;
+                MouseDownFunction = CymeZa.MouseDownFunctions.Moving;
                 e.Handled = true;
             }
         }
 
         private void LeftResizeBorder_MouseEnter(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.W);
+            SetResizeCursor(CymeZa.ResizeDirection.Left);
         }
 
         private void LeftResizeBorder_MouseLeave(object sender, MouseEventArgs e)
@@ -199,12 +199,12 @@ namespace CyteNor
         private void LeftResizeBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Point mousePoint = System.Windows.Forms.Control.MousePosition;
-            SetDragResize(mousePoint, CymeZa.ResizeDirection.W);
+            SetDragResize(mousePoint, CymeZa.ResizeDirection.Left);
         }
 
         private void RightResizeBorder_MouseEnter(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.E);
+            SetResizeCursor(CymeZa.ResizeDirection.Right);
         }
 
         private void RightResizeBorder_MouseLeave(object sender, MouseEventArgs e)
@@ -215,7 +215,7 @@ namespace CyteNor
         private void RightResizeBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Point mousePoint = System.Windows.Forms.Control.MousePosition;
-            SetDragResize(mousePoint, CymeZa.ResizeDirection.E);
+            SetDragResize(mousePoint, CymeZa.ResizeDirection.Right);
         }
 
         private void ScreenSelectionAreaWindow_GiveFeedback(object sender, GiveFeedbackEventArgs e)
@@ -248,8 +248,8 @@ namespace CyteNor
             }
             catch (Exception exception)
             {
-                CalvaVia.WriteLine("Unable to move sceen selection area.  Exception: " + exception.Message,
-                                                CalvaVia.DalveRo.Error);
+                ZaltefenCommonLogger.WriteLine("Unable to move sceen selection area.  Exception: " + exception.Message,
+                                                ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
             }
             InProcessOfManuallySettingValue = false;
         }
@@ -315,7 +315,7 @@ namespace CyteNor
 
         private void TopResizeBorder_MouseEnter(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.N);
+            SetResizeCursor(CymeZa.ResizeDirection.Top);
         }
 
         private void TopResizeBorder_MouseLeave(object sender, MouseEventArgs e)
@@ -326,12 +326,12 @@ namespace CyteNor
         private void TopResizeBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Point mousePoint = System.Windows.Forms.Control.MousePosition;
-            SetDragResize(mousePoint, CymeZa.ResizeDirection.N);
+            SetDragResize(mousePoint, CymeZa.ResizeDirection.Top);
         }
 
         private void TopLeftResizeBorder_MouseEnter(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.NW);
+            SetResizeCursor(CymeZa.ResizeDirection.TopLeft);
         }
 
         private void TopLeftResizeBorder_MouseLeave(object sender, MouseEventArgs e)
@@ -342,12 +342,12 @@ namespace CyteNor
         private void TopLeftResizeBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Point mousePoint = System.Windows.Forms.Control.MousePosition;
-            SetDragResize(mousePoint, CymeZa.ResizeDirection.NW);
+            SetDragResize(mousePoint, CymeZa.ResizeDirection.TopLeft);
         }
 
         private void TopRightResizeBorder_MouseEnter(object sender, MouseEventArgs e)
         {
-            SetResizeCursor(CymeZa.ResizeDirection.NE);
+            SetResizeCursor(CymeZa.ResizeDirection.TopRight);
         }
 
         private void TopRightResizeBorder_MouseLeave(object sender, MouseEventArgs e)
@@ -358,7 +358,7 @@ namespace CyteNor
         private void TopRightResizeBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             Point mousePoint = System.Windows.Forms.Control.MousePosition;
-            SetDragResize(mousePoint, CymeZa.ResizeDirection.NE);
+            SetDragResize(mousePoint, CymeZa.ResizeDirection.TopRight);
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
@@ -395,7 +395,7 @@ namespace CyteNor
                 if (IsMouseDragging)
                 {
                     System.Windows.Point endPoint = Mouse.GetPosition(grd);
-                    if (MouseDownFunction == CymeZa.MouseDownFunctions.Move)
+                    if (MouseDownFunction == CymeZa.MouseDownFunctions.Moving)
                     {
                         ResizeBorderBackground(endPoint.X - MouseDragOffset.X, endPoint.Y - MouseDragOffset.Y, double.NaN, double.NaN);
                         return;
@@ -404,7 +404,7 @@ namespace CyteNor
             }
             else
             {
-                MouseDownFunction = CymeZa.MouseDownFunctions.NotActive;
+                MouseDownFunction = CymeZa.MouseDownFunctions.Nothing;
             }
             #endregion
         }
@@ -573,7 +573,7 @@ namespace CyteNor
             DragOriginalHeight = grdInterior.ActualHeight;
             DragOriginalWidth = grdInterior.ActualWidth;
             DragMousePoint = mousePoint;
-            DragDirection = CymeZa.ResizeDirection.Jumble;
+            DragDirection = CymeZa.ResizeDirection.All;
             DragUseInverseHeightDifference = false;
             DragUseInverseWidthDifference = false;
             DragCaptureOnlyHeight = false;
@@ -594,7 +594,7 @@ namespace CyteNor
 
         private void SetDragResize(Point mousePoint, CymeZa.ResizeDirection resizeDirection)
         {
-            if ((int)resizeDirection == (int)CymeZa.ResizeDirection.InvalidDirection || resizeDirection == CymeZa.ResizeDirection.Jumble)
+            if ((int)resizeDirection == (int)CymeZa.ResizeDirection.None || resizeDirection == CymeZa.ResizeDirection.All)
             {
                 return;
             }
@@ -614,34 +614,34 @@ namespace CyteNor
             DragWidthCanChangeLeft = false;
             switch (resizeDirection)
             {
-                    case CymeZa.ResizeDirection.S:
+                    case CymeZa.ResizeDirection.Bottom:
                     DragCaptureOnlyHeight = true;
                     break;
-                    case CymeZa.ResizeDirection.SW:
+                    case CymeZa.ResizeDirection.BottomLeft:
                     DragUseInverseWidthDifference = true;
                     DragWidthCanChangeLeft = true;
                     break;
-                    case CymeZa.ResizeDirection.W:
+                    case CymeZa.ResizeDirection.Left:
                     DragUseInverseWidthDifference = true;
                     DragCaptureOnlyWidth = true;
                     DragWidthCanChangeLeft = true;
                     break;
-                    case CymeZa.ResizeDirection.NW:
+                    case CymeZa.ResizeDirection.TopLeft:
                     DragUseInverseHeightDifference = true;
                     DragUseInverseWidthDifference = true;
                     DragHeightCanChangeTop = true;
                     DragWidthCanChangeLeft = true;
                     break;
-                    case CymeZa.ResizeDirection.N:
+                    case CymeZa.ResizeDirection.Top:
                     DragUseInverseHeightDifference = true;
                     DragCaptureOnlyHeight = true;
                     DragHeightCanChangeTop = true;
                     break;
-                    case CymeZa.ResizeDirection.NE:
+                    case CymeZa.ResizeDirection.TopRight:
                     DragUseInverseHeightDifference = true;
                     DragHeightCanChangeTop = true;
                     break;
-                    case CymeZa.ResizeDirection.E:
+                    case CymeZa.ResizeDirection.Right:
                     DragCaptureOnlyWidth = true;
                     break;
             }
@@ -661,31 +661,31 @@ namespace CyteNor
         {
             switch (direction)
             {
-                    case CymeZa.ResizeDirection.Jumble:
+                    case CymeZa.ResizeDirection.All:
                     Cursor = Cursors.SizeAll;
                     break;
-                    case CymeZa.ResizeDirection.W:
+                    case CymeZa.ResizeDirection.Left:
                     Cursor = Cursors.SizeWE;
                     break;
-                    case CymeZa.ResizeDirection.N:
+                    case CymeZa.ResizeDirection.Top:
                     Cursor = Cursors.SizeNS;
                     break;
-                    case CymeZa.ResizeDirection.S:
+                    case CymeZa.ResizeDirection.Bottom:
                     Cursor = Cursors.SizeNS;
                     break;
-                    case CymeZa.ResizeDirection.E:
+                    case CymeZa.ResizeDirection.Right:
                     Cursor = Cursors.SizeWE;
                     break;
-                    case CymeZa.ResizeDirection.NW:
+                    case CymeZa.ResizeDirection.TopLeft:
                     Cursor = Cursors.SizeNWSE;
                     break;
-                    case CymeZa.ResizeDirection.NE:
+                    case CymeZa.ResizeDirection.TopRight:
                     Cursor = Cursors.SizeNESW;
                     break;
-                    case CymeZa.ResizeDirection.SE:
+                    case CymeZa.ResizeDirection.BottomRight:
                     Cursor = Cursors.SizeNWSE;
                     break;
-                    case CymeZa.ResizeDirection.SW:
+                    case CymeZa.ResizeDirection.BottomLeft:
                     Cursor = Cursors.SizeNESW;
                     break;
                 default:
@@ -706,7 +706,7 @@ namespace CyteNor
         {
             IsMouseDown = false;
             IsMouseDragging = false;
-            MouseDownFunction = CymeZa.MouseDownFunctions.NotActive;
+            MouseDownFunction = CymeZa.MouseDownFunctions.Nothing;
         }
     }
 }

@@ -97,20 +97,20 @@ namespace CalvaLix
         {
             if (e.Cancelled == true)
             {
-                JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] Download was cancelled.");
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Download was cancelled.");
                 ShowRetry(true);
                 ShowErrorMessage("Download was cancelled.");
                 return;
             }
             else if (e.Error != null)
             {
-                JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Error while downloading: " + e.Error.Message, JalriLixLogger.JalriLixLoggingLevel.Error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Error while downloading: " + e.Error.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 ShowRetry(true);
                 ShowErrorMessage("There was an error while downloading.");
                 return;
             }
 
-            JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] Finished downloading to: " + TempInstallerPath, JalriLixLogger.JalriLixLoggingLevel.Trace);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Finished downloading to: " + TempInstallerPath, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             
             // switch the UX from the progress bar to the install button
             Application.Current.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, new Action(() => {
@@ -174,7 +174,7 @@ namespace CalvaLix
                             }
                             catch (Exception ex)
                             {
-                                JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to cancel the download client.  Exception: " + ex.Message, JalriLixLogger.JalriLixLoggingLevel.Error);
+                                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to cancel the download client.  Exception: " + ex.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                             }
                         }
                     }
@@ -188,7 +188,7 @@ namespace CalvaLix
                         }
                         catch (Exception ex)
                         {
-                            JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to clean up downloaded installer: " + TempInstallerPath + ".  Exception: " + ex.Message, JalriLixLogger.JalriLixLoggingLevel.Error);
+                            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to clean up downloaded installer: " + TempInstallerPath + ".  Exception: " + ex.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                         }
                     }
                 }
@@ -212,7 +212,7 @@ namespace CalvaLix
             if (string.IsNullOrWhiteSpace(DsaSignature) == false)
             {
                 // we were given a signature, so perform a signature check before allow this installer to install itself
-                JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] Checking installer signing", JalriLixLogger.JalriLixLoggingLevel.Trace);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Checking installer signing", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
                 if (File.Exists(TempInstallerPath) == true)
                 {
                     Stream publicKeyStream = null;
@@ -226,7 +226,7 @@ namespace CalvaLix
                     if (publicKeyStream == null)
                     {
                         // if there is not a public key file in the calling assembly, we can't check the signing, so just let it through
-                        JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] Assembly being updated does not have signing public key", JalriLixLogger.JalriLixLoggingLevel.Error);
+                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Assembly being updated does not have signing public key", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                         return;
                     }
                     else
@@ -241,13 +241,13 @@ namespace CalvaLix
                         }
                         catch (Exception ex)
                         {
-                            JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to read public key from assembly.  Exeption: " + ex.Message, JalriLixLogger.JalriLixLoggingLevel.Error);
+                            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to read public key from assembly.  Exeption: " + ex.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                             return;
                         }
 
                         if (string.IsNullOrWhiteSpace(publicKey))
                         {
-                            JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] No key retrieved.  Will not be able to verify signature.", JalriLixLogger.JalriLixLoggingLevel.Error);
+                            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] No key retrieved.  Will not be able to verify signature.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                             return;
                         }
 
@@ -256,8 +256,8 @@ namespace CalvaLix
                         if (installerSigningOk == false)
                         {
                             InstallerSigningFailed = true;
-                            JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] Signature verification failed", JalriLixLogger.JalriLixLoggingLevel.Error);
-                            JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER]  Signature: " + (DsaSignature == null ? "[null]" : DsaSignature), JalriLixLogger.JalriLixLoggingLevel.Trace);
+                            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Signature verification failed", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
+                            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]  Signature: " + (DsaSignature == null ? "[null]" : DsaSignature), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
                             ShowErrorMessage("The updater was unable to verify the installer.  It could be unsafe to install.");
                         }
                     }
@@ -278,7 +278,7 @@ namespace CalvaLix
                     }
                     catch (Exception ex)
                     {
-                        JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to cancel the download client.  Exception: " + ex.Message, JalriLixLogger.JalriLixLoggingLevel.Error);
+                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to cancel the download client.  Exception: " + ex.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                     }
                 }
 
@@ -290,14 +290,14 @@ namespace CalvaLix
                 }
                 catch (Exception ex)
                 {
-                    JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to clean up old download client.  Exception: " + ex.Message, JalriLixLogger.JalriLixLoggingLevel.Error);
+                    ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to clean up old download client.  Exception: " + ex.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                     ShowRetry(true);
                     ShowErrorMessage("There was an error while downloading.");
                     return;
                 }
             }
 
-            JalriLixLogger.WriteLine("[UX] [Update] [SQUPDATER] Starting the download: " + DownloadUrl, JalriLixLogger.JalriLixLoggingLevel.Trace);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Starting the download: " + DownloadUrl, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             DownloadClient = new WebClient();
             DownloadClient.DownloadProgressChanged += DownloadClient_DownloadProgressChanged;
             DownloadClient.DownloadFileCompleted += DownloadClient_DownloadFileCompleted;

@@ -153,19 +153,19 @@ namespace CalvaLix
         
         public VellaVan(string updateEndpoint, Assembly assemblyToUpdate , bool enableStatsUpdate, string statsEndpoint, ImageSource appIcon)
         {
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Initializing updater", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Initializing updater", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             
             // input validations
             if (string.IsNullOrWhiteSpace(updateEndpoint))
             {
                 string message = "No update endpoint provided";
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 throw new Exception(message);
             }
             if (assemblyToUpdate == null)
             {
                 string message = "No assembly to update provided";
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 throw new Exception(message);
             }
             
@@ -176,19 +176,19 @@ namespace CalvaLix
             this.StatsEndpoint = statsEndpoint;
             this.AppIcon = appIcon;
             
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     UpdateEndpoint       " + (UpdateEndpoint == null ? "[null]" : UpdateEndpoint), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     EnableStatsUpdate    " + EnableStatsUpdate.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     StatsEndpoint        " + (StatsEndpoint == null ? "[null]" : StatsEndpoint), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     UpdateEndpoint       " + (UpdateEndpoint == null ? "[null]" : UpdateEndpoint), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     EnableStatsUpdate    " + EnableStatsUpdate.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     StatsEndpoint        " + (StatsEndpoint == null ? "[null]" : StatsEndpoint), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
                 
             // get needed assembly info
             if (AssemblyToUpdate.ManifestModule == null)
             {
                 string message = "AssemblyToUpdate has no ManifestModule";
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 throw new Exception(message);
             }
 
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Reading assembly attributes", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Reading assembly attributes", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             AssemblyAttributes = new List<Attribute>();
             IList<System.Reflection.CustomAttributeData> attributeDatas = AssemblyToUpdate.GetCustomAttributesData();
             foreach (System.Reflection.CustomAttributeData attributeData in attributeDatas)
@@ -198,7 +198,7 @@ namespace CalvaLix
             if (AssemblyAttributes == null || AssemblyAttributes.Count == 0)
             {
                 string message = "Unable to load assembly attributes";
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 throw new Exception(message);
             }
             
@@ -211,24 +211,24 @@ namespace CalvaLix
             if (string.IsNullOrWhiteSpace(AppName))
             {
                 string message = "Unable to retrieve app name";
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 throw new Exception(message);
             }
             if (string.IsNullOrWhiteSpace(CompanyName))
             {
                 string message = "Unable to retrieve company name";
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 throw new Exception(message);
             }
 
             InstalledVersion = AssemblyToUpdate.GetName().Version;
             
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     AppName             " + AppName, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     CompanyName         " + CompanyName, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     InstalledVersion    " + InstalledVersion.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     AppName             " + AppName, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     CompanyName         " + CompanyName, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     InstalledVersion    " + InstalledVersion.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             
             // read / write the RunOnce reg value
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Reading saved values", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Reading saved values", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             RegistryPath = "Software\\" + CompanyName + "\\" + AppName + "\\AutoUpdate";
             Dictionary<string, object> registryValues = ZaltefenWindowsRegistry.GetAllValues(RegistryRootKeys.HKEY_CURRENT_USER, RegistryPath);
             string checkForUpdateString = ParseRegistryValue(registryValues, "CheckForUpdate");
@@ -238,12 +238,12 @@ namespace CalvaLix
             string lastProfileUpdateString = ParseRegistryValue(registryValues, "LastProfileUpdate");
             string remindMeLaterString = ParseRegistryValue(registryValues, "RemindMeLater");
                         
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     CheckForUpdate      " + (checkForUpdateString == null ? "[null]" : checkForUpdateString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LastCheckTime       " + (lastCheckTimeString == null ? "[null]" : lastCheckTimeString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     SkipThisVersion     " + (skipThisVersionString == null ? "[null]" : skipThisVersionString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     DidRunOnce          " + (didRunOnceString == null ? "[null]" : didRunOnceString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LastProfileUpdate   " + (lastProfileUpdateString == null ? "[null]" : lastProfileUpdateString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     RemindMeLater       " + (remindMeLaterString == null ? "[null]" : remindMeLaterString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     CheckForUpdate      " + (checkForUpdateString == null ? "[null]" : checkForUpdateString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LastCheckTime       " + (lastCheckTimeString == null ? "[null]" : lastCheckTimeString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     SkipThisVersion     " + (skipThisVersionString == null ? "[null]" : skipThisVersionString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     DidRunOnce          " + (didRunOnceString == null ? "[null]" : didRunOnceString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LastProfileUpdate   " + (lastProfileUpdateString == null ? "[null]" : lastProfileUpdateString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     RemindMeLater       " + (remindMeLaterString == null ? "[null]" : remindMeLaterString), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
 
             bool boolValue = false;
             DateTime? dateTimeValue = null;
@@ -253,7 +253,7 @@ namespace CalvaLix
                 _CheckForUpdate = boolValue;
             }
             dateTimeValue = LastCheckTime;
-            if (CalviRioExtendedFunctionality.TryParseDateTime(lastCheckTimeString, ref dateTimeValue))
+            if (CalviRioExtendedFunctionality.TryParseDateTime(lastCheckTimeString, out dateTimeValue))
             {
                 if (dateTimeValue.HasValue)
                 {
@@ -266,7 +266,7 @@ namespace CalvaLix
                 _DidRunOnce = boolValue;
             }
             dateTimeValue = LastCheckTime;
-            if (CalviRioExtendedFunctionality.TryParseDateTime(lastProfileUpdateString, ref dateTimeValue))
+            if (CalviRioExtendedFunctionality.TryParseDateTime(lastProfileUpdateString, out dateTimeValue))
             {
                 if (dateTimeValue.HasValue)
                 {
@@ -294,11 +294,11 @@ namespace CalvaLix
 
         private void AppUpdateWindowInstance_Closed(object sender, System.EventArgs e)
         {
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] App update window closed", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] App update window closed", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             AppUpdateUserPromptChoices userPromptChoice = AppUpdateWindowInstance.UserPromptChoice;
             AppUpdateWindowInstance = null;
             
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] User app update choice: " + userPromptChoice.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] User app update choice: " + userPromptChoice.ToString(), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             switch (userPromptChoice)
             {
                 case AppUpdateUserPromptChoices.InstallUpdate:
@@ -315,7 +315,7 @@ namespace CalvaLix
                     }
                     catch (Exception exception)
                     {
-                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to save RemindMeLater.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to save RemindMeLater.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                     }
                 }
                     break;
@@ -328,7 +328,7 @@ namespace CalvaLix
                     }
                     catch (Exception exception)
                     {
-                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to save SkipThisVersion.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to save SkipThisVersion.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                     }
                 }
                     break;
@@ -358,10 +358,10 @@ namespace CalvaLix
 
         private void UpdateDownloadWindowInstance_Closed(object sender, System.EventArgs e)
         {
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Update download window closed", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Update download window closed", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             InstallerPath = UpdateDownloadWindowInstance.InstallerPath;
             UpdateDownloadWindowInstance = null;
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Installer path: " + (InstallerPath == null ? "[null]" : InstallerPath), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Installer path: " + (InstallerPath == null ? "[null]" : InstallerPath), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
 
             if (!string.IsNullOrWhiteSpace(InstallerPath))
             {
@@ -468,7 +468,7 @@ namespace CalvaLix
                 }
                 catch (Exception exception)
                 {
-                    ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to save RemindMeLater.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                    ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to save RemindMeLater.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 }
             }
             
@@ -476,14 +476,14 @@ namespace CalvaLix
             if (runAsync && UiThreadDispatcher == null)
             {
                 string message = "No UI thread dispatcher provided";
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] " + message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 throw new Exception(message);
             }
 
             // perform check for updates
             ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Performing check for updates");
             
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Downloading appcast", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Downloading appcast", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             Stream appcastStream = null;
             try
             {
@@ -494,17 +494,17 @@ namespace CalvaLix
             }
             catch (Exception exception)
             {
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to download appcast.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to download appcast.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
 
             if (appcastStream == null)
             {
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] No appcast stream.  No newer version available.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] No appcast stream.  No newer version available.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
                 return false;
             }
             
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Parsing appcast", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Parsing appcast", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             try
             {
                 Version latestVersion = null;
@@ -552,18 +552,18 @@ namespace CalvaLix
             }
             catch (Exception exception)
             {
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to parse appcast.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to parse appcast.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
             
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestVersion           " +  (LatestVersion == null ? "[null]" : LatestVersion.ToString()), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestReleaseNotesLink  " +  (LatestReleaseNotesLink == null ? "[null]" : LatestReleaseNotesLink), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestDownloadLink      " +  (LatestDownloadLink == null ? "[null]" : LatestDownloadLink), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestDsaSignature      " +  (LatestDsaSignature == null ? "[null]" : LatestDsaSignature), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestVersion           " +  (LatestVersion == null ? "[null]" : LatestVersion.ToString()), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestReleaseNotesLink  " +  (LatestReleaseNotesLink == null ? "[null]" : LatestReleaseNotesLink), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestDownloadLink      " +  (LatestDownloadLink == null ? "[null]" : LatestDownloadLink), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestDsaSignature      " +  (LatestDsaSignature == null ? "[null]" : LatestDsaSignature), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
 
             if (!DidRunOnce)
             {
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Update did run once", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Update did run once", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
                 try
                 {
                     _DidRunOnce = true;
@@ -571,11 +571,11 @@ namespace CalvaLix
                 }
                 catch (Exception exception)
                 {
-                    ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to update did run once.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                    ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to update did run once.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 }
             }
             
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Update last check time", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Update last check time", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             try
             {
                 LastCheckTime = DateTime.Now;
@@ -583,13 +583,13 @@ namespace CalvaLix
             }
             catch (Exception exception)
             {
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to update last check time.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to update last check time.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
             }
 
             // check if latest version is NOT newer than installed version
             if (LatestVersion == null || LatestVersion.CompareTo(InstalledVersion) <= 0)
             {
-                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] No newer version available.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] No newer version available.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
                 return false;
             }
 
@@ -599,13 +599,13 @@ namespace CalvaLix
                 Version skipThisVersion = new Version(SkipThisVersion);
                 if (skipThisVersion.Equals(LatestVersion))
                 {
-                    ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Skipping this version.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+                    ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Skipping this version.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
                     return false;
                 }
             }
 
             // there is a newer version, prompt for the update
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] There is an update available.  Showing update window.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] There is an update available.  Showing update window.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             if (AppUpdateWindowInstance == null)
             {
                 if (runAsync)
@@ -649,7 +649,7 @@ namespace CalvaLix
                 return;
             }
 
-            ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER] Updating stats", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+            ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER] Updating stats", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             StatsUpdated = true;
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(StatsEndpoint));
@@ -672,18 +672,18 @@ namespace CalvaLix
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     if (response.StatusCode == HttpStatusCode.OK)
                     {
-                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER] Successfully sent system profile", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.verbose);
+                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER] Successfully sent system profile", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
                     }
                     else
                     {
-                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER] Error sending system profile", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
-                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER]    status code: " + response.StatusCode, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
-                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER]    status desc: " + response.StatusDescription, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER] Error sending system profile", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
+                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER]    status code: " + response.StatusCode, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
+                        ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER]    status desc: " + response.StatusDescription, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                     }
                 }
                 catch (Exception exception)
                 {
-                    ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER] ERROR: Exception sending system profile: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                    ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER] ERROR: Exception sending system profile: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 }
             }
         }
@@ -698,7 +698,7 @@ namespace CalvaLix
 
             if (!File.Exists(installerPath))
             {
-                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Installer file doesn't exist: " + installerPath, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Installer file doesn't exist: " + installerPath, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
 
@@ -713,13 +713,13 @@ namespace CalvaLix
             }
             catch (Exception exception)
             {
-                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Unable to hash installer.  Exeption: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Unable to hash installer.  Exeption: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
 
             if (hashedInstaller == null || hashedInstaller.Length == 0)
             {
-                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] Unable to hash installer", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] Unable to hash installer", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
 
@@ -730,13 +730,13 @@ namespace CalvaLix
             }
             catch (Exception exception)
             {
-                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Unable to un-base signature.  Exeption: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Unable to un-base signature.  Exeption: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
 
             if (unbaseSignature == null || unbaseSignature.Length == 0)
             {
-                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Un-based signature is null or empty", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Un-based signature is null or empty", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
 
@@ -747,7 +747,7 @@ namespace CalvaLix
             }
             catch (Exception exception)
             {
-                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Unable to setup crypto service provider with public key.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Unable to setup crypto service provider with public key.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
 
@@ -755,13 +755,13 @@ namespace CalvaLix
             {
                 if (!algorithQsa.VerifyData(hashedInstaller, unbaseSignature))
                 {
-                    ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Signature does not match installer.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                    ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Signature does not match installer.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                     return false;
                 }
             }
             catch (Exception exception)
             {
-                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Unable to verify signature.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.error);
+                ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Unable to verify signature.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
 
