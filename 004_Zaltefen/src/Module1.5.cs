@@ -554,7 +554,7 @@ internal partial class Module1
         return mDNSServerStartedEvent;
     }
 
-    internal static unsafe string SQStringToManagedString(_SQString* sqString)
+    internal static unsafe string fbr(_SQString* sqString)
     {
         string str = null;
         if (sqString != null && 0 < SQStringGetLength(sqString) && SQObjectGetType(sqString) != SQObjectType.OT_FREE_NODE)
@@ -568,13 +568,15 @@ internal partial class Module1
         return str;
     }
 
+    internal static unsafe string fbr(int sqString) => fbr((_SQString*)sqString);
+
     internal static unsafe sbyte* ManagedStringToCString(string str)
     {
         IntPtr p = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(str);
         return (sbyte*)p.ToPointer();
     }
 
-    internal static unsafe _SQString* ManagedStringToSQString(string str)
+    internal static unsafe _SQString* fbt(string str)
     {
         if (str == null)
         {
@@ -757,4 +759,25 @@ internal partial class Module1
         }
         callback.DTNativeWantsPasswordCallback(serv);
     }
+
+    internal static unsafe void DTConfigHasVerifiedDeviceCallback(_DTSenderController* controller, __APDevice* device, void* context)
+    {
+        GetConfigCallback(context).DTNativeHasVerifiedDevice(new Zaltefen.SQMDNSService(device));
+    }
+
+    internal static unsafe void DTConfigDidSucceedCallback(void* context)
+    {
+        GetConfigCallback(context).DTNativeConfigRetrievalSucceeded();
+    }
+
+    internal static unsafe void DTConfigDidFailCallback(int statusCode, void* context)
+    {
+        GetConfigCallback(context).DTNativeConfigRetrievalFailed(statusCode);
+    }
+
+    // The engine keeps these, so they live as long as the process.
+    internal static readonly unsafe DTSenderDeviceCallback didConnect = DTSenderDidConnectCallback, wantsPassword = DTSenderWantsPasswordCallback, hasVerifiedDevice = DTConfigHasVerifiedDeviceCallback;
+    internal static readonly unsafe DTSenderDisconnectCallback didDisconnect = DTSenderDidDisconnectCallback;
+    internal static readonly unsafe SQContextCallback configDidSucceed = DTConfigDidSucceedCallback;
+    internal static readonly unsafe SQStatusCallback configDidFail = DTConfigDidFailCallback;
 }

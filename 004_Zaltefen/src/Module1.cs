@@ -38,6 +38,17 @@ internal partial class Module1
     [FixedAddressValueType]
     internal static int nativeStartupState;
 
+    internal static unsafe std.st* edp => ProtobufGetEmptyString();
+    internal static unsafe extensions.core_api.cast_channel.AuthError* bhd;
+    internal static unsafe extensions.core_api.cast_channel.AuthResponse* bhf;
+    internal static unsafe extensions.core_api.cast_channel.AuthChallenge* bhg;
+    internal static unsafe extensions.core_api.cast_channel.DeviceAuthMessage* bhh;
+    internal static bool ana;
+    internal static unsafe void* mDNSServerStartedEvent;
+    internal static unsafe void* phoneHomeJSON;
+    internal static int responseStatus;
+    internal static unsafe void* selectedApp;
+
     #endregion
     #region ProcDcls and others
 
@@ -82,13 +93,15 @@ PreserveSig = true)]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     public static extern unsafe void* EncodePointer(void* Ptr);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* malloc(uint p0);
+    internal static unsafe void* malloc(int p0) => malloc((uint)p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* SQStringWithCString(sbyte* p0, uint p1);
@@ -97,21 +110,21 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQPixelBufferSetHeight(_SQPixelBuffer* p0, uint p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"dwmapi.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern int DwmEnableComposition(uint p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetWindowRect(HWND__* p0, tagRECT* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -126,7 +139,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQPixelBuffer* SQPixelBufferRetain(_SQPixelBuffer* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -137,7 +150,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQPixelBuffer* SQPixelBufferCreate(SQPixelBufferType p0, uint p1, uint p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -173,25 +186,25 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQPixelBufferSetContext(_SQPixelBuffer* p0, void* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", EntryPoint = "??_V@YAXPAX@Z", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DeleteArray(void* p0);
+    internal static extern unsafe void ffb(void* p0);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQPixelBufferSetNumberOfPlanes(_SQPixelBuffer* p0, uint p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int QueryDisplayConfig(uint p0, uint* p1, DISPLAYCONFIG_PATH_INFO* p2, uint* p3, DISPLAYCONFIG_MODE_INFO* p4, DISPLAYCONFIG_TOPOLOGY_ID* p5);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -206,7 +219,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQPixelBuffer* SQPixelBufferCreateRetained(SQPixelBufferType p0, uint p1, uint p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -217,14 +230,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint SQPixelBufferGetHeight(_SQPixelBuffer* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -235,21 +248,21 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQPixelBufferRelease(_SQPixelBuffer* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HWND__* GetDesktopWindow();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int ShowWindow(HWND__* p0, int p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -260,21 +273,22 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* SQPixelBufferGetContext(_SQPixelBuffer* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"dwmapi.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DwmIsCompositionEnabled(int* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void free(void* p0);
+    internal static unsafe void free(uint p0) => free((void*)p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -285,18 +299,18 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQPixelBufferSetPreservePlanes(_SQPixelBuffer* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", EntryPoint = "??_U@YAPAXI@Z", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* NewArray(uint p0);
+    internal static extern unsafe void* ffc(uint p0);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe byte* SQPixelBufferGetPlane(_SQPixelBuffer* p0, uint p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -307,14 +321,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern int IsWindows8OrGreater();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetMonitorInfoW(HMONITOR__* p0, tagMONITORINFO* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -325,126 +339,129 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQPixelBufferSetPlane(_SQPixelBuffer* p0, byte* p1, uint p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"d3d9.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe IDirect3D9* Direct3DCreate9(uint p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DrawIconEx(HDC__* p0, int p1, int p2, HICON__* p3, int p4, int p5, uint p6, HBRUSH__* p7, uint p8);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DeleteDC(HDC__* p0);
+    internal static unsafe int DeleteDC(uint p0) => DeleteDC((HDC__*)p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetDIBits(HDC__* p0, HBITMAP__* p1, uint p2, uint p3, void* p4, tagBITMAPINFO* p5, uint p6);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DeleteObject(void* p0);
+    internal static unsafe int DeleteObject(uint p0) => DeleteObject((void*)p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* SelectObject(HDC__* p0, void* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetIconInfo(HICON__* p0, _ICONINFO* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HDC__* GetDC(HWND__* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HDC__* CreateCompatibleDC(HDC__* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetCursorInfo(tagCURSORINFO* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HBITMAP__* CreateCompatibleBitmap(HDC__* p0, int p1, int p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetCursorPos(tagPOINT* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern int GetSystemMetrics(int p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int BitBlt(HDC__* p0, int p1, int p2, int p3, int p4, HDC__* p5, int p6, int p7, uint p8);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HDC__* GetWindowDC(HWND__* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetLastError();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int ReleaseDC(HWND__* p0, HDC__* p1);
+    internal static unsafe int ReleaseDC(HWND__* p0, uint p1) => ReleaseDC(p0, (HDC__*)p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -457,7 +474,7 @@ SetLastError = true)]
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* p0, uint p1, uint p2);
+    internal static extern unsafe int ffd(_RTL_CRITICAL_SECTION* p0, uint p1, uint p2);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -471,316 +488,325 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void TermComModule(ATL.CAtlComModule* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.ThisCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe ATL.CAtlModuleHelper* ConstructModuleHelper(ATL.CAtlModuleHelper* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern uint GetCurrentProcessId();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CloseHandle(void* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetMessageW(tagMSG* p0, HWND__* p1, uint p2, uint p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"oleaut32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint SysStringByteLen(char* p0);
+    internal static unsafe uint SysStringByteLen(uint p0) => SysStringByteLen((char*)p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int UnregisterClassW(char* p0, HINSTANCE__* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* CreateEventW(_SECURITY_ATTRIBUTES* p0, int p1, int p2, char* p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void AfxThrowOleException(int p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HICON__* LoadCursorW(HINSTANCE__* p0, char* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void EnterCriticalSection(_RTL_CRITICAL_SECTION* p0);
+    internal static unsafe void EnterCriticalSection(int p0) => EnterCriticalSection((_RTL_CRITICAL_SECTION*)p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", EntryPoint = "??3@YAXPAX@Z", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void delete(void* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint HeapSize(void* p0, uint p1, void* p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetClassInfoExW(HINSTANCE__* p0, char* p1, tagWNDCLASSEXW* p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void RaiseException(uint p0, uint p1, uint p2, uint* p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int TranslateMessage(tagMSG* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe ushort RegisterClassExW(tagWNDCLASSEXW* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void LeaveCriticalSection(_RTL_CRITICAL_SECTION* p0);
+    internal static unsafe void LeaveCriticalSection(int p0) => LeaveCriticalSection((_RTL_CRITICAL_SECTION*)p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int HeapDestroy(void* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HINSTANCE__* LoadLibraryW(char* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void AfxThrowMemoryException();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetWindowPos(HWND__* p0, HWND__* p1, int p2, int p3, int p4, int p5, uint p6);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"oleaut32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* SysAllocStringByteLen(sbyte* p0, uint p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* GetProcessHeap();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetLayeredWindowAttributes(HWND__* p0, uint p1, byte p2, uint p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HINSTANCE__* GetModuleHandleW(char* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"oleaut32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int VariantCopy(tagVARIANT* p0, tagVARIANT* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SetEvent(void* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint WaitForSingleObject(void* p0, uint p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HWND__* CreateWindowExW(uint p0, char* p1, char* p2, uint p3, int p4, int p5, int p6, int p7, HWND__* p8, HMENU__* p9, HINSTANCE__* p10, void* p11);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int HeapFree(void* p0, uint p1, void* p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern int PostThreadMessageW(uint p0, uint p1, uint p2, int p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* HeapAlloc(void* p0, uint p1, uint p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int UpdateWindow(HWND__* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DefWindowProcW(HWND__* p0, uint p1, uint p2, int p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* HeapReAlloc(void* p0, uint p1, void* p2, uint p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DispatchMessageW(tagMSG* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* lstrcpyW(char* p0, char* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* SQStringCString(_SQString* p0);
+    internal static unsafe sbyte* SQStringCString(int p0) => SQStringCString((_SQString*)p0);
+    internal static unsafe sbyte* SQStringCString(uint p0) => SQStringCString((_SQString*)p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQObjectRelease(void* p0);
+    internal static unsafe void SQObjectRelease(int p0) => SQObjectRelease((void*)p0);
+    internal static unsafe void SQObjectRelease(uint p0) => SQObjectRelease((void*)p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* CreateToolhelp32Snapshot(uint p0, uint p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe char* lstrcatW(char* p0, char* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int Process32NextW(void* p0, tagPROCESSENTRY32W* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"version.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetFileVersionInfoSizeW(char* p0, uint* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -791,7 +817,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int CStringEqualToCString(sbyte* p0, sbyte* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -806,7 +832,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* SQStringLastPathComponent(sbyte* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -817,7 +843,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* SQStringWithWStringStrippingMultiByteChars(char* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -828,7 +854,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* SQStringWithWString(char* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -839,14 +865,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQData* SQDataWithCapacity(uint p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int IntersectRect(tagRECT* p0, tagRECT* p1, tagRECT* p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"version.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -857,42 +883,42 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* SQStringByReplacingOccurrancesOfString(sbyte* p0, sbyte* p1, sbyte* p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HMONITOR__* MonitorFromWindow(HWND__* p0, uint p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* GlobalAlloc(uint p0, uint p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* OpenProcess(uint p0, int p1, uint p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint K32GetModuleFileNameExW(void* p0, HINSTANCE__* p1, char* p2, uint p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int K32EnumProcessModules(void* p0, HINSTANCE__** p1, uint p2, uint* p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -903,42 +929,42 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQRange SQStringRangeOfString(_SQString* p0, _SQString* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int IsWindowVisible(HWND__* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int strncmp(sbyte* p0, sbyte* p1, uint p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SendMessageW(HWND__* p0, uint p1, uint p2, int p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"version.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int GetFileVersionInfoW(char* p0, uint p1, uint p2, void* p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe HWND__* GetWindow(HWND__* p0, uint p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -949,7 +975,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern int IsWindows8Point1OrGreater();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"user32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -964,21 +990,21 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* SQLogFormatIP(sbyte* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"iphlpapi.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetAdaptersInfo(_IP_ADAPTER_INFO* p0, uint* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void GetSystemInfo(_SYSTEM_INFO* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -989,14 +1015,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern int IsWindows7OrGreater();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegSetValueExW(HKEY__* p0, char* p1, uint p2, uint p3, byte* p4, uint p5);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1007,14 +1033,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SQStringIntValue(_SQString* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegOpenKeyExW(HKEY__* p0, char* p1, uint p2, uint p3, HKEY__** p4);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1025,21 +1051,21 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQArray* SQStringComponentsSeperatedByString(_SQString* p0, sbyte* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegEnumValueA(HKEY__* p0, uint p1, sbyte* p2, uint* p3, uint* p4, uint* p5, byte* p6, uint* p7);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegGetValueA(HKEY__* p0, sbyte* p1, sbyte* p2, uint p3, uint* p4, void* p5, uint* p6);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1054,14 +1080,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* SQObjectRetain(void* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegQueryInfoKeyW(HKEY__* p0, char* p1, uint* p2, uint* p3, uint* p4, uint* p5, uint* p6, uint* p7, uint* p8, uint* p9, uint* p10, _FILETIME* p11);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1076,14 +1102,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* SQStringCreate(uint p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegQueryValueExA(HKEY__* p0, sbyte* p1, uint* p2, uint* p3, byte* p4, uint* p5);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1098,19 +1124,19 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQArrayAddObject(_SQArray* p0, void* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"advapi32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int RegCreateKeyW(HKEY__* p0, char* p1, HKEY__** p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", EntryPoint = "strstr", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe sbyte* StrStr(sbyte* p0, sbyte* p1);
+    internal static extern unsafe sbyte* fho(sbyte* p0, sbyte* p1);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1120,7 +1146,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint SQArrayCount(_SQArray* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.ThisCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1131,7 +1157,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* SQDictionaryObjectForCKey(_SQDictionary* p0, sbyte* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", EntryPoint = "??2@YAPAXI@Z", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1146,14 +1172,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQNumber* SQNumberWithUInt32Value(uint p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern int __CxxQueryExceptionSize();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1179,15 +1205,16 @@ SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int SSL_clear(ssl_st* p0);
+    internal static unsafe int SSL_clear(uint p0) => SSL_clear((ssl_st*)p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1198,7 +1225,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int BIO_ctrl(bio_st* p0, int p1, int p2, void* p3);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1221,6 +1248,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* SQPlistEncode(void* p0, SQPlistType p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe SQObjectType SQObjectGetType(void* p0);
@@ -1233,7 +1261,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ERR_print_errors(bio_st* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1244,7 +1272,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void APRFInitOpenSSL();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1255,6 +1283,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool SocketSetClose(_SQSocketSet* p0);
+    internal static unsafe bool SocketSetClose(uint p0) => SocketSetClose((_SQSocketSet*)p0);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1263,6 +1292,7 @@ SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SSL_free(ssl_st* p0);
+    internal static unsafe void SSL_free(int p0) => SSL_free((ssl_st*)p0);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1282,7 +1312,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint SQNumberUInt32Value(_SQNumber* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1297,7 +1327,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void enableLargeSendBufferForTag(_SQSocketSet* p0, int p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1312,7 +1342,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* SQPlistDecode(void* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1327,7 +1357,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* __SQStringMakeConstantString(sbyte* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1347,49 +1377,49 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQTimerStart(_SQTimer* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ThrowLengthError(sbyte* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ThrowOutOfRange(sbyte* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.ThisCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe std.exception* CopyException(std.exception* p0, std.exception* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", EntryPoint = "DestroyException", 
 CallingConvention = CallingConvention.ThisCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DestroyException(std.exception* p0);
+    internal static extern unsafe void ffn(std.exception* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", EntryPoint = "ThrowBadAlloc", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern void ThrowBadAlloc();
+    internal static extern void ffo();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* SysErrorMap(int p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1414,12 +1444,12 @@ SetLastError = true)]
 [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool ProtobufSerializeToString(google.protobuf.MessageLite* p0, std.st* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", EntryPoint = "SwapContainers", 
 CallingConvention = CallingConvention.ThisCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void SwapContainers(std._Container_base0* p0, std._Container_base0* p1);
+    internal static extern unsafe void fft(std._Container_base0* p0, std._Container_base0* p1);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1431,7 +1461,7 @@ SetLastError = true)]
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void ProtobufWriteRaw(google.protobuf.io.CodedOutputStream* p0, void* p1, int p2);
+    internal static extern unsafe void ffw(google.protobuf.io.CodedOutputStream* p0, void* p1, int p2);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1488,7 +1518,7 @@ SetLastError = true)]
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void ProtobufSwapRepeatedField(google.protobuf.@internal.RepeatedPtrFieldBase* p0, google.protobuf.@internal.RepeatedPtrFieldBase* p1);
+    internal static extern unsafe void fgk(google.protobuf.@internal.RepeatedPtrFieldBase* p0, google.protobuf.@internal.RepeatedPtrFieldBase* p1);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1507,7 +1537,7 @@ SetLastError = true)]
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void ProtobufWriteInt32(int p0, int p1, google.protobuf.io.CodedOutputStream* p2);
+    internal static extern unsafe void fgp(int p0, int p1, google.protobuf.io.CodedOutputStream* p2);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1523,7 +1553,7 @@ SetLastError = true)]
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void ProtobufWriteMessage(int p0, google.protobuf.MessageLite* p1, google.protobuf.io.CodedOutputStream* p2);
+    internal static extern unsafe void fgt(int p0, google.protobuf.MessageLite* p1, google.protobuf.io.CodedOutputStream* p2);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1557,7 +1587,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void disablePasswordForTag(_SQSocketSet* p0, int p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1568,7 +1598,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int AirPlayPinPairingContextSetPassword(_AirPlayPinPairingCtx* p0, sbyte* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1579,7 +1609,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void AirPlayPairingContextCopyContext(_AirPlayPairingCtx* p0, _AirPlayPairingCtx* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1589,6 +1619,7 @@ SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void AirPlayPinPairingContextDestroy(_AirPlayPinPairingCtx* p0);
+    internal static unsafe void AirPlayPinPairingContextDestroy(uint p0) => AirPlayPinPairingContextDestroy((_AirPlayPinPairingCtx*)p0);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1606,7 +1637,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* APRFHTTPResponseGetHeader(APRFHTTPResponse* p0, sbyte* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1641,7 +1672,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQRange CStringRangeOfString(sbyte* p0, sbyte* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1659,8 +1690,9 @@ SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SocketSetSetPassword(_SQSocketSet* p0, sbyte* p1);
+    internal static unsafe void SocketSetSetPassword(int p0, sbyte* p1) => SocketSetSetPassword((_SQSocketSet*)p0, p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1674,12 +1706,13 @@ SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void AirPlayPairingContextDestroy(_AirPlayPairingCtx* p0);
+    internal static unsafe void AirPlayPairingContextDestroy(uint p0) => AirPlayPairingContextDestroy((_AirPlayPairingCtx*)p0);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SocketSetCreate(_SQSocketSet** p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1706,7 +1739,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void AirPlayPairingContexSetPeerIdentifier(_AirPlayPairingCtx* p0, _SQString* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1742,7 +1775,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int airplay_package_encryption_key(FSAPContextOpaque_* p0, byte* p1, uint p2, byte** p3, uint* p4);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1777,7 +1810,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void HTTPSocketSetSendRequestWithMethod(_SQSocketSet* p0, sbyte* p1, sbyte* p2, sbyte* p3, APRFHTTPHeaders* p4, sbyte* p5, uint p6, int p7);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1808,7 +1841,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void _SQConditionDestroy(_SQCondition* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1839,7 +1872,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQData* SQDataWithBase16String(_SQString* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1958,14 +1991,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQArray* CStringComponentsSeperatedByString(sbyte* p0, sbyte* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int recvfrom(uint p0, sbyte* p1, int p2, int p3, sockaddr* p4, int* p5);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"dnssd.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1976,21 +2009,21 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe __APDevice* APDeviceRetain(__APDevice* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int select(int p0, fd_set* p1, fd_set* p2, fd_set* p3, timeval* p4);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int ResetEvent(void* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"dnssd.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2001,24 +2034,26 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe __APDevice* SQListGetAPDeviceForName(_SQList* p0, sbyte* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern ushort ntohs(ushort p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"dnssd.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int DNSServiceCreateConnection(_DNSServiceRef_t** p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint SQStringGetLength(_SQString* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe __APDevice* APDeviceCreate();
@@ -2027,7 +2062,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQList* SQListRemove(_SQList* p0, void* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"dnssd.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2038,25 +2073,26 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void APDeviceDestroy(__APDevice* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void APDeviceSetName(__APDevice* p0, _SQString* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int setsockopt(uint p0, int p1, int p2, sbyte* p3, int p4);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int sendto(uint p0, sbyte* p1, int p2, int p3, sockaddr* p4, int p5);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2067,21 +2103,21 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe __APDevice* SQListGetMatchingDevice(_SQList* p0, __APDevice* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern uint socket(int p0, int p1, int p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"dnssd.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DNSServiceRefDeallocate(_DNSServiceRef_t* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2104,11 +2140,12 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe __APDevice* APDeviceCopy(__APDevice* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void APDeviceSetDeviceId(__APDevice* p0, _SQString* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2119,14 +2156,14 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void APDeviceSetMirroringTxtRecord(__APDevice* p0, _SQData* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint WaitForSingleObjectEx(void* p0, uint p1, int p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"dnssd.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2145,6 +2182,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe __APDevice* SQListGetAPDeviceForAddress(_SQList* p0, sbyte* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void APDeviceSetAddress(__APDevice* p0, _SQString* p1);
@@ -2161,44 +2199,51 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void CStringLowercaseString(sbyte* p0, sbyte* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe byte APDeviceIsConnecting(__APDevice* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void APDeviceSetRoomName(__APDevice* p0, _SQString* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void APDeviceSetDisplayName(__APDevice* p0, _SQString* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void APDeviceSetSavedPassword(__APDevice* p0, _SQString* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* APDeviceGetIdentifier(__APDevice* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe byte APDeviceIsConnected(__APDevice* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void ServiceStop();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void sqServiceRun(int p0, void** p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQStringToWChar(_SQString* p0, char* p1, int p2);
@@ -2207,7 +2252,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* SQStringByStrippingWhiteSpaceAndNewlineCharacters(_SQString* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2218,28 +2263,28 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe byte* SHA256(byte* p0, uint p1, byte* p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* CreateFileW(char* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe uint GetModuleFileNameW(HINSTANCE__* p0, char* p1, uint p2);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern int isprint(int p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2251,7 +2296,7 @@ SetLastError = true)]
 [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool SocketSetAddSSLSocketToSet(_SQSocketSet* p0, sbyte* p1, ushort p2, ushort p3, APRFSocketType p4, int p5, [MarshalAs(UnmanagedType.U1)] bool p6, [MarshalAs(UnmanagedType.U1)] bool p7, sbyte* p8);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2262,27 +2307,33 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* SQDataBase64EncodedString(_SQData* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe byte APDeviceEquals(__APDevice* p0, __APDevice* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* DTSenderControllerGetHelpContact(_DTSenderController* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _DTSenderController* DTSenderControllerCreate(_APCaptureMethod* p0, _APAudioCaptureMethod* p1, uint p2, sbyte* p3);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool DTSenderControllerGetConfigWithRoomCode(_DTSenderController* p0, _SQString* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DTSenderControllerEnableFullAPILogging(_DTSenderController* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DTSenderControllerSetVolumeLevel(_DTSenderController* p0, float p1);
@@ -2291,7 +2342,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void SQLogStart(_SQLogLevel p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"ws2_32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2310,18 +2361,22 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQKVStoreSetWindowsRegistryPath(sbyte* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DTSenderControllerConnectToDevice(_DTSenderController* p0, __APDevice* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _DTBranding* DTSenderControllerGetBranding(_DTSenderController* p0);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DTSenderControllerClearValueInKVStore(_DTSenderController* p0, _SQString* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DTSenderControllerSetApiHostAndPort(_DTSenderController* p0, _SQString* p1, int p2);
@@ -2334,14 +2389,17 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void SQLogEnableConsoleOutput();
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DTSenderControllerSetPasswordForDevice(_DTSenderController* p0, _SQString* p1, __APDevice* p2);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DTSenderControllerDisconnectFromDevice(_DTSenderController* p0, __APDevice* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQString* DTSenderControllerGetValueFromKVStoreAsString(_DTSenderController* p0, _SQString* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
@@ -2350,28 +2408,45 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void SQLogEnableFileOutput(sbyte* p0, sbyte* p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe _SQList* DTConfigControllerGetDevices(_DTConfigController* p0);
 
+    // Callbacks that the engine calls on the calling thread, with the context it was given
+    internal unsafe delegate void DTSenderDeviceCallback(_DTSenderController* controller, __APDevice* device, void* context);
+    internal unsafe delegate void DTSenderDisconnectCallback(_DTSenderController* controller, __APDevice* device, DTSenderErrorType error, void* context);
+    internal unsafe delegate void SQContextCallback(void* context);
+    internal unsafe delegate void SQStatusCallback(int status, void* context);
+    internal unsafe delegate void SQLicenseKeyCallback(_SQString* key, int isBlackListed, void* context);
+
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe _DTConfigController* DTSenderControllerGetConfigController(_DTSenderController* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void DTSenderControllerSetCallbacks(_DTSenderController* p0, DTSenderDeviceCallback p1, DTSenderDisconnectCallback p2, DTSenderDeviceCallback p3, DTSenderDeviceCallback p4, SQContextCallback p5, SQStatusCallback p6, void* p7);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void SQLicenseValidationStart(_SQString* p0, void* p1, SQContextCallback p2, SQStatusCallback p3, SQLicenseKeyCallback p4, SQContextCallback p5);
+
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DTSenderControllerSetMirrorCaptureInfo(_DTSenderController* p0, void* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdiplus.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe Gdiplus.Status GdipCloneStringFormat(Gdiplus.GpStringFormat* p0, Gdiplus.GpStringFormat** p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"gdiplus.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe Gdiplus.Status GdipClonePath(Gdiplus.GpPath* p0, Gdiplus.GpPath** p1);
 
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DTSenderControllerStoreValueInKVStore(_DTSenderController* p0, _SQString* p1, _SQString* p2, [MarshalAs(UnmanagedType.U1)] bool p3, [MarshalAs(UnmanagedType.U1)] bool p4);
@@ -2381,7 +2456,7 @@ SetLastError = true)]
 [return: MarshalAs(UnmanagedType.U1)]
     internal static extern unsafe bool DTSenderControllerParseConfiguration(_DTSenderController* p0, _SQString* p1);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"kernel32.dll", 
 CallingConvention = CallingConvention.StdCall, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2392,7 +2467,7 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* _getFiberPtrId();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -2403,26 +2478,139 @@ SetLastError = true)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void __security_init_cookie();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void _cexit();
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-    [DllImport(@"", EntryPoint = "", 
+    [DllImport(@"msvcrt.dll", EntryPoint = "?terminate@@YAXXZ", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
     internal static extern void terminate();
+
+    // Engine functions that the bodies call and no declaration above covers
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern void eic();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern void esy();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern void ehu();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int _atexit_m(delegate*<void> p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern int Is64BitOS();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern int Is64BitApp();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern int eeo();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe _SQPixelBuffer* eeh(int p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe ap_size eei(_APVideoWindowsCapture* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern int eej(int p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe _GDICapture* GDICaptureCreate();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern void GDICaptureSetupCapture(int p0, int p1, int p2, int p3, int p4);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* MagCaptureCreate();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern void MagCaptureDestroy(uint p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void MagCaptureStart(void* p0, int p1, int p2, float p3);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern void MagCaptureRefreshMagnification(uint p0, int p1, int p2, float p3);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* DirectX9CaptureCreate();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern void DirectX9CaptureDestroy(uint p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern int DirectX9CaptureIsCompatible();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void ffh(fh* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void enq(std.st* p0, [MarshalAs(UnmanagedType.U1)] bool p1, uint p2);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.st* eng(std.st* p0, std.st* p1, uint p2, uint p3);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.st* eng(std.st* p0, sbyte* p1, uint p2);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe uint enk(std.st* p0, sbyte* p1, uint p2, uint p3);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int enl(std.st* p0, uint p1, uint p2, sbyte* p3, uint p4);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.st* ewx(std.st* p0, std.st* p1, uint p2, uint p3);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void exb(std.st* p0, std.st* p1);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern int ffy(uint p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int euj(extensions.core_api.cast_channel.AuthChallenge* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int evc(extensions.core_api.cast_channel.AuthResponse* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe extensions.core_api.cast_channel.AuthError* evk(extensions.core_api.cast_channel.AuthError* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void evy(extensions.core_api.cast_channel.AuthError* p0, extensions.core_api.cast_channel.AuthError* p1);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe extensions.core_api.cast_channel.DeviceAuthMessage* ewd(extensions.core_api.cast_channel.DeviceAuthMessage* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void ewr(extensions.core_api.cast_channel.DeviceAuthMessage* p0, extensions.core_api.cast_channel.DeviceAuthMessage* p1);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void eyt(google.protobuf.@internal.RepeatedPtrFieldBase* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.st* eyu(google.protobuf.@internal.RepeatedPtrFieldBase* p0, int p1);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe std.st* eyv(google.protobuf.@internal.RepeatedPtrFieldBase* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void eyw(google.protobuf.@internal.RepeatedPtrFieldBase* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void eyx(google.protobuf.@internal.RepeatedPtrFieldBase* p0, google.protobuf.@internal.RepeatedPtrFieldBase* p1);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void APOAirPlayMediaConnectionSetConnectionState(_APOAirPlayMediaConnection* p0, APNCMediaState p1);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void APOAirPlayMediaConnectionSetConnectionV2State(_APOAirPlayMediaConnection* p0, APNCMediaV2State p1, int p2);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void APOAirPlayMediaConnectionStop(_APOAirPlayMediaConnection* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern uint APOAirplayMediaConnectionGenerateSessionID();
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void _APOAirPlayMediaConnectionDisplayPhoto(_APOAirPlayMediaConnection* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void APOMediaConnectionProcessPinPairSetup(_APOAirPlayMediaConnection* p0, int p1, uint p2, int p3);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe _SQString* APOMediaConnectionResolveServerAddress(_SQString* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void APOCastMediaConnectionLoadMedia(_APOCastMediaConnection* p0, int p1, double p2);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void APOCastMediaConnectionSetError(_APOCastMediaConnection* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void APOCastMediaConnectionStop(_APOCastMediaConnection* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void APOCastMirroringConnectionSetConnectionState(_APOCastMirroringConnection* p0, APNCCastMirroringState p1);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void APOCastMirroringConnectionStop(_APOCastMirroringConnection* p0);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern void CastStopAndDisconnect(uint p0, int p1, int p2);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void SQMDNSEnumerateStopInternal(_SQMDNSEnumerate* p0, int p1);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static extern unsafe bool _SQMDNSParseMirroringMDNSRecord(__APDevice* p0, byte* p1, uint p2);
+    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void fbl(_DNSServiceRef_t* p0, uint p1, uint p2, int p3, sbyte* p4, sbyte* p5, sbyte* p6, _SQMDNSEnumerate* p7, int p8);
 
     #endregion
 

@@ -313,6 +313,10 @@ namespace DittoNative
             currentDevices = null;
             configDevices = null;
             lastSelectedApplication = (HWND__*)0;
+            controller = Module1.DTSenderControllerCreate(null, null, 0, null);
+            configController = Module1.DTSenderControllerGetConfigController(controller);
+            voidContextHandle = GCHandle.Alloc(this);
+            Module1.DTSenderControllerSetCallbacks(controller, Module1.didConnect, Module1.didDisconnect, Module1.wantsPassword, Module1.hasVerifiedDevice, Module1.configDidSucceed, Module1.configDidFail, GCHandle.ToIntPtr(voidContextHandle).ToPointer());
         }
     }
 

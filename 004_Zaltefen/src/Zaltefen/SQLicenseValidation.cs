@@ -22,5 +22,13 @@ namespace Zaltefen
         {
             return callback;
         }
+
+        // Phones home and validates the key; the outcome reaches the callback through Module1's trampolines.
+        unsafe public void Start(string key)
+        {
+            _SQString* sqKey = Module1.fbt(key);
+            Module1.SQLicenseValidationStart(sqKey, selfContext, Module1.SQLicensePhoneHomeDidSucceed, Module1.SQLicensePhoneHomeDidFail, Module1.SQLicenseValidateDidSucceed, Module1.SQLicenseValidateDidFail);
+            Module1.SQObjectRelease(sqKey);
+        }
     }
 }
