@@ -762,17 +762,17 @@ internal partial class Module1
 
     internal static unsafe void DTConfigHasVerifiedDeviceCallback(_DTSenderController* controller, __APDevice* device, void* context)
     {
-        GetConfigCallback(context).DTNativeHasVerifiedDevice(new Zaltefen.SQMDNSService(device));
+        GetConfigCallback(context)?.DTNativeHasVerifiedDevice(new Zaltefen.SQMDNSService(device));
     }
 
     internal static unsafe void DTConfigDidSucceedCallback(void* context)
     {
-        GetConfigCallback(context).DTNativeConfigRetrievalSucceeded();
+        GetConfigCallback(context)?.DTNativeConfigRetrievalSucceeded();
     }
 
     internal static unsafe void DTConfigDidFailCallback(int statusCode, void* context)
     {
-        GetConfigCallback(context).DTNativeConfigRetrievalFailed(statusCode);
+        GetConfigCallback(context)?.DTNativeConfigRetrievalFailed(statusCode);
     }
 
     // The engine keeps these, so they live as long as the process.
