@@ -398,22 +398,15 @@ namespace ElriBex
                 {
                     CalviRioExtendedFunctionality.TryParseDouble(split[2], out w);
                     CalviRioExtendedFunctionality.TryParseDouble(split[3], out h);
-
-                    if ((split.Count() >= 5) && (!string.IsNullOrWhiteSpace(split[4])))
-                    {
-                        bool parsedVal = false;
-
-                        if (CalviRioExtendedFunctionality.TryParseBool(split[4], false, out parsedVal))
-                        {
-                            max = parsedVal;
-                        }
-                    }
                 }
-                else if ((split.Count() == 3) && (!string.IsNullOrWhiteSpace(split[2])))
+
+                // ToString writes the maximized flag third when no size is tracked, else fifth.
+                int maxIndex = (split.Count() == 3) ? 2 : 4;
+                if ((split.Count() > maxIndex) && (!string.IsNullOrWhiteSpace(split[maxIndex])))
                 {
                     bool parsedVal = false;
 
-                    if (CalviRioExtendedFunctionality.TryParseBool(split[2], false, out parsedVal))
+                    if (CalviRioExtendedFunctionality.TryParseBool(split[maxIndex], false, out parsedVal))
                     {
                         max = parsedVal;
                     }

@@ -231,7 +231,8 @@ void APDeviceSetDisplayName(APDevice *d, SQString *s) { put(&d->_displayName, s)
 void APDeviceSetDeviceId(APDevice *d, SQString *s) { put(&d->_deviceId, s); }
 void APDeviceSetRoomName(APDevice *d, SQString *s) { put(&d->_roomName, s); }
 void APDeviceSetSavedPassword(APDevice *d, SQString *s) { put(&d->_password, s); }
-void APDeviceSetAddress(APDevice *d, SQString *s) { put(s && strchr(s->s, ':') ? &d->_ip6Address : &d->_ipAddress, s); }
+static SQString **addressSlot(APDevice *d, const char *address) { return address && strchr(address, ':') ? &d->_ip6Address : &d->_ipAddress; }
+void APDeviceSetAddress(APDevice *d, SQString *s) { put(addressSlot(d, s ? s->s : NULL), s); }
 SQString *APDeviceGetIdentifier(APDevice *d) { return d->_deviceId ? d->_deviceId : d->_macAddress ? d->_macAddress : d->_ip6Address ? d->_ip6Address : d->_ipAddress; }
 unsigned char APDeviceIsConnected(APDevice *d) { return ((Device *)d)->state == CONNECTED; }
 unsigned char APDeviceIsConnecting(APDevice *d) { return ((Device *)d)->state == WANTS_PASSWORD; }
@@ -276,7 +277,7 @@ static void addReceiver(Config *c, char *line)
     }
     d->pub._name = SQStringWithCString(f[0], 0);
     d->pub._displayName = SQStringWithCString(f[0], 0);
-    take(f[1] && strchr(f[1], ':') ? &d->pub._ip6Address : &d->pub._ipAddress, SQStringWithCString(f[1], 0));
+    take(addressSlot(&d->pub, f[1]), SQStringWithCString(f[1], 0));
     d->pub._deviceId = SQStringWithCString(f[2], 0);
     d->secret = f[3] && *f[3] ? SQStringWithCString(f[3], 0) : NULL;
     d->pub._hasPassword = d->secret != NULL;
