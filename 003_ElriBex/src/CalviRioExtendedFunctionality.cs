@@ -28,7 +28,12 @@ namespace ElriBex
             switch (convertUpperCase)
             {
                 case "DOUBLE":
+                case "SYSTEM.DOUBLE":
+                case "SYSTEM.SINGLE":
                 case "INT":
+                case "SYSTEM.INT16":
+                case "SYSTEM.INT32":
+                case "SYSTEM.INT64":
                 case "STRING":
                 case "SYSTEM.STRING":
                 case "UINT":
@@ -134,7 +139,7 @@ namespace ElriBex
             result = null;
             if (value == null)
                 return false;
-            if (CheckValueTypeForConversion(value.GetType(), typeof(DateTime?)) == false)
+            if (CheckValueTypeForConversion(value.GetType(), typeof(DateTime)) == false)
                 return false;
             string valueString = value.ToString();
             try
@@ -270,7 +275,7 @@ namespace ElriBex
             }
             return false;
         }
-        public static bool TryParseDouble(object value, out double result)
+        public static bool TryParseDouble(object value, out double result, IFormatProvider provider = null)
         {
             result = double.NaN;
             if (value == null)
@@ -282,7 +287,7 @@ namespace ElriBex
             {
                 double resultTest = double.NaN;
                 double defaultDouble = resultTest;
-                if (double.TryParse(valueString, out resultTest))
+                if (double.TryParse(valueString, NumberStyles.Float | NumberStyles.AllowThousands, provider ?? CultureInfo.CurrentCulture, out resultTest))
                 {
                     if (resultTest == defaultDouble)
                     {
@@ -297,7 +302,7 @@ namespace ElriBex
             {
                 result = double.NaN;
             }
-            return true;
+            return !double.IsNaN(result);
         }
         public static bool TryParseInt(object value, int defaultValue, out int result)
         {
@@ -307,6 +312,7 @@ namespace ElriBex
             if (CheckValueTypeForConversion(value.GetType(), typeof(int?)) == false)
                 return false;
             string valueString = value.ToString();
+            bool parsed = false;
             try
             {
                 int resultTest = int.MinValue;
@@ -320,15 +326,14 @@ namespace ElriBex
                     }
                     else
                         result = resultTest;
+                    parsed = (result == resultTest);
                 }
             }
             catch (Exception)
             {
                 result = defaultValue;
             }
-            if (result != defaultValue)
-                return true;
-            return false;
+            return parsed;
         }
         public static bool TryParseMargin(object value, out Thickness? result)
         {

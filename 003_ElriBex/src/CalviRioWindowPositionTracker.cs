@@ -83,6 +83,7 @@ namespace ElriBex
         {
             if (Window == null)
                 return;
+            PositionChangedTimer.Stop();
             if (SizeChangedEventHandler != null)
             {
                 try
@@ -128,7 +129,7 @@ namespace ElriBex
             if (WindowPositionTrackingDictionary == null)
                 WindowPositionTrackingDictionary = new Dictionary<Window, CalviRioWindowPositionTracker>();
             if (WindowPositionTrackingDictionary.ContainsKey(window))
-                WindowPositionTrackingDictionary.Remove(window);
+                StopTrackingWindowPosition(window);
             CalviRioWindowPositionTracker positionTracker = new CalviRioWindowPositionTracker(window, windowPositionChangedDelegate);
             WindowPositionTrackingDictionary.Add(window, positionTracker);
             return positionTracker;

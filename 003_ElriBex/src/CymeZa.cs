@@ -121,15 +121,15 @@ namespace ElriBex
 
         private static MouseControlType GetMouseControlType(Type type)
         {
-            if (type == typeof(Button))
+            if (typeof(Button).IsAssignableFrom(type))
             {
                 return MouseControlType.Button;
             }
-            else if (type == typeof(Primitives.Thumb))
+            else if (typeof(Primitives.Thumb).IsAssignableFrom(type))
             {
                 return MouseControlType.Thumb;
             }
-            else if (type == typeof(Primitives.ToggleButton))
+            else if (typeof(Primitives.ToggleButton).IsAssignableFrom(type))
             {
                 return MouseControlType.ToggleButton;
             }

@@ -1,6 +1,7 @@
 namespace ElriBex
 {
     using System;
+    using System.Globalization;
     using System.Linq;
     using System.Windows;
     using System.Drawing;
@@ -181,10 +182,10 @@ namespace ElriBex
                 return false;
             }
 
-            int recLeft = (int)this.Left;
-            int recRight = (int)this.Left + (int)((double.IsNaN(this.Width)) ? 0 : this.Width);
-            int recTop = (int)this.Top;
-            int recBottom = (int)this.Top + (int)((double.IsNaN(this.Height)) ? 0 : this.Height);
+            int recLeft = (int)((double.IsNaN(this.Left)) ? 0 : this.Left);
+            int recRight = recLeft + (int)((double.IsNaN(this.Width)) ? 0 : this.Width);
+            int recTop = (int)((double.IsNaN(this.Top)) ? 0 : this.Top);
+            int recBottom = recTop + (int)((double.IsNaN(this.Height)) ? 0 : this.Height);
 
             foreach (Screen screen in Screen.AllScreens.ToList())
             {
@@ -252,10 +253,10 @@ namespace ElriBex
 
         public override string ToString()
         {
-            string str = this.Left.ToString() + WindowPosition.DELIMITER + this.Top.ToString();
+            string str = this.Left.ToString(CultureInfo.InvariantCulture) + WindowPosition.DELIMITER + this.Top.ToString(CultureInfo.InvariantCulture);
             if ((!double.IsNaN(this.Width)) && (!double.IsNaN(this.Height)))
             {
-                str += WindowPosition.DELIMITER + this.Width.ToString() + WindowPosition.DELIMITER + this.Height.ToString();
+                str += WindowPosition.DELIMITER + this.Width.ToString(CultureInfo.InvariantCulture) + WindowPosition.DELIMITER + this.Height.ToString(CultureInfo.InvariantCulture);
             }
             if (this.IsMaximized.HasValue)
             {
@@ -391,13 +392,13 @@ namespace ElriBex
             string[] split = str.Split(delim.ToCharArray());
             if (split.Count() >= 2)
             {
-                CalviRioExtendedFunctionality.TryParseDouble(split[0], out l);
-                CalviRioExtendedFunctionality.TryParseDouble(split[1], out t);
+                CalviRioExtendedFunctionality.TryParseDouble(split[0], out l, CultureInfo.InvariantCulture);
+                CalviRioExtendedFunctionality.TryParseDouble(split[1], out t, CultureInfo.InvariantCulture);
 
                 if (split.Count() >= 4)
                 {
-                    CalviRioExtendedFunctionality.TryParseDouble(split[2], out w);
-                    CalviRioExtendedFunctionality.TryParseDouble(split[3], out h);
+                    CalviRioExtendedFunctionality.TryParseDouble(split[2], out w, CultureInfo.InvariantCulture);
+                    CalviRioExtendedFunctionality.TryParseDouble(split[3], out h, CultureInfo.InvariantCulture);
                 }
 
                 // ToString writes the maximized flag third when no size is tracked, else fifth.

@@ -218,16 +218,19 @@ namespace ElriBex
 
             try
             {
-                TripleDESCryptoServiceProvider tdes = new TripleDESCryptoServiceProvider();
-                tdes.Key = System.Text.Encoding.UTF8.GetBytes(KEY);
-                tdes.Mode = CipherMode.ECB;//Note the mode
-                tdes.Padding = PaddingMode.PKCS7;
+                using (TripleDESCryptoServiceProvider tdes = new TripleDESCryptoServiceProvider())
+                {
+                    tdes.Key = System.Text.Encoding.UTF8.GetBytes(KEY);
+                    tdes.Mode = CipherMode.ECB;//Note the mode
+                    tdes.Padding = PaddingMode.PKCS7;
 
-                ICryptoTransform cTransform = tdes.CreateDecryptor();
-
-                byte[] results = cTransform.TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length);
-                tdes.Clear();
-                returnString = System.Text.Encoding.UTF8.GetString(results);
+                    using (ICryptoTransform cTransform = tdes.CreateDecryptor())
+                    {
+                        byte[] results = cTransform.TransformFinalBlock(encryptedBytes, 0, encryptedBytes.Length);
+                        tdes.Clear();
+                        returnString = System.Text.Encoding.UTF8.GetString(results);
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -303,7 +306,7 @@ namespace ElriBex
             {
                 text = XmlConvert.DecodeName(text);
             }
-            text = text.Replace("&amp;", "&").Replace("&lt;", "<").Replace("&gt;", ">").Replace("&quot;", "\"").Replace("&apos;", "'");
+            text = text.Replace("&lt;", "<").Replace("&gt;", ">").Replace("&quot;", "\"").Replace("&apos;", "'").Replace("&amp;", "&");
 
             return text;
         }

@@ -1565,9 +1565,9 @@ namespace ElriBex
         {
             List<Keys> modifierKeys = new List<Keys>();
 
-            // is caps lock toggled on?
+            // is caps lock being held down?
             short capsLock = (short)Win32.GetKeyState(0x14);
-            if ((capsLock & 0x0001) != 0)
+            if ((capsLock & 0x8000) != 0)
             {
                 modifierKeys.Add(Keys.Capital);
             }
@@ -1746,7 +1746,7 @@ namespace ElriBex
             {
                 ZaltefenCommonLogger.WriteLine("[SQWPF] Key(s) intercepted: " + mkStr);
                 callback = KeyboardIntercepts[mkStr];
-                if (callback != null)
+                if (callback != null && (wParam == Win32.WM_KEYDOWN || wParam == Win32.WM_SYSKEYDOWN))
                 {
                     callback(allKeys);
                 }
@@ -1899,15 +1899,19 @@ namespace ElriBex
                         int sentinalLoc = arg.IndexOf(sentinal);
                         if (sentinalLoc >= (sentinal.Length - 1))
                         {
-                            string parametersStr = arg.Substring(sentinalLoc + 1);
+                            string parametersStr = arg.Substring(sentinalLoc + sentinal.Length);
                             var parameters = parametersStr.Split('&');
 
                             // 3- parse out the ampersands and key/val, then add to dictionary
                             foreach (var param in parameters)
                             {
+                                if (!param.Contains("="))
+                                {
+                                    continue;
+                                }
                                 string key = (param.Replace("&", "").Substring(0, param.Replace("&", "").IndexOf("="))).ToUpper();
                                 var val = param.Substring(param.IndexOf("=") + 1);
-                                returnDict.Add(key, val);
+                                returnDict[key] = val;
                             }
                         }
                     }

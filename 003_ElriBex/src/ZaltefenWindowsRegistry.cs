@@ -264,7 +264,7 @@ namespace ElriBex
                     }
                 }
             }
-            else
+            if (key.ValueCount > 0)
             {
                 foreach (var curValueName in key.GetValueNames())
                 {
@@ -377,6 +377,7 @@ namespace ElriBex
                     RegistryKey existingKey = hive.OpenSubKey(subDirectory);
                     if (existingKey != null)
                         exists = true;
+                    existingKey?.Close();
                 }
                 catch { }
                 if (!exists)
@@ -387,6 +388,7 @@ namespace ElriBex
                         if (tempKey != null)
                         {
                             ZaltefenCommonLogger.WriteLine("[SQWPF] [REG] Created key: " + rootDirectory.ToString() + " " + subDirectory);
+                            tempKey.Close();
                         }
                     }
                     catch (Exception ex)
@@ -440,6 +442,10 @@ namespace ElriBex
                 ZaltefenCommonLogger.WriteLine("Unable to delete from registry (" + hive.ToString() + "). Exception: " + ex.Message,
                     ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Production);
                 return false;
+            }
+            finally
+            {
+                hive.Close();
             }
 
             return true;

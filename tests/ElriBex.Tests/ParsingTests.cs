@@ -43,21 +43,25 @@ namespace ElriBex.Tests
             Assert.True(CalviRioExtendedFunctionality.TryParseBool("False", true, out b) && !b);
             Assert.False(CalviRioExtendedFunctionality.TryParseBool("maybe", out b));
             Assert.False(CalviRioExtendedFunctionality.TryParseBool(new object(), out b));
+            Assert.True(CalviRioExtendedFunctionality.TryParseBool(1, out b) && b);
 
             int i;
             Assert.True(CalviRioExtendedFunctionality.TryParseInt("42", 0, out i));
             Assert.Equal(42, i);
             Assert.False(CalviRioExtendedFunctionality.TryParseInt("x", -1, out i));
             Assert.Equal(-1, i);
+            Assert.True(CalviRioExtendedFunctionality.TryParseInt("0", 0, out i));
+            Assert.True(CalviRioExtendedFunctionality.TryParseInt(7, 0, out i));
+            Assert.Equal(7, i);
             int? ni;
             Assert.True(CalviRioExtendedFunctionality.TryParseNullableInt("-5", out ni));
             Assert.Equal(-5, ni);
             Assert.False(CalviRioExtendedFunctionality.TryParseNullableInt("", out ni));
 
             double d;
-            CalviRioExtendedFunctionality.TryParseDouble("2.5", out d);
+            Assert.True(CalviRioExtendedFunctionality.TryParseDouble(2.5, out d));
             Assert.Equal(2.5, d);
-            CalviRioExtendedFunctionality.TryParseDouble("abc", out d);
+            Assert.False(CalviRioExtendedFunctionality.TryParseDouble("abc", out d));
             Assert.True(double.IsNaN(d));
         }
 
@@ -70,6 +74,8 @@ namespace ElriBex.Tests
             Assert.Equal(checkTime, dt);
             Assert.True(CalviRioExtendedFunctionality.TryParseDateTime("2026-12-18", out dt));
             Assert.Equal(new DateTime(2026, 12, 18), dt);
+            Assert.True(CalviRioExtendedFunctionality.TryParseDateTime(checkTime, out dt));
+            Assert.Equal(checkTime, dt);
             Assert.False(CalviRioExtendedFunctionality.TryParseDateTime("not a date", out dt));
             Assert.Null(dt);
         }

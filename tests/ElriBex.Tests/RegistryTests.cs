@@ -15,6 +15,7 @@ namespace ElriBex.Tests
         {
             Assert.True(ZaltefenWindowsRegistry.Write(RegistryRootKeys.HKEY_CURRENT_USER, TestKey, "Name", "value one"));
             Assert.True(ZaltefenWindowsRegistry.Write(RegistryRootKeys.HKEY_CURRENT_USER, TestKey, "Count", 7, RegistryValueKind.DWord));
+            Assert.True(ZaltefenWindowsRegistry.Write(RegistryRootKeys.HKEY_CURRENT_USER, TestKey + @"\sub", "Inner", "x", RegistryValueKind.String, true));
 
             RegistryRootKeys foundIn;
             Assert.Equal("value one", ZaltefenWindowsRegistry.Read(RegistryRootKeys.HKEY_CURRENT_USER_AND_LOCAL_MACHINE, TestKey, "Name", out foundIn));
@@ -23,6 +24,7 @@ namespace ElriBex.Tests
             Dictionary<string, object> all = ZaltefenWindowsRegistry.GetAllValues(RegistryRootKeys.HKEY_CURRENT_USER, TestKey);
             Assert.Equal("value one", all["Name"]);
             Assert.Equal(7, all["Count"]);
+            Assert.Equal("x", ((Dictionary<string, object>)all["sub"])["Inner"]);
 
             Assert.True(ZaltefenWindowsRegistry.Delete(RegistryRootKeys.HKEY_CURRENT_USER, TestKey, "Name"));
             Assert.Null(ZaltefenWindowsRegistry.Read(RegistryRootKeys.HKEY_CURRENT_USER, TestKey, "Name"));

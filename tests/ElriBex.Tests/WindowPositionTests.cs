@@ -21,6 +21,23 @@ namespace ElriBex.Tests
         }
 
         [Fact]
+        public void FractionalPositionRoundTripsUnderACommaDecimalCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                WindowPosition parsed = WindowPosition.ParseFromString(new WindowPosition(10.5, 20, 300.25, 400, false).ToString(), WindowPosition.DELIMITER);
+                Assert.Equal(new double[] { 10.5, 20, 300.25, 400 }, new[] { parsed.Left, parsed.Top, parsed.Width, parsed.Height });
+                Assert.False(parsed.IsMaximized);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void BadPositionTextGivesNoPosition()
         {
             Assert.Null(WindowPosition.ParseFromString("", ","));
