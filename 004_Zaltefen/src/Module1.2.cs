@@ -36,6 +36,17 @@ return c;
 
 internal static unsafe void APVideoWindowsCaptureDestroy(_APVideoWindowsCapture* self)
 {
+GDICaptureDestroy((_GDICapture*)*((int*)((sbyte*)self + 92)));
+if (*((int*)((sbyte*)self + 96)) != 0)
+{
+DirectX9CaptureDestroy((uint)*((int*)((sbyte*)self + 96)));
+}
+
+if (*((int*)((sbyte*)self + 100)) != 0)
+{
+MagCaptureDestroy((uint)*((int*)((sbyte*)self + 100)));
+}
+
 free(self);
 }
 
@@ -100,12 +111,12 @@ GDICaptureSetupCapture(*((int*)((sbyte*)self + 92)), *((int*)((sbyte*)self + 12)
 }
 else if (tempCaptureType == APVideoWindowsCaptureType.PW_MAGNIF)
 {
-mCSwapCaptureMethod3 = (uint)(*((int*)((sbyte*)self + 100)));
+mCSwapCaptureMethod3 = (uint)(*((int*)((sbyte*)self + 96)));
 if (mCSwapCaptureMethod3 != 0)
 {
 {
-MagCaptureDestroy(mCSwapCaptureMethod3);
-*((int*)((sbyte*)self + 100)) = 0;
+DirectX9CaptureDestroy(mCSwapCaptureMethod3);
+*((int*)((sbyte*)self + 96)) = 0;
 }
 }
 
@@ -135,12 +146,12 @@ MagCaptureRefreshMagnification((uint)mCSwapCaptureMethod2, *((int*)((sbyte*)self
 }
 else if (tempCaptureType == APVideoWindowsCaptureType.PW_DIRECTX9)
 {
-mCSwapCaptureMethod = (uint)(*((int*)((sbyte*)self + 96)));
+mCSwapCaptureMethod = (uint)(*((int*)((sbyte*)self + 100)));
 if (mCSwapCaptureMethod != 0)
 {
 {
-DirectX9CaptureDestroy(mCSwapCaptureMethod);
-*((int*)((sbyte*)self + 96)) = 0;
+MagCaptureDestroy(mCSwapCaptureMethod);
+*((int*)((sbyte*)self + 100)) = 0;
 }
 }
 
@@ -731,7 +742,7 @@ return 0;
 
 internal static unsafe int IntAdd(int* ptResult, int tLeft, int tRight)
 {
-if ((int.MaxValue - tLeft < tRight))
+if ((tRight > 0 && tLeft > int.MaxValue - tRight) || (tRight < 0 && tLeft < int.MinValue - tRight))
 {
 return -2147024362;
 }

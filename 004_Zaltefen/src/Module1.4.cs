@@ -843,6 +843,12 @@ internal partial class Module1
                 SQObjectRelease(resolvedAddress);
                 *(int*)((nint)self + 4) = 0;
             }
+            uint serverAddress = (uint)(*(int*)self);
+            if (serverAddress != 0u)
+            {
+                SQObjectRelease(serverAddress);
+                *(int*)self = 0;
+            }
             free(self);
         }
     }

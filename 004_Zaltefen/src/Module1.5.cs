@@ -88,6 +88,12 @@ internal partial class Module1
                     SQObjectRelease((void*)mimeType);
                     *(int*)((byte*)self + 16) = (int)(0);
                 }
+                uint serverAddress = *(uint*)self;
+                if (serverAddress != 0)
+                {
+                    SQObjectRelease((void*)serverAddress);
+                    *(int*)self = 0;
+                }
                 free(self);
             }
         }
@@ -583,7 +589,9 @@ internal partial class Module1
             return null;
         }
         IntPtr p = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(str);
-        return SQStringWithCString((sbyte*)p.ToPointer(), 0);
+        _SQString* sqString = SQStringWithCString((sbyte*)p.ToPointer(), 0);
+        System.Runtime.InteropServices.Marshal.FreeHGlobal(p);
+        return sqString;
     }
 
     internal static unsafe _SQString* _urlB()

@@ -86,6 +86,7 @@ namespace DittoNative
         {
             _SQString* sqKey = Module1.fbt(key);
             Module1.DTSenderControllerClearValueInKVStore(controller, sqKey, useSecure);
+            Module1.SQObjectRelease(sqKey);
         }
 
         unsafe public void ConnectToDevice(Zaltefen.SQMDNSService device)
@@ -208,7 +209,9 @@ namespace DittoNative
         unsafe public string GetValueFromSQKVStore(string key, [MarshalAs(UnmanagedType.U1)]  Boolean useSecure)
         {
             _SQString* sqKey = Module1.fbt(key);
-            return Module1.fbr(Module1.DTSenderControllerGetValueFromKVStoreAsString(controller, sqKey, useSecure));
+            string value = Module1.fbr(Module1.DTSenderControllerGetValueFromKVStoreAsString(controller, sqKey, useSecure));
+            Module1.SQObjectRelease(sqKey);
+            return value;
         }
 
         unsafe public void SetAPIHostAndPort(string host, int port)
@@ -301,6 +304,8 @@ namespace DittoNative
             _SQString* sqKey = Module1.fbt(key);
             _SQString* sqValue = Module1.fbt(value);
             Module1.DTSenderControllerStoreValueInKVStore(controller, sqKey, sqValue, useSecure, deferPersist);
+            Module1.SQObjectRelease(sqKey);
+            Module1.SQObjectRelease(sqValue);
         }
 
         unsafe public void SetVolumeLevel(float volumeLevel)
