@@ -119,6 +119,7 @@ namespace CalvaLix
                 DownloadProgressBar.Visibility = Visibility.Hidden;
                 if (InstallerSigningFailed == true)
                 {
+                    ShowErrorMessage("The updater was unable to verify the installer.  It could be unsafe to install.");
                     ShowRetry(true);
                     return;
                 }
@@ -177,6 +178,7 @@ namespace CalvaLix
                                 ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to cancel the download client.  Exception: " + ex.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                             }
                         }
+                        DownloadClient.Dispose();
                     }
 
                     // if we have a temp file, clean it up
@@ -208,7 +210,8 @@ namespace CalvaLix
 
         private void CheckInstallerSigning()
         {
-            InstallerSigningFailed = false;
+            // an installer that can't be verified is not offered for installation
+            InstallerSigningFailed = true;
             if (string.IsNullOrWhiteSpace(DsaSignature) == false)
             {
                 // we were given a signature, so perform a signature check before allow this installer to install itself
@@ -225,7 +228,7 @@ namespace CalvaLix
 
                     if (publicKeyStream == null)
                     {
-                        // if there is not a public key file in the calling assembly, we can't check the signing, so just let it through
+                        // if there is not a public key file in the calling assembly, we can't check the signing, so the installer is not offered
                         ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Assembly being updated does not have signing public key", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                         return;
                     }
@@ -258,7 +261,10 @@ namespace CalvaLix
                             InstallerSigningFailed = true;
                             ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Signature verification failed", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                             ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]  Signature: " + (DsaSignature == null ? "[null]" : DsaSignature), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
-                            ShowErrorMessage("The updater was unable to verify the installer.  It could be unsafe to install.");
+                        }
+                        else
+                        {
+                            InstallerSigningFailed = false;
                         }
                     }
                 }
@@ -286,6 +292,7 @@ namespace CalvaLix
                 {
                     DownloadClient.DownloadProgressChanged -= DownloadClient_DownloadProgressChanged;
                     DownloadClient.DownloadFileCompleted -= DownloadClient_DownloadFileCompleted;
+                    DownloadClient.Dispose();
                     DownloadClient = null;
                 }
                 catch (Exception ex)
