@@ -382,7 +382,14 @@ namespace CalvaLix
 
         private void DelegateDidCallback(IAsyncResult obj)
         {
-            // nothing to do
+            try
+            {
+                ((CheckForUpdatesAsyncDelegate)obj.AsyncState).EndInvoke(obj);
+            }
+            catch (Exception exception)
+            {
+                ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to check for updates.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
+            }
         }
 
         private void DownloadAndCheckUpdate()
@@ -555,6 +562,10 @@ namespace CalvaLix
                 ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] ERROR: Unable to parse appcast.  Exception: " + exception.Message, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
             }
+            finally
+            {
+                appcastStream.Close();
+            }
             
             ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestVersion           " +  (LatestVersion == null ? "[null]" : LatestVersion.ToString()), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER]     LatestReleaseNotesLink  " +  (LatestReleaseNotesLink == null ? "[null]" : LatestReleaseNotesLink), ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
@@ -665,9 +676,10 @@ namespace CalvaLix
                 request.ContentLength = payload.Length;
                 try
                 {
-                    Stream outputStream = request.GetRequestStream();
-                    outputStream.Write(payload, 0, payload.Length);
-                    outputStream.Close();
+                    using (Stream outputStream = request.GetRequestStream())
+                    {
+                        outputStream.Write(payload, 0, payload.Length);
+                    }
 
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     if (response.StatusCode == HttpStatusCode.OK)
@@ -680,6 +692,7 @@ namespace CalvaLix
                         ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER]    status code: " + response.StatusCode, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                         ZaltefenCommonLogger.WriteLine("[UX] [Update] [Stats] [SQUPDATER]    status desc: " + response.StatusDescription, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                     }
+                    response.Close();
                 }
                 catch (Exception exception)
                 {
