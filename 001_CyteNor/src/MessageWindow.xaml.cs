@@ -367,11 +367,16 @@ namespace CyteNor
 
         /// <summary>
         /// Builds, owns and shows the window modally. The result is the clicked button's stored
-        /// value.
+        /// value, or null when a blank or duplicate text is skipped.
         /// </summary>
         public static bool? ShowDialog(String messageText, String header, String firstButtonText, bool firstButtonValue, String secondButtonText, bool secondButtonValue, MessageWindowDefaultButton defaultButton, Window owner)
         {
             MessageWindow messageWindow = new MessageWindow(messageText, header, firstButtonText, firstButtonValue, secondButtonText, secondButtonValue, defaultButton);
+            // A blank or duplicate text was already closed by the constructor, so nothing is shown.
+            if (messageWindow.ClosedBecauseError)
+            {
+                return null;
+            }
             // Set through the MessageWindow-typed variable so that the hiding Owner property also
             // centers the dialog on the owner.
             messageWindow.Owner = owner;

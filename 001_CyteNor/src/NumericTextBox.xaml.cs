@@ -157,13 +157,16 @@ namespace CyteNor
         }
 
         /// <summary>
-        /// Reads HasError and builds its message from MinValue only.
+        /// Reads HasError and builds its message from a negative MaxValue, the only maximum that
+        /// flags, or else from MinValue.
         /// </summary>
         public string ValidationToolTipText
         {
             get 
             {
-                if(HasError)
+                if(HasError && MaxValue < 0)
+                    return string.Format("The value must be less than or equal to {0}", MaxValue.ToString());
+                else if(HasError)
                     return string.Format("The value must be greater than or equal to {0}", MinValue.ToString());
                 else
                     return String.Empty;
@@ -346,11 +349,11 @@ namespace CyteNor
             }
             else if (e.Property == MinValueProperty)
             {
-                this.AllowNegativeNumbers = (this.MinValue > 0);
+                this.AllowNegativeNumbers = (this.MinValue == null || this.MinValue < 0);
             }
             else if (e.Property == MaxValueProperty)
             {
-                this.AllowNegativeNumbers = (this.MaxValue < 0);
+                this.AllowNegativeNumbers |= (this.MaxValue < 0);
             }
 
             // This runs after any dependency property change, including those inherited from
@@ -446,6 +449,9 @@ namespace CyteNor
 
             if (!Decimal.TryParse(text, numberStyle, formatProvider, out previewDecimal))
             {
+                // An empty box holds no value, so no range error stays flagged.
+                if (text.Length == 0)
+                    control.HasError = false;
                 return false;
             }
 
@@ -482,8 +488,8 @@ namespace CyteNor
                         //now we have an upper and lower.  We need to insert a number and make sure we fit in there.
                         //divide the natural numbers to see if we have enough 9 places.
                         long value = (long)previewDecimal;
-                        long max = long.Parse("".PadRight(integerSize, '9'));
-                        long min = long.Parse("-".PadRight(integerSize + 1, '9'));
+                        long max = long.Parse("0".PadRight(integerSize + 1, '9'));
+                        long min = long.Parse("-0".PadRight(integerSize + 2, '9'));
 
                         if (value > max || value < min)
                         {

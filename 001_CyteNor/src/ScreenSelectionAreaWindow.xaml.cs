@@ -83,6 +83,8 @@ namespace CyteNor
             {
                 selectionRectangle = initialSelectionRectangle.Value;
             }
+            LastRight = selectionRectangle.Right;
+            LastBottom = selectionRectangle.Bottom;
             ResizeBorderBackground(selectionRectangle.X, selectionRectangle.Y, selectionRectangle.Width, selectionRectangle.Height);
         }
 
@@ -600,8 +602,8 @@ namespace CyteNor
             }
             Matrix fromDevice = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice;
             System.Windows.Point transformedMousePoint = fromDevice.Transform(new System.Windows.Point(mousePoint.X, mousePoint.Y));
-            DragOriginalLeft = LeftRect.Width + ScreenBoundsRectangle.Left;
-            DragOriginalTop = TopRect.Height + ScreenBoundsRectangle.Top;
+            DragOriginalLeft = LeftRect.Width;
+            DragOriginalTop = TopRect.Height;
             DragOriginalHeight = grdInterior.ActualHeight;
             DragOriginalWidth = grdInterior.ActualWidth;
             DragMousePoint = new Point((int)transformedMousePoint.X, (int)transformedMousePoint.Y);
