@@ -1,7 +1,7 @@
 /*
  * Shows a borderless, always-on-top window whose only visible part is a coloured border drawn
  * around a given screen rectangle. When the window loads, it starts a DispatcherTimer if
- * SecondsToDisplayFrame is set, and the first tick closes the window.
+ * SecondsToDisplayFrame is set, and the first tick stops the timer and closes the window.
  */
 using System;
 using System.Windows;
@@ -53,6 +53,7 @@ namespace CyteNor
 
         void ShowFrameTimer_Tick(object sender, EventArgs e)
         {
+            ((System.Windows.Threading.DispatcherTimer)sender).Stop();
             Close();
         }
 

@@ -1,7 +1,7 @@
 /*
  * Creates a borderless window sized to a rectangle and fills it with a colour at a chosen opacity
- * to tint what lies beneath. CreateMaskWindow sets position and size, optionally shows the window,
- * and attaches static handlers that only log Loaded, Activated and Closed at debug level.
+ * to tint what lies beneath. CreateMaskWindow sets position and size, attaches static handlers
+ * that only log Loaded, Activated and Closed at debug level, and then optionally shows the window.
  * SetBackground and SetOpacity also log their values before applying them.
  */
 using System;
@@ -57,16 +57,16 @@ namespace CyteNor
             win.Width = width;
             win.Height = height;
 
-            if (showWindow)
-            {
-                win.Show();
-            }
-
             // The handlers are static and shared by every mask window; each logs only a fixed
             // message and ignores which window sent it.
             win.Loaded += new System.Windows.RoutedEventHandler(MaskWindow_Loaded);
             win.Activated += new EventHandler(MaskWindow_Activated);
             win.Closed += new EventHandler(MaskWindow_Closed);
+
+            if (showWindow)
+            {
+                win.Show();
+            }
 
             return win;
         }

@@ -210,6 +210,7 @@ namespace CyteNor
                 Assembly entryAssembly = System.Reflection.Assembly.GetEntryAssembly();
                 System.Drawing.Icon convertedIcon = System.Drawing.Icon.ExtractAssociatedIcon(entryAssembly.Location);
                 System.Windows.Media.ImageSource _WindowIcon = ZaltefenConversion.ConvertIconToImageSource(convertedIcon);
+                convertedIcon?.Dispose();
                 base.Icon = _WindowIcon;
             }
 
