@@ -349,7 +349,7 @@ namespace CyteNor
             }
             else if (e.Property == MinValueProperty)
             {
-                this.AllowNegativeNumbers = (this.MinValue == null || this.MinValue < 0);
+                this.AllowNegativeNumbers = (this.MinValue < 0);
             }
             else if (e.Property == MaxValueProperty)
             {

@@ -570,8 +570,8 @@ namespace CyteNor
             {
                 return;
             }
-            DragOriginalLeft = LeftRect.Width + ScreenBoundsRectangle.Left;
-            DragOriginalTop = TopRect.Height + ScreenBoundsRectangle.Top; ;
+            DragOriginalLeft = LeftRect.Width;
+            DragOriginalTop = TopRect.Height; ;
             DragOriginalHeight = grdInterior.ActualHeight;
             DragOriginalWidth = grdInterior.ActualWidth;
             DragMousePoint = mousePoint;
