@@ -1,7 +1,7 @@
 /*
  * ZaltefenEngine: a stand-in for the native screen-mirroring sender engine
  * (SQ strings and objects, APDevice, DTSenderController, DTConfigController,
- * licence check) that 004_Zaltefen's Module1 calls and that is not available.
+ * licence check) that Zaltefen's Module1 calls and that is not available.
  * It finds no receivers on the network and streams nothing: room configs come
  * from the text file named by ZALTEFEN_ROOMS_FILE, one record a line
  * ('#' starts a comment):
@@ -35,7 +35,7 @@ enum { IDLE, WANTS_PASSWORD, CONNECTED };
 
 typedef struct { int isa, refs; unsigned len; char s[]; } SQString;
 
-typedef struct   /* the field layout of the C# __APDevice (004_Zaltefen/src/Module1.Types.cs) */
+typedef struct   /* the field layout of the C# __APDevice (Zaltefen/src/Module1.Types.cs) */
 {
     SQString *_name, *_displayName, *_deviceId, *_macAddress, *_roomName, *_password, *_ipAddress, *_ip6Address;
     int _deviceType, _errorType, _supportedProtocols, _audioPort, _mediaPort, _mirroringPort;
