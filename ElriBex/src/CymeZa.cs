@@ -59,7 +59,7 @@ namespace ElriBex
             RecaptureMouse(null);
         }
 
-        private static void RecaptureMouseAfterSlider_LostFocus(object sender, RoutedEventArgs e)
+        private static void RecaptureMouseAfterThumb_DragCompleted(object sender, RoutedEventArgs e)
         {
             RecaptureMouse(null);
         }
@@ -93,7 +93,7 @@ namespace ElriBex
                                     ((Primitives.ToggleButton)Mouse.Captured).Click += RecaptureMouseAfterButton_Click;
                                     break;
                                 case MouseControlType.Thumb:
-                                    ((Primitives.Thumb)Mouse.Captured).DragCompleted += RecaptureMouseAfterSlider_LostFocus;
+                                    ((Primitives.Thumb)Mouse.Captured).DragCompleted += RecaptureMouseAfterThumb_DragCompleted;
                                     break;
                             }
                         }

@@ -688,11 +688,11 @@ namespace ElriBex
                             bool createdAlt = false;
 
                             string altMutexId = String.Format("Global\\{{{0}}}", altAppId);
-                            var altMutexSecurity1 = new MutexAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), MutexRights.FullControl, AccessControlType.Allow);
-                            var altMutexSecurity2 = new MutexSecurity();
-                            altMutexSecurity2.AddAccessRule(altMutexSecurity1);
+                            var altMutexAccessRule = new MutexAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), MutexRights.FullControl, AccessControlType.Allow);
+                            var altMutexSecurity = new MutexSecurity();
+                            altMutexSecurity.AddAccessRule(altMutexAccessRule);
 
-                            var altMutex = new Mutex(false, altMutexId, out createdAlt, altMutexSecurity2);
+                            var altMutex = new Mutex(false, altMutexId, out createdAlt, altMutexSecurity);
                             if (!altMutex.WaitOne(TimeSpan.Zero, false))
                             {
                                 StartupLogWriteLine("   found another instance (alt mutex)");
@@ -744,11 +744,11 @@ namespace ElriBex
             StartupLogWriteLine("   mutexId: " + mutexId);
             bool createdNew = false;
 
-            var mutexSecurity1 = new MutexAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), MutexRights.FullControl, AccessControlType.Allow);
-            var mutexSecurity2 = new MutexSecurity();
-            mutexSecurity2.AddAccessRule(mutexSecurity1);
+            var mutexAccessRule = new MutexAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), MutexRights.FullControl, AccessControlType.Allow);
+            var mutexSecurity = new MutexSecurity();
+            mutexSecurity.AddAccessRule(mutexAccessRule);
 
-            AppMutex = new Mutex(false, mutexId, out createdNew, mutexSecurity2);
+            AppMutex = new Mutex(false, mutexId, out createdNew, mutexSecurity);
             StartupLogWriteLine("   created new mutex: " + createdNew);
 
             if (!AppMutex.WaitOne(TimeSpan.Zero, false))
@@ -1142,12 +1142,12 @@ namespace ElriBex
 
             // get battery status
             ManagementClass mc = new ManagementClass("Win32_Battery");
-            ManagementObjectCollection mc2 = mc.GetInstances();
+            ManagementObjectCollection batteries = mc.GetInstances();
 
-            if (mc2 != null && mc2.Count > 0)
+            if (batteries != null && batteries.Count > 0)
             {
                 PropertyData battstatus;
-                foreach (ManagementBaseObject baseObj in mc2)
+                foreach (ManagementBaseObject baseObj in batteries)
                 {
                     battstatus = baseObj.Properties["BatteryStatus"];
                     if (battstatus == null)
@@ -1441,12 +1441,12 @@ namespace ElriBex
         {
             var installedApps = new Dictionary<string, InstalledApp>();
 
-            var allUsersStartMenu = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.StartMenu), "Programs");
-            var curUserStartMenu = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu), "Programs");
+            var curUserStartMenu = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.StartMenu), "Programs");
+            var allUsersStartMenu = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu), "Programs");
 
-            if (Directory.Exists(allUsersStartMenu))
+            if (Directory.Exists(curUserStartMenu))
             {
-                var lnkFiles = GetFilesFromDirectory(allUsersStartMenu, "LNK", true);
+                var lnkFiles = GetFilesFromDirectory(curUserStartMenu, "LNK", true);
                 foreach (var f in lnkFiles)
                 {
                     var app = InstalledApp.GetInstalledAppFromShortcut(f, appNameFilters);
@@ -1457,9 +1457,9 @@ namespace ElriBex
                 }
             }
 
-            if (Directory.Exists(curUserStartMenu))
+            if (Directory.Exists(allUsersStartMenu))
             {
-                var lnkFiles = GetFilesFromDirectory(curUserStartMenu, "LNK", true);
+                var lnkFiles = GetFilesFromDirectory(allUsersStartMenu, "LNK", true);
                 foreach (var f in lnkFiles)
                 {
                     var app = InstalledApp.GetInstalledAppFromShortcut(f, appNameFilters);
@@ -1566,28 +1566,28 @@ namespace ElriBex
             List<Keys> modifierKeys = new List<Keys>();
 
             // is caps lock being held down?
-            short capsLock = (short)Win32.GetKeyState(0x14);
+            short capsLock = Win32.GetKeyState((int)Keys.Capital);
             if ((capsLock & 0x8000) != 0)
             {
                 modifierKeys.Add(Keys.Capital);
             }
 
             // Is Shift being held down?
-            short shiftKey = (short)Win32.GetKeyState(0x10);
+            short shiftKey = Win32.GetKeyState((int)Keys.ShiftKey);
             if ((shiftKey & 0x8000) != 0)
             {
                 modifierKeys.Add(Keys.Shift);
             }
 
             // is ctrl being held down?
-            short ctrlKey = (short)Win32.GetKeyState(0x11);
+            short ctrlKey = Win32.GetKeyState((int)Keys.ControlKey);
             if ((ctrlKey & 0x8000) != 0)
             {
                 modifierKeys.Add(Keys.Control);
             }
 
             // is alt being held down?
-            short altKey = (short)Win32.GetKeyState(0x12);
+            short altKey = Win32.GetKeyState((int)Keys.Menu);
             if ((altKey & 0x8000) != 0)
             {
                 modifierKeys.Add(Keys.Alt);
@@ -1691,7 +1691,7 @@ namespace ElriBex
         /// <returns>state returned from process (typically next hook)</returns>
         public static int KeyboardInterceptingProc(int nCode, int wParam, ref Win32.KEYBOARDHOOKSTRUCT lParam)
         {
-            bool? handledAction = false;
+            bool handledAction = false;
             string mkStr = null;
 
             Keys normalKey;
@@ -1742,7 +1742,7 @@ namespace ElriBex
                 }
             }
 
-            if ((bool)handledAction)
+            if (handledAction)
             {
                 ZaltefenCommonLogger.WriteLine("[SQWPF] Key(s) intercepted: " + mkStr);
                 callback = KeyboardIntercepts[mkStr];
@@ -1774,8 +1774,7 @@ namespace ElriBex
                 var curproc = Process.GetCurrentProcess();
                 var procname = curproc.ProcessName;
 
-                var allproc = curproc.ProcessName;
-                var allprocs = Process.GetProcessesByName(allproc);
+                var allprocs = Process.GetProcessesByName(procname);
 
                 var curCount = allprocs.Length;
                 if (curCount > 1)
@@ -1815,7 +1814,7 @@ namespace ElriBex
                         StartupLogWriteLine("Exception logging info on current process(es): " + ex.Message);
                     }
 
-                    foreach (var proc in Process.GetProcessesByName(allproc))
+                    foreach (var proc in Process.GetProcessesByName(procname))
                     {
                         try
                         {
