@@ -311,7 +311,6 @@ namespace ElriBex
                 return false;
             if (CheckValueTypeForConversion(value.GetType(), typeof(int?)) == false)
                 return false;
-            string valueString = value.ToString();
             bool parsed = false;
             try
             {
@@ -407,7 +406,6 @@ namespace ElriBex
                 return false;
             if (CheckValueTypeForConversion(value.GetType(), typeof(int?)) == false)
                 return false;
-            string valueString = value.ToString();
             try
             {
                 int resultTest = int.MinValue;
