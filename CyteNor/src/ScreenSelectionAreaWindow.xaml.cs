@@ -571,7 +571,7 @@ namespace CyteNor
                 return;
             }
             DragOriginalLeft = LeftRect.Width;
-            DragOriginalTop = TopRect.Height; ;
+            DragOriginalTop = TopRect.Height;
             DragOriginalHeight = grdInterior.ActualHeight;
             DragOriginalWidth = grdInterior.ActualWidth;
             DragMousePoint = mousePoint;
@@ -596,7 +596,7 @@ namespace CyteNor
 
         private void SetDragResize(Point mousePoint, CymeZa.ResizeDirection resizeDirection)
         {
-            if ((int)resizeDirection == (int)CymeZa.ResizeDirection.None || resizeDirection == CymeZa.ResizeDirection.All)
+            if (resizeDirection == CymeZa.ResizeDirection.None || resizeDirection == CymeZa.ResizeDirection.All)
             {
                 return;
             }
