@@ -260,11 +260,9 @@ namespace CyteNor
         /// </summary>
         public decimal? GetValue()
         {
-            decimal val;
             try
             {
-                val = Convert.ToDecimal(this.Text);
-                return val;
+                return Convert.ToDecimal(this.Text);
             }
             catch
             {
@@ -476,7 +474,7 @@ namespace CyteNor
             {
                 // Digits are counted as the string length with the separator and sign removed.
                 // Example: "-12.34" gives "1234", which is 4.
-                numberSignificantDigits = text.ToString().Replace(control._DecimalSeparator, string.Empty).Replace(control._NegativeSign, string.Empty).Length;
+                numberSignificantDigits = text.Replace(control._DecimalSeparator, string.Empty).Replace(control._NegativeSign, string.Empty).Length;
        
                 if (numberSignificantDigits > control.MaxSignificantDigits.Value)
                     return false;
@@ -577,16 +575,16 @@ namespace CyteNor
             if (this.MaxSignificantDigits != null && this.MaxSignificantDigits > 0)
             {
                 this.HorizontalAlignment = HorizontalAlignment.Left;
-                int w = this.MaxSignificantDigits.Value;
+                int characters = this.MaxSignificantDigits.Value;
                 if (this.AllowDecimal)
-                    w++;
-                if (w <= 3)
+                    characters++;
+                if (characters <= 3)
                     this.Width = 35;
-                else if (w <= 7)
+                else if (characters <= 7)
                     this.Width = 55;
-                else if (w <= 10)
+                else if (characters <= 10)
                     this.Width = 75;
-                else if (w <= 15)
+                else if (characters <= 15)
                     this.Width = 110;
                 else
                 {
