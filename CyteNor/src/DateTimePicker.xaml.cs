@@ -115,9 +115,7 @@ namespace CyteNor
 
                 // Seconds are always zero; an hour above 23 or a minute above 59 after conversion
                 // makes the DateTime constructor throw ArgumentOutOfRangeException.
-                DateTime result = new DateTime(SelectedDate.Value.Year, SelectedDate.Value.Month, SelectedDate.Value.Day, hour, SelectedMinute.Value, 0, DateTimeKind.Local);
-
-                return result;
+                return new DateTime(SelectedDate.Value.Year, SelectedDate.Value.Month, SelectedDate.Value.Day, hour, SelectedMinute.Value, 0, DateTimeKind.Local);
             }
             set
             {

@@ -209,9 +209,9 @@ namespace CyteNor
             {
                 Assembly entryAssembly = System.Reflection.Assembly.GetEntryAssembly();
                 System.Drawing.Icon convertedIcon = System.Drawing.Icon.ExtractAssociatedIcon(entryAssembly.Location);
-                System.Windows.Media.ImageSource _WindowIcon = ZaltefenConversion.ConvertIconToImageSource(convertedIcon);
+                System.Windows.Media.ImageSource entryIcon = ZaltefenConversion.ConvertIconToImageSource(convertedIcon);
                 convertedIcon?.Dispose();
-                base.Icon = _WindowIcon;
+                base.Icon = entryIcon;
             }
 
             ZaltefenCommonLogger.WriteLine("[UX] [MSGWND] MessageWindow: " + MessageText, ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
