@@ -399,8 +399,8 @@ namespace CyteNor
                 numericTextBox.Text = "00";
             }
 
-            // Wraps within 00 to 59, as the hour wraps within 1 to 12, and formats with two
-            // digits, so 07 plus 10 gives 17, 00 minus 1 gives 59 and 55 plus 10 gives 05.
+            // Wraps within 00 to 59 and formats with two digits,
+            // so 07 plus 10 gives 17, 00 minus 1 gives 59 and 55 plus 10 gives 05.
             numericTextBox.Text = (((Convert.ToInt32(numericTextBox.Text) + increment) % 60 + 60) % 60).ToString("00");
         }
 
