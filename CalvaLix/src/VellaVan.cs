@@ -203,10 +203,10 @@ namespace CalvaLix
             }
             
             AssemblyProductAttribute appProductAttribute = FindAttribute(typeof(AssemblyProductAttribute)) as AssemblyProductAttribute;
-            AssemblyCompanyAttribute copyrightYrAttribute = FindAttribute(typeof(AssemblyCompanyAttribute)) as AssemblyCompanyAttribute;
+            AssemblyCompanyAttribute appCompanyAttribute = FindAttribute(typeof(AssemblyCompanyAttribute)) as AssemblyCompanyAttribute;
             
             AppName = appProductAttribute.Product;
-            CompanyName = copyrightYrAttribute.Company;
+            CompanyName = appCompanyAttribute.Company;
 
             if (string.IsNullOrWhiteSpace(AppName))
             {
@@ -380,11 +380,11 @@ namespace CalvaLix
             checkForUpdatesAsyncDelegate.BeginInvoke(true, DelegateDidCallback, checkForUpdatesAsyncDelegate);
         }
 
-        private void DelegateDidCallback(IAsyncResult obj)
+        private void DelegateDidCallback(IAsyncResult asyncResult)
         {
             try
             {
-                ((CheckForUpdatesAsyncDelegate)obj.AsyncState).EndInvoke(obj);
+                ((CheckForUpdatesAsyncDelegate)asyncResult.AsyncState).EndInvoke(asyncResult);
             }
             catch (Exception exception)
             {
@@ -715,13 +715,13 @@ namespace CalvaLix
                 return false;
             }
 
-            byte[] hashedInstaller = null;
+            byte[] installerBytes = null;
             try
             {
                 using (Stream inputStream = File.OpenRead(installerPath))
                 {
-                    hashedInstaller = new byte[inputStream.Length];
-                    inputStream.Read(hashedInstaller, 0, hashedInstaller.Length);
+                    installerBytes = new byte[inputStream.Length];
+                    inputStream.Read(installerBytes, 0, installerBytes.Length);
                 }
             }
             catch (Exception exception)
@@ -730,7 +730,7 @@ namespace CalvaLix
                 return false;
             }
 
-            if (hashedInstaller == null || hashedInstaller.Length == 0)
+            if (installerBytes == null || installerBytes.Length == 0)
             {
                 ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] Unable to hash installer", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                 return false;
@@ -753,10 +753,10 @@ namespace CalvaLix
                 return false;
             }
 
-            DSACryptoServiceProvider algorithQsa = new DSACryptoServiceProvider();
+            DSACryptoServiceProvider dsaProvider = new DSACryptoServiceProvider();
             try
             {
-                algorithQsa.FromXmlString(publicKey);
+                dsaProvider.FromXmlString(publicKey);
             }
             catch (Exception exception)
             {
@@ -766,7 +766,7 @@ namespace CalvaLix
 
             try
             {
-                if (!algorithQsa.VerifyData(hashedInstaller, unbaseSignature))
+                if (!dsaProvider.VerifyData(installerBytes, unbaseSignature))
                 {
                     ZaltefenCommonLogger.WriteLine("[SQUPDATER] [VERIFY] ERROR: Signature does not match installer.", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Error);
                     return false;
