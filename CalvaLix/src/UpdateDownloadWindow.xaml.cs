@@ -67,8 +67,7 @@ namespace CalvaLix
             AppNameText.Text = AppName + " " + NewVersion.ToString();
 
             // figure out the temp file path for the installer
-            string[] split = DownloadUrl.Split('/');
-            string filename = split.Last();
+            string filename = DownloadUrl.Split('/').Last();
             if (filename.LastIndexOf('?') > 0)
             {
                 // strip off any query string
@@ -82,8 +81,7 @@ namespace CalvaLix
                 // supporting an update based on an MSI file with no extension is unlikely, but a good way to test the update process
                 filename = filename + ".msi";
             }
-            string tempFilename = filename;
-            TempInstallerPath = Environment.ExpandEnvironmentVariables(@"%temp%\" + tempFilename);
+            TempInstallerPath = Environment.ExpandEnvironmentVariables(@"%temp%\" + filename);
             while (File.Exists(TempInstallerPath) == true)
             {
                 TempInstallerPath = Path.GetDirectoryName(TempInstallerPath) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(TempInstallerPath) + DateTime.Now.ToFileTimeUtc() + Path.GetExtension(TempInstallerPath);
@@ -129,8 +127,7 @@ namespace CalvaLix
 
         private void DownloadClient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            int percent = e.ProgressPercentage;
-            DownloadProgressBar.Value = percent;
+            DownloadProgressBar.Value = e.ProgressPercentage;
         }
         #endregion
 
@@ -310,8 +307,7 @@ namespace CalvaLix
             DownloadClient.DownloadFileCompleted += DownloadClient_DownloadFileCompleted;
 
 
-            Uri downloadUri = new Uri(DownloadUrl);
-            DownloadClient.DownloadFileAsync(downloadUri, TempInstallerPath);
+            DownloadClient.DownloadFileAsync(new Uri(DownloadUrl), TempInstallerPath);
         }
 
         private void ShowErrorMessage(string message)
@@ -323,7 +319,7 @@ namespace CalvaLix
             else
             {
                 ErrorText.Text = message;
-                ErrorText.Visibility = Visibility.Visible; ;
+                ErrorText.Visibility = Visibility.Visible;
             }
         }
 

@@ -38,8 +38,7 @@ namespace CalvaLix
 
         private void RaiseDownloadingUpdateEvent()
         {
-            RoutedEventArgs newEventArgs = new RoutedEventArgs(VellaVan.DownloadingUpdateEvent);
-            RaiseEvent(newEventArgs);
+            RaiseEvent(new RoutedEventArgs(VellaVan.DownloadingUpdateEvent));
         }
 
         public static readonly RoutedEvent InstallingUpdateEvent = EventManager.RegisterRoutedEvent(
@@ -53,8 +52,7 @@ namespace CalvaLix
 
         private void RaiseInstallingUpdateEvent()
         {
-            RoutedEventArgs newEventArgs = new RoutedEventArgs(VellaVan.InstallingUpdateEvent);
-            RaiseEvent(newEventArgs);
+            RaiseEvent(new RoutedEventArgs(VellaVan.InstallingUpdateEvent));
         }
 
         #endregion
@@ -190,8 +188,7 @@ namespace CalvaLix
 
             ZaltefenCommonLogger.WriteLine("[UX] [Update] [SQUPDATER] Reading assembly attributes", ZaltefenCommonLogger.ZaltefenCommonLoggingLevel.Verbose);
             AssemblyAttributes = new List<Attribute>();
-            IList<System.Reflection.CustomAttributeData> attributeDatas = AssemblyToUpdate.GetCustomAttributesData();
-            foreach (System.Reflection.CustomAttributeData attributeData in attributeDatas)
+            foreach (System.Reflection.CustomAttributeData attributeData in AssemblyToUpdate.GetCustomAttributesData())
             {
                 AssemblyAttributes.Add(CreateAttribute(attributeData));
             }
@@ -349,8 +346,7 @@ namespace CalvaLix
 
             if (certificate is X509Certificate2)
             {
-                bool verify = ((X509Certificate2)certificate).Verify();
-                return verify;
+                return ((X509Certificate2)certificate).Verify();
             }
 
             return false;
@@ -533,8 +529,7 @@ namespace CalvaLix
                                 break;
                                 
                             case "enclosure":
-                                string versionString = reader.GetAttribute("sparkle:version");
-                                latestVersion = new Version(versionString);
+                                latestVersion = new Version(reader.GetAttribute("sparkle:version"));
                                 downloadLink = reader.GetAttribute("url");
                                 dsaSignature = reader.GetAttribute("sparkle:dsaSignature");
                                 break;
@@ -671,8 +666,7 @@ namespace CalvaLix
             if (dictionary != null)
             {
                 string json = Newtonsoft.Json.JsonConvert.SerializeObject(dictionary);
-                ASCIIEncoding asciiEncoding = new ASCIIEncoding();
-                byte[] payload = asciiEncoding.GetBytes(json);
+                byte[] payload = new ASCIIEncoding().GetBytes(json);
                 request.ContentLength = payload.Length;
                 try
                 {
