@@ -118,9 +118,7 @@ namespace DittoNative
                 for (int i = 0; i < configDevices.Count; i++)
                 {
                     SQMDNSService singleDevice = configDevices[i];
-                    int result = Module1.APDeviceEquals(device, singleDevice.nativeDevice);
-
-                    if (0 != result)
+                    if (0 != Module1.APDeviceEquals(device, singleDevice.nativeDevice))
                     {
                         foundDevice = singleDevice;
                         break;
@@ -139,8 +137,7 @@ namespace DittoNative
             {
                 do
                 {
-                    SQMDNSService mdnsDevice = new SQMDNSService(deviceList->device);
-                    devices.Add(mdnsDevice);
+                    devices.Add(new SQMDNSService(deviceList->device));
                     deviceList = deviceList->next;
 
                 } while(deviceList != null);
@@ -164,9 +161,7 @@ namespace DittoNative
                 for (int i = 0; i < currentDevices.Count; i++)
                 {
                     SQMDNSService singleDevice = currentDevices[i];
-                    int result = Module1.APDeviceEquals(device, singleDevice.nativeDevice);
-
-                    if (0 != result)
+                    if (0 != Module1.APDeviceEquals(device, singleDevice.nativeDevice))
                     {
                         foundDevice = singleDevice;
                         break;
@@ -178,23 +173,23 @@ namespace DittoNative
 
         unsafe public void GetConfigWithRoomCode(string roomCode)
         {
-            _SQString* config = Module1.fbt(roomCode);
+            _SQString* sqRoomCode = Module1.fbt(roomCode);
 
-            Module1.DTSenderControllerGetConfigWithRoomCode(controller, config);
-            Module1.SQObjectRelease(config);
+            Module1.DTSenderControllerGetConfigWithRoomCode(controller, sqRoomCode);
+            Module1.SQObjectRelease(sqRoomCode);
         }
 
         
         unsafe public String GetHelpDeskContact()
         {
-            _SQString* bloat;
-            String clean = null;
-            bloat = Module1.DTSenderControllerGetHelpContact(controller);
-            if (bloat != null && (int)bloat->isa == 2)
+            _SQString* sqContact;
+            String contact = null;
+            sqContact = Module1.DTSenderControllerGetHelpContact(controller);
+            if (sqContact != null && sqContact->isa == SQObjectType.OT_STRING)
             {
-                clean = Module1.fbr(bloat);
+                contact = Module1.fbr(sqContact);
             }
-            return clean;
+            return contact;
         }
 
         public IDittoNativeBroadcasterCallback GetNativeBroadcasterCallback()
@@ -217,14 +212,12 @@ namespace DittoNative
         unsafe public void SetAPIHostAndPort(string host, int port)
         {
 
-            IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(host);
-            byte* byteline = (byte*)ptrToNativeString.ToPointer();
-            _SQString* hostName = Module1.SQStringWithCString((sbyte*)byteline, 0); 
+            byte* byteArrayOfHost = (byte*)Marshal.StringToHGlobalAnsi(host).ToPointer();
+            _SQString* hostName = Module1.SQStringWithCString((sbyte*)byteArrayOfHost, 0); 
             Module1.DTSenderControllerSetApiHostAndPort(controller, hostName, port);
 
 
-            IntPtr toRelease = new IntPtr(byteline);
-            Marshal.FreeHGlobal(toRelease);
+            Marshal.FreeHGlobal(new IntPtr(byteArrayOfHost));
 
             // comes from @class SQString release
             Module1.SQObjectRelease(hostName);
@@ -242,14 +235,12 @@ namespace DittoNative
 
         unsafe public void SetPasswordForDevice(string password, Zaltefen.SQMDNSService device)
         {
-            IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(password);
-            byte* byteArrayOfPassword = (byte*)ptrToNativeString.ToPointer();
+            byte* byteArrayOfPassword = (byte*)Marshal.StringToHGlobalAnsi(password).ToPointer();
 
             _SQString* sqPassword = Module1.SQStringWithCString((sbyte*)byteArrayOfPassword, 0);
             Module1.DTSenderControllerSetPasswordForDevice(controller, sqPassword, device.nativeDevice);
 
-            IntPtr toRelease = new IntPtr(byteArrayOfPassword);
-            Marshal.FreeHGlobal(toRelease);
+            Marshal.FreeHGlobal(new IntPtr(byteArrayOfPassword));
 
             // comes from @class SQString release
             Module1.SQObjectRelease(sqPassword);
@@ -271,7 +262,7 @@ namespace DittoNative
 
             lastCaptureType = (SQCaptureType)mirrorCaptureInfo->captureType;
 
-            lastSelectedDisplayIndex = (int)mirrorCaptureInfo->displayIndex;
+            lastSelectedDisplayIndex = mirrorCaptureInfo->displayIndex;
             lastSelectedApplication = (HWND__*)mirrorCaptureInfo->appHWND;
             lastShouldRenderCursor = mirrorCaptureInfo->shouldRenderCursor == 0 ? false : true;
             lastActiveRect.SetZeroRect();
@@ -291,7 +282,7 @@ namespace DittoNative
 
             lastCaptureType = (SQCaptureType)mirrorCaptureInfo->captureType;
 
-            lastSelectedDisplayIndex = (int)mirrorCaptureInfo->displayIndex;
+            lastSelectedDisplayIndex = mirrorCaptureInfo->displayIndex;
             lastSelectedApplication = (HWND__*)mirrorCaptureInfo->appHWND;
             lastShouldRenderCursor = mirrorCaptureInfo->shouldRenderCursor == 0 ? false : true;
             lastActiveRect.SetZeroRect();
@@ -317,7 +308,7 @@ namespace DittoNative
         {
             currentDevices = null;
             configDevices = null;
-            lastSelectedApplication = (HWND__*)0;
+            lastSelectedApplication = null;
             controller = Module1.DTSenderControllerCreate(null, null, 0, null);
             configController = Module1.DTSenderControllerGetConfigController(controller);
             voidContextHandle = GCHandle.Alloc(this);
