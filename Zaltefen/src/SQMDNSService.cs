@@ -48,23 +48,19 @@ namespace Zaltefen
         {
             set
             {
-                IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(value);
-                byte* byteArrayOfValue = (byte*)ptrToNativeString.ToPointer();
+                byte* byteArrayOfValue = (byte*)Marshal.StringToHGlobalAnsi(value).ToPointer();
 
                 _SQString* sqString = Module1.SQStringWithCString((sbyte*)byteArrayOfValue, 0);
                 Module1.APDeviceSetDisplayName(nativeDevice, sqString);
                 Module1.SQObjectRelease(sqString);
 
-                IntPtr toRelease = new IntPtr(byteArrayOfValue);
-                Marshal.FreeHGlobal(toRelease);
+                Marshal.FreeHGlobal(new IntPtr(byteArrayOfValue));
             }
             get
             {
                 if ((int)nativeDevice->_displayName != 0)
                 {
-                    UIntPtr value = nativeDevice->_displayName;
-                    sbyte* bytes = Module1.SQStringCString((uint)value);
-                    return new String(bytes);
+                    return new String(Module1.SQStringCString((uint)nativeDevice->_displayName));
                 }
                 else
                 {
@@ -77,7 +73,7 @@ namespace Zaltefen
         {
             get
             {
-                return (int)nativeDevice->_errorType;
+                return nativeDevice->_errorType;
             }
         }
 
@@ -95,14 +91,13 @@ namespace Zaltefen
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                sbyte var = (sbyte)(value == false ? 0 : 1);
-                nativeDevice->_hasPassword = var;
+                nativeDevice->_hasPassword = (sbyte)(value == false ? 0 : 1);
             }
 
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(nativeDevice->_hasPassword == 1);
+                return nativeDevice->_hasPassword == 1;
             }
         }
 
@@ -111,14 +106,13 @@ namespace Zaltefen
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                sbyte var = (sbyte)(value == false ? 0 : 1);
-                nativeDevice->_hasPin = var;
+                nativeDevice->_hasPin = (sbyte)(value == false ? 0 : 1);
             }
 
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(nativeDevice->_hasPin == 1);
+                return nativeDevice->_hasPin == 1;
             }
         }
 
@@ -137,9 +131,7 @@ namespace Zaltefen
             {
                 if ((int)nativeDevice->_macAddress != 0)
                 {
-                    UIntPtr value = nativeDevice->_macAddress;
-                    sbyte* bytes = Module1.SQStringCString((uint)value);
-                    return new String(bytes);
+                    return new String(Module1.SQStringCString((uint)nativeDevice->_macAddress));
                 }
                 else
                 {
@@ -152,24 +144,20 @@ namespace Zaltefen
         {
             set
             {
-                IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(value);
-                byte* byteArrayOfValue = (byte*)ptrToNativeString.ToPointer();
+                byte* byteArrayOfValue = (byte*)Marshal.StringToHGlobalAnsi(value).ToPointer();
 
                 _SQString* sqString = Module1.SQStringWithCString((sbyte*)byteArrayOfValue, 0);
                 Module1.APDeviceSetDeviceId(nativeDevice, sqString);
                 Module1.SQObjectRelease(sqString);
 
-                IntPtr toRelease = new IntPtr(byteArrayOfValue);
-                Marshal.FreeHGlobal(toRelease);
+                Marshal.FreeHGlobal(new IntPtr(byteArrayOfValue));
 
             }
             get
             {
                 if ((int)nativeDevice->_deviceId != 0)
                 {
-                    UIntPtr value = nativeDevice->_deviceId;
-                    sbyte* bytes = Module1.SQStringCString((uint)value);
-                    return new String(bytes);
+                    return new String(Module1.SQStringCString((uint)nativeDevice->_deviceId));
                 }
                 else
                 {
@@ -185,8 +173,7 @@ namespace Zaltefen
                 _SQString* sqString = Module1.APDeviceGetIdentifier(nativeDevice);
                 if (sqString != null)
                 {
-                    sbyte* bytes = Module1.SQStringCString(sqString);
-                    return new String(bytes);
+                    return new String(Module1.SQStringCString(sqString));
                 }
                 else
                 {
@@ -199,30 +186,24 @@ namespace Zaltefen
         {
             set
             {
-                IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(value);
-                byte* byteArrayOfValue = (byte*)ptrToNativeString.ToPointer();
+                byte* byteArrayOfValue = (byte*)Marshal.StringToHGlobalAnsi(value).ToPointer();
 
                 _SQString* sqString = Module1.SQStringWithCString((sbyte*)byteArrayOfValue, 0);
                 Module1.APDeviceSetAddress(nativeDevice, sqString);
                 Module1.SQObjectRelease(sqString);
 
-                IntPtr toRelease = new IntPtr(byteArrayOfValue);
-                Marshal.FreeHGlobal(toRelease);
+                Marshal.FreeHGlobal(new IntPtr(byteArrayOfValue));
             }
             get
             {
                 // Favor v6 if set.
                 if ((int)nativeDevice->_ip6Address != 0)
                 {
-                    UIntPtr value = (UIntPtr)nativeDevice->_ip6Address;
-                    sbyte* bytes = Module1.SQStringCString((uint)value);
-                    return new String(bytes);
+                    return new String(Module1.SQStringCString((uint)(UIntPtr)nativeDevice->_ip6Address));
                 }
                 else if ((int)nativeDevice->_ipAddress != 0)
                 {
-                    UIntPtr value = (UIntPtr)nativeDevice->_ipAddress;
-                    sbyte* bytes = Module1.SQStringCString((uint)value);
-                    return new String(bytes);
+                    return new String(Module1.SQStringCString((uint)(UIntPtr)nativeDevice->_ipAddress));
                 }
                 else
                 {
@@ -236,13 +217,12 @@ namespace Zaltefen
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                sbyte var = (sbyte)(value == false ? 0 : 1);
-                nativeDevice->_isActive = var;
+                nativeDevice->_isActive = (sbyte)(value == false ? 0 : 1);
             }
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(nativeDevice->_isActive == 1);
+                return nativeDevice->_isActive == 1;
             }
         }
 
@@ -251,14 +231,13 @@ namespace Zaltefen
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                sbyte var = (sbyte)(value == false ? 0 : 1);
-                nativeDevice->_isAudioConnected = var;
+                nativeDevice->_isAudioConnected = (sbyte)(value == false ? 0 : 1);
             }
 
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(nativeDevice->_isAudioConnected == 1);
+                return nativeDevice->_isAudioConnected == 1;
             }
         }
 
@@ -267,13 +246,12 @@ namespace Zaltefen
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                sbyte var = (sbyte)(value == false ? 0 : 1);
-                nativeDevice->_isAudioEnabled = var;
+                nativeDevice->_isAudioEnabled = (sbyte)(value == false ? 0 : 1);
             }
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(nativeDevice->_isAudioEnabled == 1);
+                return nativeDevice->_isAudioEnabled == 1;
             }
         }
 
@@ -282,7 +260,7 @@ namespace Zaltefen
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(Module1.APDeviceIsConnected(nativeDevice) == 1);
+                return Module1.APDeviceIsConnected(nativeDevice) == 1;
             }
         }
 
@@ -291,7 +269,7 @@ namespace Zaltefen
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(Module1.APDeviceIsConnecting(nativeDevice) == 1);
+                return Module1.APDeviceIsConnecting(nativeDevice) == 1;
             }
         }
 
@@ -300,13 +278,12 @@ namespace Zaltefen
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                sbyte var = (sbyte)(value == false ? 0 : 1);
-                nativeDevice->_isMirroringConnected = var;
+                nativeDevice->_isMirroringConnected = (sbyte)(value == false ? 0 : 1);
             }
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(nativeDevice->_isMirroringConnected == 1);
+                return nativeDevice->_isMirroringConnected == 1;
             }
         }
 
@@ -315,14 +292,13 @@ namespace Zaltefen
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                sbyte var = (sbyte)(value == false ? 0 : 1);
-                nativeDevice->_isRecentDevice = var;
+                nativeDevice->_isRecentDevice = (sbyte)(value == false ? 0 : 1);
             }
 
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(nativeDevice->_isRecentDevice == 1);
+                return nativeDevice->_isRecentDevice == 1;
             }
         }
 
@@ -356,15 +332,13 @@ namespace Zaltefen
         {
             set
             {
-                IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(value);
-                byte* byteArrayOfValue = (byte*)ptrToNativeString.ToPointer();
+                byte* byteArrayOfValue = (byte*)Marshal.StringToHGlobalAnsi(value).ToPointer();
 
                 _SQString* sqString = Module1.SQStringWithCString((sbyte*)byteArrayOfValue, 0);
                 Module1.APDeviceSetName(nativeDevice, sqString);
                 Module1.SQObjectRelease(sqString);
 
-                IntPtr toRelease = new IntPtr(byteArrayOfValue);
-                Marshal.FreeHGlobal(toRelease);
+                Marshal.FreeHGlobal(new IntPtr(byteArrayOfValue));
 
             }
 
@@ -372,9 +346,7 @@ namespace Zaltefen
             {
                 if ((int)nativeDevice->_name != 0)
                 {
-                    UIntPtr value = nativeDevice->_name;
-                    sbyte* bytes = Module1.SQStringCString((uint)value);
-                    return new String(bytes);
+                    return new String(Module1.SQStringCString((uint)nativeDevice->_name));
                 }
                 else
                 {
@@ -388,13 +360,12 @@ namespace Zaltefen
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                sbyte var = (sbyte)(value == false ? 0 : 1);
-                nativeDevice->_previouslyConnected = var;
+                nativeDevice->_previouslyConnected = (sbyte)(value == false ? 0 : 1);
             }
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                return (bool)(nativeDevice->_previouslyConnected == 1);
+                return nativeDevice->_previouslyConnected == 1;
             }
         }
 
@@ -402,23 +373,19 @@ namespace Zaltefen
         {
             set
             {
-                IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(value);
-                byte* byteArrayOfValue = (byte*)ptrToNativeString.ToPointer();
+                byte* byteArrayOfValue = (byte*)Marshal.StringToHGlobalAnsi(value).ToPointer();
 
                 _SQString* sqString = Module1.SQStringWithCString((sbyte*)byteArrayOfValue, 0);
                 Module1.APDeviceSetRoomName(nativeDevice, sqString);
                 Module1.SQObjectRelease(sqString);
 
-                IntPtr toRelease = new IntPtr(byteArrayOfValue);
-                Marshal.FreeHGlobal(toRelease);
+                Marshal.FreeHGlobal(new IntPtr(byteArrayOfValue));
             }
             get
             {
                 if ((int)nativeDevice->_roomName != 0)
                 {
-                    UIntPtr value = nativeDevice->_roomName;
-                    sbyte* bytes = Module1.SQStringCString((uint)value);
-                    return new String(bytes);
+                    return new String(Module1.SQStringCString((uint)nativeDevice->_roomName));
                 }
                 else
                 {
@@ -431,24 +398,20 @@ namespace Zaltefen
         {
             set
             {
-                IntPtr ptrToNativeString = Marshal.StringToHGlobalAnsi(value);
-                byte* byteArrayOfValue = (byte*)ptrToNativeString.ToPointer();
+                byte* byteArrayOfValue = (byte*)Marshal.StringToHGlobalAnsi(value).ToPointer();
 
                 _SQString* sqString = Module1.SQStringWithCString((sbyte*)byteArrayOfValue, 0);
                 Module1.APDeviceSetSavedPassword(nativeDevice, sqString);
                 Module1.SQObjectRelease(sqString);
 
-                IntPtr toRelease = new IntPtr(byteArrayOfValue);
-                Marshal.FreeHGlobal(toRelease);
+                Marshal.FreeHGlobal(new IntPtr(byteArrayOfValue));
 
             }
             get
             {
                 if ((int)nativeDevice->_password != 0)
                 {
-                    UIntPtr value = nativeDevice->_password;
-                    sbyte* bytes = Module1.SQStringCString((uint)value);
-                    return new String(bytes);
+                    return new String(Module1.SQStringCString((uint)nativeDevice->_password));
                 }
                 else
                 {
