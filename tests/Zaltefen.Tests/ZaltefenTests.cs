@@ -67,7 +67,7 @@ namespace Zaltefen.Tests
         }
 
         [Fact]
-        public void StartGivesEachDittoNativeItsOwnControllerAndCallbacks()
+        public void EachDittoNativeHasItsOwnControllerAndCallbacks()
         {
             Ditto other = new Ditto();
             other.SetAPIHostAndPort("127.0.0.1", 8080);
