@@ -11,10 +11,10 @@ namespace Zaltefen
         public DTWinBranding(_DTBranding* branding)
         {
             nativeBranding = branding;
-            BannerData = Module1.fbr((int)branding->_bannerData);
-            BrandName = Module1.fbr((int)branding->_brandName);
-            Color = Module1.fbr((int)branding->_color);
-            LogoData = Module1.fbr((int)branding->_logoData);
+            BannerData = Module1.SQStringToString((int)branding->_bannerData);
+            BrandName = Module1.SQStringToString((int)branding->_brandName);
+            Color = Module1.SQStringToString((int)branding->_color);
+            LogoData = Module1.SQStringToString((int)branding->_logoData);
         }
 
         public DTWinBranding()

@@ -977,7 +977,7 @@ internal static unsafe void SystemErrorDestroy(system_error* c) => ffn((exceptio
 
 internal static unsafe void IosFailureDestroy(ios_base.failure* c) => ffn((exception*)c);
 
-internal static unsafe st* GetEmptyString() => edp;
+internal static unsafe st* GetEmptyString() => EmptyString;
 
 internal static unsafe _Ignore* IgnoreInit(_Ignore* c) => c;
 
@@ -999,7 +999,7 @@ internal static unsafe st* CastMessageSourceId(CastMessage* c) => (st*)(*((int*)
 internal static unsafe void CastMessageSetSourceId(CastMessage* c, st* value)
 {
 *((int*)((sbyte*)c + 28)) = *((int*)((sbyte*)c + 28)) | 2;
-if (*((int*)((sbyte*)c + 36)) == (int)edp)
+if (*((int*)((sbyte*)c + 36)) == (int)EmptyString)
 {
 st* new_allocator = (st*)@new(24U);
 bool runDestructors = false;
@@ -1052,7 +1052,7 @@ internal static unsafe st* CastMessageDestinationId(CastMessage* c) => (st*)(*((
 internal static unsafe void CastMessageSetDestinationId(CastMessage* c, st* value)
 {
 *((int*)((sbyte*)c + 28)) = *((int*)((sbyte*)c + 28)) | 4;
-if (*((int*)((sbyte*)c + 40)) == (int)edp)
+if (*((int*)((sbyte*)c + 40)) == (int)EmptyString)
 {
 st* new_allocator = (st*)(@new(24U));
 bool runDestructors = false;

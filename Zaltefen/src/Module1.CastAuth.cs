@@ -16,11 +16,11 @@ internal partial class Module1
 
     internal static unsafe AuthError* evr()
     {
-        if (bhd == null)
+        if (AuthErrorDefaultInstance == null)
         {
             esy();
         }
-        return bhd;
+        return AuthErrorDefaultInstance;
     }
 
     internal static unsafe AuthError* evs(AuthError* c)
@@ -130,11 +130,11 @@ internal partial class Module1
             esy();
         }
         *(int*)((nint)c + 40) = (int)bhf;
-        if (bhd == null)
+        if (AuthErrorDefaultInstance == null)
         {
             esy();
         }
-        *(int*)((nint)c + 44) = (int)bhd;
+        *(int*)((nint)c + 44) = (int)AuthErrorDefaultInstance;
     }
 
     internal static unsafe void ewj(DeviceAuthMessage* c, int size)

@@ -3,9 +3,9 @@ internal partial class Module1
     internal static unsafe void emu(extensions.core_api.cast_channel.CastMessage* c, std.st* value)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 8;
-        // The pointer at +52 is replaced only while it equals edp; any other pointer is reused and
+        // The pointer at +52 is replaced only while it equals EmptyString; any other pointer is reused and
         // written over in place. Repeated calls therefore allocate at most once per message.
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 52)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 52)) != (nint)EmptyString)
         {
         }
         else
@@ -79,7 +79,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns the stored pointer as is. Unlike eqr, it never allocates, so it may return edp
+    /// Returns the stored pointer as is. Unlike eqr, it never allocates, so it may return EmptyString
     /// itself when nothing has been written.
     /// </summary>
     internal static unsafe std.st* emz(extensions.core_api.cast_channel.CastMessage* c)
@@ -88,13 +88,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Works like emu but on the field at +56 with bit 32. Compare to edp, allocate and store once,
+    /// Works like emu but on the field at +56 with bit 32. Compare to EmptyString, allocate and store once,
     /// then hand the stored object to eng with offset 0 and count uint.MaxValue.
     /// </summary>
     internal static unsafe void ena(extensions.core_api.cast_channel.CastMessage* c, std.st* value)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 32;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 56)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 56)) != (nint)EmptyString)
         {
         }
         else
@@ -133,7 +133,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Raw read of the pointer at +60, with no allocation; eqt is the variant that replaces edp
+    /// Raw read of the pointer at +60, with no allocation; eqt is the variant that replaces EmptyString
     /// first.
     /// </summary>
     internal static unsafe std.st* enc(extensions.core_api.cast_channel.CastMessage* c)
@@ -147,7 +147,7 @@ internal partial class Module1
     internal static unsafe void end(extensions.core_api.cast_channel.CastMessage* c, std.st* value)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 64;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 60)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 60)) != (nint)EmptyString)
         {
         }
         else
@@ -915,13 +915,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Mutable getter for the field at +36: sets bit 2, replaces an edp pointer with a newly
-    /// allocated object, and returns the stored pointer, which is never edp afterwards.
+    /// Mutable getter for the field at +36: sets bit 2, replaces an EmptyString pointer with a newly
+    /// allocated object, and returns the stored pointer, which is never EmptyString afterwards.
     /// </summary>
     internal static unsafe std.st* eqk(extensions.core_api.cast_channel.CastMessage* c)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 2;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 36)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 36)) != (nint)EmptyString)
         {
         }
         else
@@ -967,7 +967,7 @@ internal partial class Module1
     internal static unsafe std.st* eqm(extensions.core_api.cast_channel.CastMessage* c)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 4;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 40)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 40)) != (nint)EmptyString)
         {
         }
         else
@@ -1008,13 +1008,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Mutable counterpart of emu. It sets bit 8, allocates over edp if needed, and returns the
+    /// Mutable counterpart of emu. It sets bit 8, allocates over EmptyString if needed, and returns the
     /// object so a caller can fill it in place.
     /// </summary>
     internal static unsafe std.st* eqo(extensions.core_api.cast_channel.CastMessage* c)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 8;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 52)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 52)) != (nint)EmptyString)
         {
         }
         else
@@ -1064,12 +1064,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Mutable getter for +56. After it returns, emz also yields the new pointer instead of edp.
+    /// Mutable getter for +56. After it returns, emz also yields the new pointer instead of EmptyString.
     /// </summary>
     internal static unsafe std.st* eqr(extensions.core_api.cast_channel.CastMessage* c)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 32;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 56)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 56)) != (nint)EmptyString)
         {
         }
         else
@@ -1115,7 +1115,7 @@ internal partial class Module1
     internal static unsafe std.st* eqt(extensions.core_api.cast_channel.CastMessage* c)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 64;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 60)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 60)) != (nint)EmptyString)
         {
         }
         else
@@ -1193,7 +1193,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Raw read of +36 without allocation, so the result can be edp. erc is the allocating form.
+    /// Raw read of +36 without allocation, so the result can be EmptyString. erc is the allocating form.
     /// </summary>
     internal static unsafe std.st* era(extensions.core_api.cast_channel.AuthResponse* c)
     {
@@ -1201,13 +1201,13 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Sets bit 1, allocates over edp once, then gives the stored object to eng with offset 0 and
+    /// Sets bit 1, allocates over EmptyString once, then gives the stored object to eng with offset 0 and
     /// count uint.MaxValue.
     /// </summary>
     internal static unsafe void erb(extensions.core_api.cast_channel.AuthResponse* c, std.st* value)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 1;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 36)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 36)) != (nint)EmptyString)
         {
         }
         else
@@ -1245,7 +1245,7 @@ internal partial class Module1
     internal static unsafe std.st* erc(extensions.core_api.cast_channel.AuthResponse* c)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 1;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 36)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 36)) != (nint)EmptyString)
         {
         }
         else
@@ -1291,7 +1291,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Raw read of the pointer at +40, which may still be edp.
+    /// Raw read of the pointer at +40, which may still be EmptyString.
     /// </summary>
     internal static unsafe std.st* erf(extensions.core_api.cast_channel.AuthResponse* c)
     {
@@ -1304,7 +1304,7 @@ internal partial class Module1
     internal static unsafe void erg(extensions.core_api.cast_channel.AuthResponse* c, std.st* value)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 2;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 40)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 40)) != (nint)EmptyString)
         {
         }
         else
@@ -1341,7 +1341,7 @@ internal partial class Module1
     internal static unsafe std.st* erh(extensions.core_api.cast_channel.AuthResponse* c)
     {
         *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 2;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 40)) != (nint)edp)
+        if ((nint)(nuint)(uint)(*(int*)((nint)c + 40)) != (nint)EmptyString)
         {
         }
         else

@@ -560,7 +560,7 @@ internal partial class Module1
         return mDNSServerStartedEvent;
     }
 
-    internal static unsafe string fbr(_SQString* sqString)
+    internal static unsafe string SQStringToString(_SQString* sqString)
     {
         string str = null;
         if (sqString != null && 0 < SQStringGetLength(sqString) && SQObjectGetType(sqString) != SQObjectType.OT_FREE_NODE)
@@ -574,7 +574,7 @@ internal partial class Module1
         return str;
     }
 
-    internal static unsafe string fbr(int sqString) => fbr((_SQString*)sqString);
+    internal static unsafe string SQStringToString(int sqString) => SQStringToString((_SQString*)sqString);
 
     internal static unsafe sbyte* ManagedStringToCString(string str)
     {

@@ -38,8 +38,8 @@ internal partial class Module1
     [FixedAddressValueType]
     internal static int nativeStartupState;
 
-    internal static unsafe std.st* edp => ProtobufGetEmptyString();
-    internal static unsafe extensions.core_api.cast_channel.AuthError* bhd;
+    internal static unsafe std.st* EmptyString => ProtobufGetEmptyString();
+    internal static unsafe extensions.core_api.cast_channel.AuthError* AuthErrorDefaultInstance;
     internal static unsafe extensions.core_api.cast_channel.AuthResponse* bhf;
     internal static unsafe extensions.core_api.cast_channel.AuthChallenge* bhg;
     internal static unsafe extensions.core_api.cast_channel.DeviceAuthMessage* bhh;

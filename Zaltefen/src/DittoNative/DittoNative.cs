@@ -187,7 +187,7 @@ namespace DittoNative
             sqContact = Module1.DTSenderControllerGetHelpContact(controller);
             if (sqContact != null && sqContact->isa == SQObjectType.OT_STRING)
             {
-                contact = Module1.fbr(sqContact);
+                contact = Module1.SQStringToString(sqContact);
             }
             return contact;
         }
@@ -204,7 +204,7 @@ namespace DittoNative
         unsafe public string GetValueFromSQKVStore(string key, [MarshalAs(UnmanagedType.U1)]  Boolean useSecure)
         {
             _SQString* sqKey = Module1.fbt(key);
-            string value = Module1.fbr(Module1.DTSenderControllerGetValueFromKVStoreAsString(controller, sqKey, useSecure));
+            string value = Module1.SQStringToString(Module1.DTSenderControllerGetValueFromKVStoreAsString(controller, sqKey, useSecure));
             Module1.SQObjectRelease(sqKey);
             return value;
         }
