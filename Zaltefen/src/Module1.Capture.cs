@@ -215,11 +215,11 @@ return result;
 
 internal static unsafe bq* BufferInit(bq* c, uint _size)
 {
-*((int*)c) = (int)ffc(_size);
+*((int*)c) = (int)NewArray(_size);
 return c;
 }
 
-internal static unsafe void BufferFree(bq* c) => ffb((sbyte*)(*((int*)c)));
+internal static unsafe void BufferFree(bq* c) => DeleteArray((sbyte*)(*((int*)c)));
 
 internal static unsafe sbyte* BufferGet(bq* c) => (sbyte*)(*((int*)c));
 
@@ -912,7 +912,7 @@ return _Ans;
 
 internal static unsafe void AssignByte(sbyte* _Left, sbyte* _Right) => *((sbyte*)_Left) = *((sbyte*)_Right);
 
-internal static unsafe void RuntimeErrorDestroy(runtime_error* c) => ffn((exception*)c);
+internal static unsafe void RuntimeErrorDestroy(runtime_error* c) => DestroyException((exception*)c);
 
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool CategoryEquals(error_category* c, error_category* _Right) => (c == _Right);
@@ -971,11 +971,11 @@ tmp = 0;
 return tmp != 0;
 }
 
-internal static unsafe void SystemErrorBaseDestroy(_System_error* c) => ffn((exception*)c);
+internal static unsafe void SystemErrorBaseDestroy(_System_error* c) => DestroyException((exception*)c);
 
-internal static unsafe void SystemErrorDestroy(system_error* c) => ffn((exception*)c);
+internal static unsafe void SystemErrorDestroy(system_error* c) => DestroyException((exception*)c);
 
-internal static unsafe void IosFailureDestroy(ios_base.failure* c) => ffn((exception*)c);
+internal static unsafe void IosFailureDestroy(ios_base.failure* c) => DestroyException((exception*)c);
 
 internal static unsafe st* GetEmptyString() => EmptyString;
 

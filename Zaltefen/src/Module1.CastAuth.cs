@@ -332,7 +332,7 @@ internal partial class Module1
     {
         if ((nint)c != (nint)_Right)
         {
-            fft((std._Container_base0*)c, (std._Container_base0*)_Right);
+            SwapContainers((std._Container_base0*)c, (std._Container_base0*)_Right);
             exb(c, _Right);
             uint size = (uint)(*(int*)((nint)c + 16));
             *(int*)((nint)c + 16) = *(int*)((nint)_Right + 16);

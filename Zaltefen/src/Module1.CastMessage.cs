@@ -589,14 +589,14 @@ internal partial class Module1
         {
             if (4294967295u < _Count)
             {
-                ffo();
+                ThrowBadAlloc();
                 return null;
             }
 
             result = @new(_Count);
             if (result == null)
             {
-                ffo();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -628,14 +628,14 @@ internal partial class Module1
         {
             if (4294967295u < _Count)
             {
-                ffo();
+                ThrowBadAlloc();
                 return null;
             }
 
             result = @new(_Count);
             if (result == null)
             {
-                ffo();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -698,14 +698,14 @@ internal partial class Module1
         {
             if (4294967295u < _Count)
             {
-                ffo();
+                ThrowBadAlloc();
                 return null;
             }
 
             result = @new(_Count);
             if (result == null)
             {
-                ffo();
+                ThrowBadAlloc();
                 return null;
             }
         }

@@ -191,7 +191,7 @@ CallingConvention = CallingConvention.Cdecl,
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void ffb(void* p0);
+    internal static extern unsafe void DeleteArray(void* p0);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -304,7 +304,7 @@ CallingConvention = CallingConvention.Cdecl,
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* ffc(uint p0);
+    internal static extern unsafe void* NewArray(uint p0);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
@@ -1403,14 +1403,14 @@ CallingConvention = CallingConvention.ThisCall,
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void ffn(std.exception* p0);
+    internal static extern unsafe void DestroyException(std.exception* p0);
 
     [DllImport(@"ZaltefenEngine", EntryPoint = "ThrowBadAlloc", 
 CallingConvention = CallingConvention.Cdecl, 
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern void ffo();
+    internal static extern void ThrowBadAlloc();
 
     [DllImport(@"ZaltefenEngine", 
 CallingConvention = CallingConvention.Cdecl, 
@@ -1449,7 +1449,7 @@ CallingConvention = CallingConvention.ThisCall,
 SetLastError = true)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void fft(std._Container_base0* p0, std._Container_base0* p1);
+    internal static extern unsafe void SwapContainers(std._Container_base0* p0, std._Container_base0* p1);
 
 [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
