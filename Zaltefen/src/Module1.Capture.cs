@@ -50,15 +50,15 @@ MagCaptureDestroy((uint)*((int*)((sbyte*)self + 100)));
 free(self);
 }
 
-internal static unsafe byte APVideoWindowsCaptureIsWindowLost(_APCaptureMethod* method) => (byte)eej((int)*((int*)((sbyte*)method + 76)));
+internal static unsafe byte APVideoWindowsCaptureIsWindowLost(_APCaptureMethod* method) => (byte)eej(*((int*)((sbyte*)method + 76)));
 
-internal static unsafe _SQPixelBuffer* APVideoWindowsCaptureCaptureImage(_APCaptureMethod* method) => eeh((int)*((int*)((sbyte*)method + 76)));
+internal static unsafe _SQPixelBuffer* APVideoWindowsCaptureCaptureImage(_APCaptureMethod* method) => eeh(*((int*)((sbyte*)method + 76)));
 
 internal static unsafe _SQArray* APVideoWindowsCaptureGetDisplays(_APCaptureMethod* method) => null;
 
 internal static unsafe _SQArray* APVideoWindowsCaptureGetWindows(_APCaptureMethod* method) => null;
 
-internal static unsafe uint APVideoWindowsCaptureSetSize(_APCaptureMethod* self, ap_size size) => (uint)0u;
+internal static unsafe uint APVideoWindowsCaptureSetSize(_APCaptureMethod* self, ap_size size) => 0u;
 
 internal static unsafe ap_size APVideoWindowsCaptureGetSize(_APCaptureMethod* method)
 {
@@ -910,7 +910,7 @@ _Ans = (sbyte*)(memmove(_First1, _First2, _Count));
 return _Ans;
 }
 
-internal static unsafe void AssignByte(sbyte* _Left, sbyte* _Right) => *((sbyte*)_Left) = *((sbyte*)_Right);
+internal static unsafe void AssignByte(sbyte* _Left, sbyte* _Right) => *_Left = *_Right;
 
 internal static unsafe void RuntimeErrorDestroy(runtime_error* c) => DestroyException((exception*)c);
 
