@@ -10,28 +10,28 @@ internal unsafe partial class Module1
     internal static double hypot(double __unnamed000, double __unnamed001) => _hypot(__unnamed000, __unnamed001);
 
     [SpecialName]
-internal static unsafe exception_ptr* ExceptionPtrAssign(exception_ptr* c, exception_ptr* _Rhs)
+internal static unsafe exception_ptr* ExceptionPtrAssign(exception_ptr* self, exception_ptr* _Rhs)
 {
-__ExceptionPtrCopy(c, _Rhs);
-return c;
+__ExceptionPtrCopy(self, _Rhs);
+return self;
 }
 
-internal static unsafe void IteratorAdopt(_Iterator_base12* c, _Container_base12* _Parent)
+internal static unsafe void IteratorAdopt(_Iterator_base12* self, _Container_base12* _Parent)
 {
 if (_Parent != null)
 {
-*((int*)c) = *((int*)_Parent);
+*((int*)self) = *((int*)_Parent);
 }
 }
 
 [SpecialName]
-internal static unsafe bj* EmptyAssign(bj* c, bj* A_0) => c;
+internal static unsafe bj* EmptyAssign(bj* self, bj* A_0) => self;
 
 [SpecialName]
-internal static unsafe D3DXFLOAT16* Float16Assign(D3DXFLOAT16* c, D3DXFLOAT16* A_0)
+internal static unsafe D3DXFLOAT16* Float16Assign(D3DXFLOAT16* self, D3DXFLOAT16* A_0)
 {
-*((ushort*)c) = (ushort)*((ushort*)A_0);
-return c;
+*((ushort*)self) = *((ushort*)A_0);
+return self;
 }
 
 internal static unsafe void APVideoWindowsCaptureDestroy(_APVideoWindowsCapture* self)
@@ -62,9 +62,9 @@ internal static unsafe uint APVideoWindowsCaptureSetSize(_APCaptureMethod* self,
 
 internal static unsafe ap_size APVideoWindowsCaptureGetSize(_APCaptureMethod* method)
 {
-_APVideoWindowsCapture* c = (_APVideoWindowsCapture*)*((int*)((sbyte*)method + 76));
-*((int*)((sbyte*)c + 8)) = (int)GetPreferredCaptureType(c);
-return eei(c);
+_APVideoWindowsCapture* self = (_APVideoWindowsCapture*)*((int*)((sbyte*)method + 76));
+*((int*)((sbyte*)self + 8)) = (int)GetPreferredCaptureType(self);
+return eei(self);
 }
 
 internal static unsafe byte APVideoWindowsCaptureIsPaused(_APCaptureMethod* self) => 0;
@@ -213,21 +213,21 @@ result = 1;
 return result;
 }
 
-internal static unsafe bq* BufferInit(bq* c, uint _size)
+internal static unsafe bq* BufferInit(bq* self, uint _size)
 {
-*((int*)c) = (int)NewArray(_size);
-return c;
+*((int*)self) = (int)NewArray(_size);
+return self;
 }
 
-internal static unsafe void BufferFree(bq* c) => DeleteArray((sbyte*)(*((int*)c)));
+internal static unsafe void BufferFree(bq* self) => DeleteArray((sbyte*)(*((int*)self)));
 
-internal static unsafe sbyte* BufferGet(bq* c) => (sbyte*)(*((int*)c));
+internal static unsafe sbyte* BufferGet(bq* self) => (sbyte*)(*((int*)self));
 
-internal static unsafe sbyte* BufferRelease(bq* c)
+internal static unsafe sbyte* BufferRelease(bq* self)
 {
 sbyte* tmp2;
-tmp2 = (sbyte*)(*((int*)c));
-*((int*)c) = 0;
+tmp2 = (sbyte*)(*((int*)self));
+*((int*)self) = 0;
 return tmp2;
 }
 
@@ -372,14 +372,14 @@ AfxThrowMemoryException();
 AfxThrowOleException(hr);
 }
 
-internal static unsafe void CriticalSectionConstruct(CComCriticalSection* c)
+internal static unsafe void CriticalSectionConstruct(CComCriticalSection* self)
 {
 }
 
-internal static unsafe int CriticalSectionInit(CComCriticalSection* c)
+internal static unsafe int CriticalSectionInit(CComCriticalSection* self)
 {
 uint success;
-int tmp = 0;if (ffd((_RTL_CRITICAL_SECTION*)c, 0U, 0U) is 0)
+int tmp = 0;if (ffd((_RTL_CRITICAL_SECTION*)self, 0U, 0U) is 0)
 {
 success = GetLastError();
 uint result;
@@ -398,43 +398,43 @@ tmp = (int)result;
 return tmp;
 }
 
-internal static unsafe int CriticalSectionTerm(CComCriticalSection* c)
+internal static unsafe int CriticalSectionTerm(CComCriticalSection* self)
 {
-DeleteCriticalSection((_RTL_CRITICAL_SECTION*)c);
+DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
 return 0;
 }
 
-internal static unsafe HINSTANCE__* GetModuleInstance(CAtlBaseModule* c) => (HINSTANCE__*)(*((int*)((sbyte*)c + 4)));
+internal static unsafe HINSTANCE__* GetModuleInstance(CAtlBaseModule* self) => (HINSTANCE__*)(*((int*)((sbyte*)self + 4)));
 
-internal static unsafe void* HeapAllocate(CWin32Heap* c, uint nBytes)
-=> HeapAlloc((void*)(*((int*)((sbyte*)c + 4))), 0, nBytes);
+internal static unsafe void* HeapAllocate(CWin32Heap* self, uint nBytes)
+=> HeapAlloc((void*)(*((int*)((sbyte*)self + 4))), 0, nBytes);
 
-internal static unsafe void HeapRelease(CWin32Heap* c, void* p)
+internal static unsafe void HeapRelease(CWin32Heap* self, void* p)
 {
 if (p != null) {
-HeapFree((void*)(*((int*)((sbyte*)c + 4))), 0, p);
+HeapFree((void*)(*((int*)((sbyte*)self + 4))), 0, p);
 }
 }
 
-internal static unsafe uint HeapGetSize(CWin32Heap* c, void* p) => HeapSize((void*)(*((int*)((sbyte*)c + 4))), 0, p);
+internal static unsafe uint HeapGetSize(CWin32Heap* self, void* p) => HeapSize((void*)(*((int*)((sbyte*)self + 4))), 0, p);
 
 [SpecialName]
-internal static unsafe CComBSTR* BstrCopyConstruct(CComBSTR* c, CComBSTR* src)
+internal static unsafe CComBSTR* BstrCopyConstruct(CComBSTR* self, CComBSTR* src)
 {
 char* tmp;
 tmp = BstrCopy(src);
-*((int*)c) = (int)tmp;
+*((int*)self) = (int)tmp;
 if (*((int*)src) is not 0 && (tmp == null))
 {
 ThrowHResult(-2147024882);
 }
 
-return c;
+return self;
 }
 
-internal static unsafe char* BstrCopy(CComBSTR* c)
+internal static unsafe char* BstrCopy(CComBSTR* self)
 {
-uint temp = (uint)(*((int*)c));
+uint temp = (uint)(*((int*)self));
 if (temp is 0U)
 {
 return default;
@@ -443,7 +443,7 @@ return default;
 if (temp != 0)
 {
 {
-return SysAllocStringByteLen((sbyte*)(*((int*)c)), SysStringByteLen(temp));
+return SysAllocStringByteLen((sbyte*)(*((int*)self)), SysStringByteLen(temp));
 }
 }
 
@@ -451,90 +451,90 @@ return SysAllocStringByteLen(default, 0U);
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool BstrIsEmpty(CComBSTR* c) => *((int*)c) is 0;
+internal static unsafe bool BstrIsEmpty(CComBSTR* self) => *((int*)self) is 0;
 
 [SpecialName]
-internal static unsafe CComVariant* VariantCopyConstruct(CComVariant* c, CComVariant* varSrc)
+internal static unsafe CComVariant* VariantCopyConstruct(CComVariant* self, CComVariant* varSrc)
 {
 int hRes;
-*((short*)c) = (short)VarEnum.VT_EMPTY;
-hRes = VariantCopy((tagVARIANT*)c, (tagVARIANT*)varSrc);
+*((short*)self) = (short)VarEnum.VT_EMPTY;
+hRes = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
 if (hRes < 0)
 {
-*((short*)c) = (short)VarEnum.VT_ERROR;
-*((int*)((sbyte*)c + 8)) = hRes;
+*((short*)self) = (short)VarEnum.VT_ERROR;
+*((int*)((sbyte*)self + 8)) = hRes;
 ThrowHResult(hRes);
 }
 
-return c;
+return self;
 }
 
-internal static unsafe int VariantCopyFrom(CComVariant* c, tagVARIANT* pSrc) => VariantCopy((tagVARIANT*)c, pSrc);
+internal static unsafe int VariantCopyFrom(CComVariant* self, tagVARIANT* pSrc) => VariantCopy((tagVARIANT*)self, pSrc);
 
-internal static unsafe void VariantAssign(CComVariant* c, tagVARIANT* pSrc)
+internal static unsafe void VariantAssign(CComVariant* self, tagVARIANT* pSrc)
 {
-int hRes = VariantCopy((tagVARIANT*)c, pSrc);
+int hRes = VariantCopy((tagVARIANT*)self, pSrc);
 if (hRes < 0)
 {
-*((short*)c) = (short)VarEnum.VT_ERROR;
-*((int*)((sbyte*)c + 8)) = hRes;
+*((short*)self) = (short)VarEnum.VT_ERROR;
+*((int*)((sbyte*)self + 8)) = hRes;
 ThrowHResult(hRes);
 }
 }
 
-internal static unsafe CNilStringData* NilStringDataInit(CNilStringData* c)
+internal static unsafe CNilStringData* NilStringDataInit(CNilStringData* self)
 {
-*((int*)c) = 0;
-*((int*)((sbyte*)c + 12)) = 2;
-*((int*)((sbyte*)c + 4)) = 0;
-*((int*)((sbyte*)c + 8)) = 0;
-*((short*)((sbyte*)c + 16)) = 0;
-*((short*)((sbyte*)c + 18)) = 0;
-return c;
+*((int*)self) = 0;
+*((int*)((sbyte*)self + 12)) = 2;
+*((int*)((sbyte*)self + 4)) = 0;
+*((int*)((sbyte*)self + 8)) = 0;
+*((short*)((sbyte*)self + 16)) = 0;
+*((short*)((sbyte*)self + 18)) = 0;
+return self;
 }
 
-internal static unsafe void NilStringDataSetManager(CNilStringData* c, IAtlStringMgr* pMgr) => *((int*)c) = (int)pMgr;
+internal static unsafe void NilStringDataSetManager(CNilStringData* self, IAtlStringMgr* pMgr) => *((int*)self) = (int)pMgr;
 
 [SpecialName]
-internal static unsafe CFileTimeSpan* FileTimeSpanAssign(CFileTimeSpan* c, CFileTimeSpan* span)
+internal static unsafe CFileTimeSpan* FileTimeSpanAssign(CFileTimeSpan* self, CFileTimeSpan* span)
 {
-*((long*)c) = *((long*)span);
-return c;
+*((long*)self) = *((long*)span);
+return self;
 }
 
 internal static int _AfxInitManaged() => 0;
 
 [SpecialName]
-internal static unsafe CArchive* ArchiveAssign(CArchive* c, CArchive* arSrc)
+internal static unsafe CArchive* ArchiveAssign(CArchive* self, CArchive* arSrc)
 {
-ffh((fh*)((sbyte*)c + 20));
-return c;
+ffh((fh*)((sbyte*)self + 20));
+return self;
 }
 
 [SpecialName]
-internal static unsafe CDumpContext* DumpContextAssign(CDumpContext* c, CDumpContext* dcSrc) => c;
+internal static unsafe CDumpContext* DumpContextAssign(CDumpContext* self, CDumpContext* dcSrc) => self;
 
 [SpecialName]
-internal static unsafe CHandle* HandleMoveConstruct(CHandle* c, CHandle* h)
+internal static unsafe CHandle* HandleMoveConstruct(CHandle* self, CHandle* h)
 {
 void* tmp2;
 tmp2 = (void*)(*((int*)h));
 *((int*)h) = 0;
-*((int*)c) = (int)tmp2;
-return c;
+*((int*)self) = (int)tmp2;
+return self;
 }
 
-internal static unsafe void HandleAttach(CHandle* c, void* h) => *((int*)c) = (int)h;
+internal static unsafe void HandleAttach(CHandle* self, void* h) => *((int*)self) = (int)h;
 
-internal static unsafe void* HandleDetach(CHandle* c)
+internal static unsafe void* HandleDetach(CHandle* self)
 {
 void* tmp;
-tmp = (void*)(*((int*)c));
-*((int*)c) = 0;
+tmp = (void*)(*((int*)self));
+*((int*)self) = 0;
 return tmp;
 }
 
-internal static unsafe CAtlReleaseManagedClassFactories* ReleaseManagedClassFactoriesInit(CAtlReleaseManagedClassFactories* c) => c;
+internal static unsafe CAtlReleaseManagedClassFactories* ReleaseManagedClassFactoriesInit(CAtlReleaseManagedClassFactories* self) => self;
 
 internal static unsafe void RegisterExitHandler()
 {
@@ -545,7 +545,7 @@ _atexit_m(&ehu);
 }
 
 [SpecialName]
-internal static unsafe CRegKey* RegKeyMoveConstruct(CRegKey* c, CRegKey* key)
+internal static unsafe CRegKey* RegKeyMoveConstruct(CRegKey* self, CRegKey* key)
 {
 HKEY__* tmp2;
 CAtlTransactionManager* tmp3;
@@ -556,27 +556,27 @@ tmp2 = (HKEY__*)(*((int*)key));
 *((int*)key) = 0;
 *((int*)((sbyte*)key + 4)) = 0;
 *((int*)((sbyte*)key + 8)) = 0;
-*((int*)c) = (int)tmp2;
-*((int*)((sbyte*)c + 4)) = (int)tmp4;
-*((int*)((sbyte*)c + 8)) = (int)tmp3;
-return c;
+*((int*)self) = (int)tmp2;
+*((int*)((sbyte*)self + 4)) = (int)tmp4;
+*((int*)((sbyte*)self + 8)) = (int)tmp3;
+return self;
 }
 
-internal static unsafe HKEY__* RegKeyDetach(CRegKey* c)
+internal static unsafe HKEY__* RegKeyDetach(CRegKey* self)
 {
 HKEY__* tmp;
-tmp = (HKEY__*)(*((int*)c));
-*((int*)c) = 0;
-*((int*)((sbyte*)c + 4)) = 0;
-*((int*)((sbyte*)c + 8)) = 0;
+tmp = (HKEY__*)(*((int*)self));
+*((int*)self) = 0;
+*((int*)((sbyte*)self + 4)) = 0;
+*((int*)((sbyte*)self + 8)) = 0;
 return tmp;
 }
 
-internal static unsafe void RegKeyAttach(CRegKey* c, HKEY__* hKey)
+internal static unsafe void RegKeyAttach(CRegKey* self, HKEY__* hKey)
 {
-*((int*)c) = (int)(hKey);
-*((int*)((sbyte*)c + 4)) = 0;
-*((int*)((sbyte*)c + 8)) = 0;
+*((int*)self) = (int)(hKey);
+*((int*)((sbyte*)self + 4)) = 0;
+*((int*)((sbyte*)self + 8)) = 0;
 }
 
 internal static unsafe int WinModuleInit(_ATL_WIN_MODULE70* pWinModule)
@@ -595,7 +595,7 @@ return -2147024809;
 return CriticalSectionInit((CComCriticalSection*)((sbyte*)pWinModule + 4));
 }
 
-internal static unsafe IAtlStringMgr* GetStringManager(CAtlStringMgr* c) => (IAtlStringMgr*)c;
+internal static unsafe IAtlStringMgr* GetStringManager(CAtlStringMgr* self) => (IAtlStringMgr*)self;
 
 [return: MarshalAs(UnmanagedType.U1)]
 internal static unsafe bool StartupCheck()
@@ -634,38 +634,38 @@ internal static unsafe void MagCaptureSetApplication(void* mg, void* application
 selectedApp = application;
 }
 
-internal static unsafe gv* WordArrayInit(gv* c)
+internal static unsafe gv* WordArrayInit(gv* self)
 {
-*((int*)c) = 0;
-*((int*)((sbyte*)c + 4)) = 0;
-*((int*)((sbyte*)c + 8)) = 0;
-return c;
+*((int*)self) = 0;
+*((int*)((sbyte*)self + 4)) = 0;
+*((int*)((sbyte*)self + 8)) = 0;
+return self;
 }
 
-internal static unsafe int WordArrayGetCount(gv* c) => *((int*)((sbyte*)c + 4));
+internal static unsafe int WordArrayGetCount(gv* self) => *((int*)((sbyte*)self + 4));
 
-internal static unsafe void WordArrayRemoveAll(gv* c)
+internal static unsafe void WordArrayRemoveAll(gv* self)
 {
 uint tmp;
 
-tmp = (uint)(*((int*)c));
+tmp = (uint)(*((int*)self));
 if (tmp != 0)
 {
 {
 free(tmp);
-*((int*)c) = 0;
+*((int*)self) = 0;
 }
 }
 
-*((int*)((sbyte*)c + 4)) = 0;
-*((int*)((sbyte*)c + 8)) = 0;
+*((int*)((sbyte*)self + 4)) = 0;
+*((int*)((sbyte*)self + 8)) = 0;
 }
 
-internal static unsafe ushort* WordArrayGetAt(gv* c, int nIndex)
+internal static unsafe ushort* WordArrayGetAt(gv* self, int nIndex)
 {
-if ((((uint)nIndex) < ((uint)(*((int*)((sbyte*)c + 4))))))
+if ((((uint)nIndex) < ((uint)(*((int*)((sbyte*)self + 4))))))
 {
-return (ushort*)((nIndex * 2 + *((int*)c)));
+return (ushort*)((nIndex * 2 + *((int*)self)));
 }
 
 RaiseException(3221225612U, 1U, 0U, null);
@@ -683,51 +683,51 @@ return -2147024362;
 return 0;
 }
 
-internal static unsafe ig* InitTraceCategory(ig* c, char* pszCategoryName) => c;
+internal static unsafe ig* InitTraceCategory(ig* self, char* pszCategoryName) => self;
 
-internal static unsafe ii* InitTraceCategory(ii* c, char* pszCategoryName) => c;
+internal static unsafe ii* InitTraceCategory(ii* self, char* pszCategoryName) => self;
 
-internal static unsafe ik* InitTraceCategory(ik* c, char* pszCategoryName) => c;
+internal static unsafe ik* InitTraceCategory(ik* self, char* pszCategoryName) => self;
 
-internal static unsafe im* InitTraceCategory(im* c, char* pszCategoryName) => c;
+internal static unsafe im* InitTraceCategory(im* self, char* pszCategoryName) => self;
 
-internal static unsafe iq* InitTraceCategory(iq* c, char* pszCategoryName) => c;
+internal static unsafe iq* InitTraceCategory(iq* self, char* pszCategoryName) => self;
 
-internal static unsafe it* InitTraceCategory(it* c, char* pszCategoryName) => c;
+internal static unsafe it* InitTraceCategory(it* self, char* pszCategoryName) => self;
 
-internal static unsafe iw* InitTraceCategory(iw* c, char* pszCategoryName) => c;
+internal static unsafe iw* InitTraceCategory(iw* self, char* pszCategoryName) => self;
 
-internal static unsafe iy* InitTraceCategory(iy* c, char* pszCategoryName) => c;
+internal static unsafe iy* InitTraceCategory(iy* self, char* pszCategoryName) => self;
 
-internal static unsafe ja* InitTraceCategory(ja* c, char* pszCategoryName) => c;
+internal static unsafe ja* InitTraceCategory(ja* self, char* pszCategoryName) => self;
 
-internal static unsafe jc* InitTraceCategory(jc* c, char* pszCategoryName) => c;
+internal static unsafe jc* InitTraceCategory(jc* self, char* pszCategoryName) => self;
 
-internal static unsafe je* InitTraceCategory(je* c, char* pszCategoryName) => c;
+internal static unsafe je* InitTraceCategory(je* self, char* pszCategoryName) => self;
 
-internal static unsafe jg* InitTraceCategory(jg* c, char* pszCategoryName) => c;
+internal static unsafe jg* InitTraceCategory(jg* self, char* pszCategoryName) => self;
 
-internal static unsafe ji* InitTraceCategory(ji* c, char* pszCategoryName) => c;
+internal static unsafe ji* InitTraceCategory(ji* self, char* pszCategoryName) => self;
 
-internal static unsafe jk* InitTraceCategory(jk* c, char* pszCategoryName) => c;
+internal static unsafe jk* InitTraceCategory(jk* self, char* pszCategoryName) => self;
 
-internal static unsafe jm* InitTraceCategory(jm* c, char* pszCategoryName) => c;
+internal static unsafe jm* InitTraceCategory(jm* self, char* pszCategoryName) => self;
 
-internal static unsafe jo* InitTraceCategory(jo* c, char* pszCategoryName) => c;
+internal static unsafe jo* InitTraceCategory(jo* self, char* pszCategoryName) => self;
 
-internal static unsafe jq* InitTraceCategory(jq* c, char* pszCategoryName) => c;
+internal static unsafe jq* InitTraceCategory(jq* self, char* pszCategoryName) => self;
 
-internal static unsafe js* InitTraceCategory(js* c, char* pszCategoryName) => c;
+internal static unsafe js* InitTraceCategory(js* self, char* pszCategoryName) => self;
 
-internal static unsafe ju* InitTraceCategory(ju* c, char* pszCategoryName) => c;
+internal static unsafe ju* InitTraceCategory(ju* self, char* pszCategoryName) => self;
 
-internal static unsafe jw* InitTraceCategory(jw* c, char* pszCategoryName) => c;
+internal static unsafe jw* InitTraceCategory(jw* self, char* pszCategoryName) => self;
 
-internal static unsafe jy* InitTraceCategory(jy* c, char* pszCategoryName) => c;
+internal static unsafe jy* InitTraceCategory(jy* self, char* pszCategoryName) => self;
 
-internal static unsafe ka* InitTraceCategory(ka* c, char* pszCategoryName) => c;
+internal static unsafe ka* InitTraceCategory(ka* self, char* pszCategoryName) => self;
 
-internal static unsafe kc* InitTraceCategory(kc* c, char* pszCategoryName) => c;
+internal static unsafe kc* InitTraceCategory(kc* self, char* pszCategoryName) => self;
 
 internal static unsafe int SizeTAdd(uint* ptResult, uint tLeft, uint tRight)
 {
@@ -751,7 +751,7 @@ return -2147024362;
 return 0;
 }
 
-internal static unsafe void WordArrayDestroy(gv* c) => WordArrayRemoveAll(c);
+internal static unsafe void WordArrayDestroy(gv* self) => WordArrayRemoveAll(self);
 
 internal static int AlignUp(int n, uint nAlign) => (int)(nAlign + n - 1 & ~(nAlign - 1));
 
@@ -912,31 +912,31 @@ return _Ans;
 
 internal static unsafe void AssignByte(sbyte* _Left, sbyte* _Right) => *_Left = *_Right;
 
-internal static unsafe void RuntimeErrorDestroy(runtime_error* c) => DestroyException((exception*)c);
+internal static unsafe void RuntimeErrorDestroy(runtime_error* self) => DestroyException((exception*)self);
 
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool CategoryEquals(error_category* c, error_category* _Right) => (c == _Right);
+internal static unsafe bool CategoryEquals(error_category* self, error_category* _Right) => (self == _Right);
 
-internal static unsafe int ErrorCodeValue(error_code* c) => *((int*)c);
+internal static unsafe int ErrorCodeValue(error_code* self) => *((int*)self);
 
-internal static unsafe error_category* ErrorCodeCategory(error_code* c) => (error_category*)(*((int*)((sbyte*)c + 4)));
+internal static unsafe error_category* ErrorCodeCategory(error_code* self) => (error_category*)(*((int*)((sbyte*)self + 4)));
 
-internal static unsafe error_condition* ErrorConditionInit(error_condition* c, int _Val, error_category* _Cat)
+internal static unsafe error_condition* ErrorConditionInit(error_condition* self, int _Val, error_category* _Cat)
 {
-*((int*)c) = _Val;
-*((int*)((sbyte*)c + 4)) = (int)_Cat;
-return c;
+*((int*)self) = _Val;
+*((int*)((sbyte*)self + 4)) = (int)_Cat;
+return self;
 }
 
-internal static unsafe int ErrorConditionValue(error_condition* c) => *((int*)c);
+internal static unsafe int ErrorConditionValue(error_condition* self) => *((int*)self);
 
-internal static unsafe error_category* ErrorConditionCategory(error_condition* c) => (error_category*)(*((int*)((sbyte*)c + 4)));
+internal static unsafe error_category* ErrorConditionCategory(error_condition* self) => (error_category*)(*((int*)((sbyte*)self + 4)));
 
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool ErrorConditionEquals(error_condition* c, error_condition* _Right)
+internal static unsafe bool ErrorConditionEquals(error_condition* self, error_condition* _Right)
 {
 int tmp;
-if ((*((int*)((sbyte*)c + 4)) == *((int*)((sbyte*)_Right + 4))) && (*((int*)c) == *((int*)_Right)))
+if ((*((int*)((sbyte*)self + 4)) == *((int*)((sbyte*)_Right + 4))) && (*((int*)self) == *((int*)_Right)))
 {
 tmp = 1;
 }
@@ -948,18 +948,18 @@ tmp = 0;
 return tmp != 0;
 }
 
-internal static unsafe error_condition* DefaultErrorCondition(error_category* c, error_condition* f, int _Errval)
+internal static unsafe error_condition* DefaultErrorCondition(error_category* self, error_condition* f, int _Errval)
 {
 *((int*)f) = _Errval;
-*((int*)((sbyte*)f + 4)) = (int)c;
+*((int*)((sbyte*)f + 4)) = (int)self;
 return f;
 }
 
 [return: MarshalAs(UnmanagedType.U1)]
-internal static unsafe bool CategoryEquivalent(error_category* c, error_code* _Code, int _Errval)
+internal static unsafe bool CategoryEquivalent(error_category* self, error_code* _Code, int _Errval)
 {
 int tmp;
-if (((int)c == *((int*)((sbyte*)_Code + 4))) && (*((int*)_Code) == _Errval))
+if (((int)self == *((int*)((sbyte*)_Code + 4))) && (*((int*)_Code) == _Errval))
 {
 tmp = 1;
 }
@@ -971,35 +971,35 @@ tmp = 0;
 return tmp != 0;
 }
 
-internal static unsafe void SystemErrorBaseDestroy(_System_error* c) => DestroyException((exception*)c);
+internal static unsafe void SystemErrorBaseDestroy(_System_error* self) => DestroyException((exception*)self);
 
-internal static unsafe void SystemErrorDestroy(system_error* c) => DestroyException((exception*)c);
+internal static unsafe void SystemErrorDestroy(system_error* self) => DestroyException((exception*)self);
 
-internal static unsafe void IosFailureDestroy(ios_base.failure* c) => DestroyException((exception*)c);
+internal static unsafe void IosFailureDestroy(ios_base.failure* self) => DestroyException((exception*)self);
 
 internal static unsafe st* GetEmptyString() => EmptyString;
 
-internal static unsafe _Ignore* IgnoreInit(_Ignore* c) => c;
+internal static unsafe _Ignore* IgnoreInit(_Ignore* self) => self;
 
 [SpecialName]
-internal static unsafe tf* PlaceholderAssign(tf* c, tf* A_0) => c;
+internal static unsafe tf* PlaceholderAssign(tf* self, tf* A_0) => self;
 
-internal static unsafe void CastMessageSetHasProtocolVersion(CastMessage* c) => *((int*)((sbyte*)c + 28)) = *((int*)((sbyte*)c + 28)) | 1;
+internal static unsafe void CastMessageSetHasProtocolVersion(CastMessage* self) => *((int*)((sbyte*)self + 28)) = *((int*)((sbyte*)self + 28)) | 1;
 
-internal static unsafe void CastMessageSetProtocolVersion(CastMessage* c, CastMessage_ProtocolVersion value)
+internal static unsafe void CastMessageSetProtocolVersion(CastMessage* self, CastMessage_ProtocolVersion value)
 {
-*((int*)((sbyte*)c + 28)) = *((int*)((sbyte*)c + 28)) | 1;
-*((int*)((sbyte*)c + 44)) = (int)value;
+*((int*)((sbyte*)self + 28)) = *((int*)((sbyte*)self + 28)) | 1;
+*((int*)((sbyte*)self + 44)) = (int)value;
 }
 
-internal static unsafe void CastMessageSetHasSourceId(CastMessage* c) => *((int*)((sbyte*)c + 28)) = *((int*)((sbyte*)c + 28)) | 2;
+internal static unsafe void CastMessageSetHasSourceId(CastMessage* self) => *((int*)((sbyte*)self + 28)) = *((int*)((sbyte*)self + 28)) | 2;
 
-internal static unsafe st* CastMessageSourceId(CastMessage* c) => (st*)(*((int*)((sbyte*)c + 36)));
+internal static unsafe st* CastMessageSourceId(CastMessage* self) => (st*)(*((int*)((sbyte*)self + 36)));
 
-internal static unsafe void CastMessageSetSourceId(CastMessage* c, st* value)
+internal static unsafe void CastMessageSetSourceId(CastMessage* self, st* value)
 {
-*((int*)((sbyte*)c + 28)) = *((int*)((sbyte*)c + 28)) | 2;
-if (*((int*)((sbyte*)c + 36)) == (int)EmptyString)
+*((int*)((sbyte*)self + 28)) = *((int*)((sbyte*)self + 28)) | 2;
+if (*((int*)((sbyte*)self + 36)) == (int)EmptyString)
 {
 st* new_allocator = (st*)@new(24U);
 bool runDestructors = false;
@@ -1028,31 +1028,31 @@ delete(new_allocator);
 }
 }
 
-*((int*)((sbyte*)c + 36)) = (int)tmp3;
+*((int*)((sbyte*)self + 36)) = (int)tmp3;
 }
 
-eng((st*)(*((int*)((sbyte*)c + 36))), value, 0, 4294967295U);
+eng((st*)(*((int*)((sbyte*)self + 36))), value, 0, 4294967295U);
 }
 
-internal static unsafe void* StringDestroy(st* c, uint A_0)
+internal static unsafe void* StringDestroy(st* self, uint A_0)
 {
-enq(c, true, 0);
+enq(self, true, 0);
 if ((A_0 & 1) is not 0)
 {
-delete(c);
+delete(self);
 }
 
-return c;
+return self;
 }
 
-internal static unsafe void CastMessageSetHasDestinationId(CastMessage* c) => *((int*)((sbyte*)c + 28)) = *((int*)((sbyte*)c + 28)) | 4;
+internal static unsafe void CastMessageSetHasDestinationId(CastMessage* self) => *((int*)((sbyte*)self + 28)) = *((int*)((sbyte*)self + 28)) | 4;
 
-internal static unsafe st* CastMessageDestinationId(CastMessage* c) => (st*)(*((int*)((sbyte*)c + 40)));
+internal static unsafe st* CastMessageDestinationId(CastMessage* self) => (st*)(*((int*)((sbyte*)self + 40)));
 
-internal static unsafe void CastMessageSetDestinationId(CastMessage* c, st* value)
+internal static unsafe void CastMessageSetDestinationId(CastMessage* self, st* value)
 {
-*((int*)((sbyte*)c + 28)) = *((int*)((sbyte*)c + 28)) | 4;
-if (*((int*)((sbyte*)c + 40)) == (int)EmptyString)
+*((int*)((sbyte*)self + 28)) = *((int*)((sbyte*)self + 28)) | 4;
+if (*((int*)((sbyte*)self + 40)) == (int)EmptyString)
 {
 st* new_allocator = (st*)(@new(24U));
 bool runDestructors = false;
@@ -1081,15 +1081,15 @@ delete(new_allocator);
 }
 }
 
-*((int*)((sbyte*)c + 40)) = (int)tmp3;
+*((int*)((sbyte*)self + 40)) = (int)tmp3;
 }
 
-eng((st*)(*((int*)((sbyte*)c + 40))), value, 0, 4294967295U);
+eng((st*)(*((int*)((sbyte*)self + 40))), value, 0, 4294967295U);
 }
 
-internal static unsafe void CastMessageSetHasNamespace(CastMessage* c) => (*((int*)((sbyte*)c+ 28))) |= 8;
+internal static unsafe void CastMessageSetHasNamespace(CastMessage* self) => (*((int*)((sbyte*)self+ 28))) |= 8;
 
-internal static unsafe st* CastMessageNamespace(CastMessage* c) => (st*)(*((int*)((sbyte*)c + 52)));
+internal static unsafe st* CastMessageNamespace(CastMessage* self) => (st*)(*((int*)((sbyte*)self + 52)));
 
 private const uint WM_GETICON = 127U;
 private const uint ICON_SMALL = 0U;

@@ -5,13 +5,13 @@ using google.protobuf.io;
 
 internal partial class Module1
 {
-    internal static unsafe void evp(AuthError* c)
+    internal static unsafe void evp(AuthError* self)
     {
     }
 
-    internal static unsafe void evq(AuthError* c, int size)
+    internal static unsafe void evq(AuthError* self, int size)
     {
-        *(int*)((nint)c + 32) = size;
+        *(int*)((nint)self + 32) = size;
     }
 
     internal static unsafe AuthError* evr()
@@ -23,7 +23,7 @@ internal partial class Module1
         return AuthErrorDefaultInstance;
     }
 
-    internal static unsafe AuthError* evs(AuthError* c)
+    internal static unsafe AuthError* evs(AuthError* self)
     {
         AuthError* memory = (AuthError*)@new(40u);
         bool constructed = false; AuthError* result;
@@ -50,13 +50,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void evv(AuthError* c, CodedOutputStream* output)
+    internal static unsafe void evv(AuthError* self, CodedOutputStream* output)
     {
-        if ((*(int*)((nint)c + 28) & 1) != 0)
+        if ((*(int*)((nint)self + 28) & 1) != 0)
         {
-            fgp(1, *(int*)((nint)c + 36), output);
+            fgp(1, *(int*)((nint)self + 36), output);
         }
-        std.st* unknownFields = (std.st*)((nint)c + 4); uint length = (uint)(*(int*)((nint)c + 20)); sbyte* data;
+        std.st* unknownFields = (std.st*)((nint)self + 4); uint length = (uint)(*(int*)((nint)self + 20)); sbyte* data;
         if (16u <= (uint)(*(int*)((nint)unknownFields + 20)))
         {
             data = (sbyte*)*(int*)unknownFields;
@@ -68,12 +68,12 @@ internal partial class Module1
         ffw(output, data, (int)length);
     }
 
-    internal static unsafe int evw(AuthError* c)
+    internal static unsafe int evw(AuthError* self)
     {
-        int size = 0; int fieldSize; uint hasBits = (uint)(*(int*)((nint)c + 28));
+        int size = 0; int fieldSize; uint hasBits = (uint)(*(int*)((nint)self + 28));
         if ((hasBits & 255u) != 0u && (hasBits & 1u) != 0)
         {
-            int errorType = *(int*)((nint)c + 36);
+            int errorType = *(int*)((nint)self + 36);
             if (errorType < 0)
             {
                 fieldSize = 10;
@@ -84,62 +84,62 @@ internal partial class Module1
             }
             size = fieldSize + 1;
         }
-        size = *(int*)((nint)c + 20) + size;
-        *(int*)((nint)c + 32) = size;
+        size = *(int*)((nint)self + 20) + size;
+        *(int*)((nint)self + 32) = size;
         return size;
     }
 
-    internal static unsafe void evx(AuthError* c, google.protobuf.MessageLite* from)
+    internal static unsafe void evx(AuthError* self, google.protobuf.MessageLite* from)
     {
-        evy(c, (AuthError*)from);
+        evy(self, (AuthError*)from);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ewa(AuthError* c)
+    internal static unsafe bool ewa(AuthError* self)
     {
-        return (*(int*)((nint)c + 28) & 1) != 0;
+        return (*(int*)((nint)self + 28) & 1) != 0;
     }
 
-    internal static unsafe void ewb(AuthError* c, AuthError* other)
+    internal static unsafe void ewb(AuthError* self, AuthError* other)
     {
-        if ((nint)other != (nint)c)
+        if ((nint)other != (nint)self)
         {
             int cachedSize;
-            int errorType = *(int*)((nint)c + 36);
-            *(int*)((nint)c + 36) = *(int*)((nint)other + 36);
+            int errorType = *(int*)((nint)self + 36);
+            *(int*)((nint)self + 36) = *(int*)((nint)other + 36);
             *(int*)((nint)other + 36) = errorType;
-            uint hasBits = (uint)(*(int*)((nint)c + 28));
-            *(int*)((nint)c + 28) = *(int*)((nint)other + 28);
+            uint hasBits = (uint)(*(int*)((nint)self + 28));
+            *(int*)((nint)self + 28) = *(int*)((nint)other + 28);
             *(int*)((nint)other + 28) = (int)hasBits;
-            exa((std.st*)((nint)c + 4), (std.st*)((nint)other + 4));
-            cachedSize = *(int*)((nint)c + 32);
-            *(int*)((nint)c + 32) = *(int*)((nint)other + 32);
+            exa((std.st*)((nint)self + 4), (std.st*)((nint)other + 4));
+            cachedSize = *(int*)((nint)self + 32);
+            *(int*)((nint)self + 32) = *(int*)((nint)other + 32);
             *(int*)((nint)other + 32) = cachedSize;
         }
     }
 
-    internal static unsafe void ewf(DeviceAuthMessage* c)
+    internal static unsafe void ewf(DeviceAuthMessage* self)
     {
         if (bhg == null)
         {
             esy();
         }
-        *(int*)((nint)c + 36) = (int)bhg;
+        *(int*)((nint)self + 36) = (int)bhg;
         if (bhf == null)
         {
             esy();
         }
-        *(int*)((nint)c + 40) = (int)bhf;
+        *(int*)((nint)self + 40) = (int)bhf;
         if (AuthErrorDefaultInstance == null)
         {
             esy();
         }
-        *(int*)((nint)c + 44) = (int)AuthErrorDefaultInstance;
+        *(int*)((nint)self + 44) = (int)AuthErrorDefaultInstance;
     }
 
-    internal static unsafe void ewj(DeviceAuthMessage* c, int size)
+    internal static unsafe void ewj(DeviceAuthMessage* self, int size)
     {
-        *(int*)((nint)c + 32) = size;
+        *(int*)((nint)self + 32) = size;
     }
 
     internal static unsafe DeviceAuthMessage* ewk()
@@ -151,7 +151,7 @@ internal partial class Module1
         return bhh;
     }
 
-    internal static unsafe DeviceAuthMessage* ewl(DeviceAuthMessage* c)
+    internal static unsafe DeviceAuthMessage* ewl(DeviceAuthMessage* self)
     {
         DeviceAuthMessage* memory = (DeviceAuthMessage*)@new(48u);
         bool constructed = false; DeviceAuthMessage* result;
@@ -178,11 +178,11 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ewo(DeviceAuthMessage* c, CodedOutputStream* output)
+    internal static unsafe void ewo(DeviceAuthMessage* self, CodedOutputStream* output)
     {
-        if ((*(int*)((nint)c + 28) & 1) != 0)
+        if ((*(int*)((nint)self + 28) & 1) != 0)
         {
-            uint challengePtr = (uint)(*(int*)((nint)c + 36)); AuthChallenge* challenge;
+            uint challengePtr = (uint)(*(int*)((nint)self + 36)); AuthChallenge* challenge;
             if (challengePtr != 0u)
             {
                 challenge = (AuthChallenge*)challengePtr;
@@ -193,9 +193,9 @@ internal partial class Module1
             }
             fgt(1, (google.protobuf.MessageLite*)challenge, output);
         }
-        if (((uint)*(int*)((nint)c + 28) >> 1 & 1) != 0)
+        if (((uint)*(int*)((nint)self + 28) >> 1 & 1) != 0)
         {
-            uint responsePtr = (uint)(*(int*)((nint)c + 40)); AuthResponse* response;
+            uint responsePtr = (uint)(*(int*)((nint)self + 40)); AuthResponse* response;
             if (responsePtr != 0u)
             {
                 response = (AuthResponse*)responsePtr;
@@ -206,9 +206,9 @@ internal partial class Module1
             }
             fgt(2, (google.protobuf.MessageLite*)response, output);
         }
-        if (((uint)*(int*)((nint)c + 28) >> 2 & 1) != 0)
+        if (((uint)*(int*)((nint)self + 28) >> 2 & 1) != 0)
         {
-            uint errorPtr = (uint)(*(int*)((nint)c + 44)); AuthError* error;
+            uint errorPtr = (uint)(*(int*)((nint)self + 44)); AuthError* error;
             if (errorPtr != 0u)
             {
                 error = (AuthError*)errorPtr;
@@ -219,7 +219,7 @@ internal partial class Module1
             }
             fgt(3, (google.protobuf.MessageLite*)error, output);
         }
-        uint length = (uint)(*(int*)((nint)c + 20)); std.st* unknownFields = (std.st*)((nint)c + 4); sbyte* data;
+        uint length = (uint)(*(int*)((nint)self + 20)); std.st* unknownFields = (std.st*)((nint)self + 4); sbyte* data;
         if (16u <= (uint)(*(int*)((nint)unknownFields + 20)))
         {
             data = (sbyte*)*(int*)unknownFields;
@@ -231,15 +231,15 @@ internal partial class Module1
         ffw(output, data, (int)length);
     }
 
-    internal static unsafe int ewp(DeviceAuthMessage* c)
+    internal static unsafe int ewp(DeviceAuthMessage* self)
     {
         int size = 0;
-        uint hasBits = (uint)(*(int*)((nint)c + 28));
+        uint hasBits = (uint)(*(int*)((nint)self + 28));
         if ((hasBits & 255u) != 0u)
         {
             if ((hasBits & 1u) != 0)
             {
-                uint challengePtr = (uint)(*(int*)((nint)c + 36)); int challengeSize;
+                uint challengePtr = (uint)(*(int*)((nint)self + 36)); int challengeSize;
                 if (challengePtr != 0u)
                 {
                     challengeSize = euj((AuthChallenge*)challengePtr);
@@ -251,9 +251,9 @@ internal partial class Module1
                 int challengeLengthSize = (uint)challengeSize < 128u ? 1 : ffy((uint)challengeSize);
                 size = challengeSize + challengeLengthSize + 1;
             }
-            if (((uint)*(int*)((nint)c + 28) >> 1 & 1) != 0)
+            if (((uint)*(int*)((nint)self + 28) >> 1 & 1) != 0)
             {
-                uint responsePtr = (uint)(*(int*)((nint)c + 40)); int responseSize;
+                uint responsePtr = (uint)(*(int*)((nint)self + 40)); int responseSize;
                 if (responsePtr != 0u)
                 {
                     responseSize = evc((AuthResponse*)responsePtr);
@@ -265,9 +265,9 @@ internal partial class Module1
                 int responseLengthSize = (uint)responseSize < 128u ? 1 : ffy((uint)responseSize);
                 size = responseLengthSize + responseSize + size + 1;
             }
-            if (((uint)*(int*)((nint)c + 28) >> 2 & 1) != 0)
+            if (((uint)*(int*)((nint)self + 28) >> 2 & 1) != 0)
             {
-                uint errorPtr = (uint)(*(int*)((nint)c + 44)); int errorSize;
+                uint errorPtr = (uint)(*(int*)((nint)self + 44)); int errorSize;
                 if (errorPtr != 0u)
                 {
                     errorSize = evw((AuthError*)errorPtr);
@@ -280,74 +280,74 @@ internal partial class Module1
                 size = errorLengthSize + errorSize + size + 1;
             }
         }
-        size = *(int*)((nint)c + 20) + size;
-        *(int*)((nint)c + 32) = size;
+        size = *(int*)((nint)self + 20) + size;
+        *(int*)((nint)self + 32) = size;
         return size;
     }
 
-    internal static unsafe void ewq(DeviceAuthMessage* c, google.protobuf.MessageLite* from)
+    internal static unsafe void ewq(DeviceAuthMessage* self, google.protobuf.MessageLite* from)
     {
-        ewr(c, (DeviceAuthMessage*)from);
+        ewr(self, (DeviceAuthMessage*)from);
     }
 
-    internal static unsafe void ewu(DeviceAuthMessage* c, DeviceAuthMessage* other)
+    internal static unsafe void ewu(DeviceAuthMessage* self, DeviceAuthMessage* other)
     {
-        if ((nint)other != (nint)c)
+        if ((nint)other != (nint)self)
         {
             int cachedSize;
-            AuthChallenge* challenge = (AuthChallenge*)*(int*)((nint)c + 36);
-            *(int*)((nint)c + 36) = *(int*)((nint)other + 36);
+            AuthChallenge* challenge = (AuthChallenge*)*(int*)((nint)self + 36);
+            *(int*)((nint)self + 36) = *(int*)((nint)other + 36);
             *(int*)((nint)other + 36) = (int)challenge;
-            AuthResponse* response = (AuthResponse*)*(int*)((nint)c + 40);
-            *(int*)((nint)c + 40) = *(int*)((nint)other + 40);
+            AuthResponse* response = (AuthResponse*)*(int*)((nint)self + 40);
+            *(int*)((nint)self + 40) = *(int*)((nint)other + 40);
             *(int*)((nint)other + 40) = (int)response;
-            AuthError* error = (AuthError*)*(int*)((nint)c + 44);
-            *(int*)((nint)c + 44) = *(int*)((nint)other + 44);
+            AuthError* error = (AuthError*)*(int*)((nint)self + 44);
+            *(int*)((nint)self + 44) = *(int*)((nint)other + 44);
             *(int*)((nint)other + 44) = (int)error;
-            uint hasBits = (uint)(*(int*)((nint)c + 28));
-            *(int*)((nint)c + 28) = *(int*)((nint)other + 28);
+            uint hasBits = (uint)(*(int*)((nint)self + 28));
+            *(int*)((nint)self + 28) = *(int*)((nint)other + 28);
             *(int*)((nint)other + 28) = (int)hasBits;
-            exa((std.st*)((nint)c + 4), (std.st*)((nint)other + 4));
-            cachedSize = *(int*)((nint)c + 32);
-            *(int*)((nint)c + 32) = *(int*)((nint)other + 32);
+            exa((std.st*)((nint)self + 4), (std.st*)((nint)other + 4));
+            cachedSize = *(int*)((nint)self + 32);
+            *(int*)((nint)self + 32) = *(int*)((nint)other + 32);
             *(int*)((nint)other + 32) = cachedSize;
         }
     }
 
-    internal static unsafe std.st* eww(std.st* c, std.st* _Right)
+    internal static unsafe std.st* eww(std.st* self, std.st* _Right)
     {
-        if ((nint)c != (nint)_Right)
+        if ((nint)self != (nint)_Right)
         {
-            eng(c, _Right, 0u, 0xFFFFFFFFu);
+            eng(self, _Right, 0u, 0xFFFFFFFFu);
         }
-        return c;
+        return self;
     }
 
-    internal static unsafe std.st* ewx(std.st* c, std.st* _Right)
+    internal static unsafe std.st* ewx(std.st* self, std.st* _Right)
     {
-        return ewx(c, _Right, 0u, 0xFFFFFFFFu);
+        return ewx(self, _Right, 0u, 0xFFFFFFFFu);
     }
 
-    internal static unsafe void exa(std.st* c, std.st* _Right)
+    internal static unsafe void exa(std.st* self, std.st* _Right)
     {
-        if ((nint)c != (nint)_Right)
+        if ((nint)self != (nint)_Right)
         {
-            SwapContainers((std._Container_base0*)c, (std._Container_base0*)_Right);
-            exb(c, _Right);
-            uint size = (uint)(*(int*)((nint)c + 16));
-            *(int*)((nint)c + 16) = *(int*)((nint)_Right + 16);
+            SwapContainers((std._Container_base0*)self, (std._Container_base0*)_Right);
+            exb(self, _Right);
+            uint size = (uint)(*(int*)((nint)self + 16));
+            *(int*)((nint)self + 16) = *(int*)((nint)_Right + 16);
             *(int*)((nint)_Right + 16) = (int)size;
-            uint capacity = (uint)(*(int*)((nint)c + 20));
-            *(int*)((nint)c + 20) = *(int*)((nint)_Right + 20);
+            uint capacity = (uint)(*(int*)((nint)self + 20));
+            *(int*)((nint)self + 20) = *(int*)((nint)_Right + 20);
             *(int*)((nint)_Right + 20) = (int)capacity;
         }
     }
 
-    internal static unsafe void exc(std.uo* c, std.up* A_0)
+    internal static unsafe void exc(std.uo* self, std.up* A_0)
     {
     }
 
-    internal static unsafe void exd(std.uo* c, std.uo* A_0)
+    internal static unsafe void exd(std.uo* self, std.uo* A_0)
     {
     }
 
@@ -358,62 +358,62 @@ internal partial class Module1
         *_Right = temp;
     }
 
-    internal static unsafe google.protobuf.tq* exi(google.protobuf.tq* c)
+    internal static unsafe google.protobuf.tq* exi(google.protobuf.tq* self)
     {
-        *(int*)c = 0;
-        *(int*)((nint)c + 4) = 0;
-        *(int*)((nint)c + 8) = 0;
-        *(int*)((nint)c + 12) = 0;
-        return c;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        *(int*)((nint)self + 12) = 0;
+        return self;
     }
 
-    internal static unsafe void exj(google.protobuf.tq* c)
+    internal static unsafe void exj(google.protobuf.tq* self)
     {
-        eyt((google.protobuf.@internal.RepeatedPtrFieldBase*)c);
+        eyt((google.protobuf.@internal.RepeatedPtrFieldBase*)self);
     }
 
-    internal static unsafe int exk(google.protobuf.tq* c)
+    internal static unsafe int exk(google.protobuf.tq* self)
     {
-        return *(int*)((nint)c + 4);
+        return *(int*)((nint)self + 4);
     }
 
-    internal static unsafe std.st* exl(google.protobuf.tq* c, int index)
+    internal static unsafe std.st* exl(google.protobuf.tq* self, int index)
     {
-        return eyu((google.protobuf.@internal.RepeatedPtrFieldBase*)c, index);
+        return eyu((google.protobuf.@internal.RepeatedPtrFieldBase*)self, index);
     }
 
-    internal static unsafe std.st* exm(google.protobuf.tq* c)
+    internal static unsafe std.st* exm(google.protobuf.tq* self)
     {
-        return eyv((google.protobuf.@internal.RepeatedPtrFieldBase*)c);
+        return eyv((google.protobuf.@internal.RepeatedPtrFieldBase*)self);
     }
 
-    internal static unsafe void exn(google.protobuf.tq* c)
+    internal static unsafe void exn(google.protobuf.tq* self)
     {
-        eyw((google.protobuf.@internal.RepeatedPtrFieldBase*)c);
+        eyw((google.protobuf.@internal.RepeatedPtrFieldBase*)self);
     }
 
-    internal static unsafe void exo(google.protobuf.tq* c, google.protobuf.tq* other)
+    internal static unsafe void exo(google.protobuf.tq* self, google.protobuf.tq* other)
     {
-        eyx((google.protobuf.@internal.RepeatedPtrFieldBase*)c, (google.protobuf.@internal.RepeatedPtrFieldBase*)other);
+        eyx((google.protobuf.@internal.RepeatedPtrFieldBase*)self, (google.protobuf.@internal.RepeatedPtrFieldBase*)other);
     }
 
-    internal static unsafe void exp(google.protobuf.tq* c, google.protobuf.tq* other)
+    internal static unsafe void exp(google.protobuf.tq* self, google.protobuf.tq* other)
     {
-        fgk((google.protobuf.@internal.RepeatedPtrFieldBase*)c, (google.protobuf.@internal.RepeatedPtrFieldBase*)other);
+        fgk((google.protobuf.@internal.RepeatedPtrFieldBase*)self, (google.protobuf.@internal.RepeatedPtrFieldBase*)other);
     }
 
-    internal static unsafe std.xi* exq(std.xi* c, uint* _Val1, bool* _Val2)
+    internal static unsafe std.xi* exq(std.xi* self, uint* _Val1, bool* _Val2)
     {
-        *(int*)c = *(int*)_Val1;
-        *(byte*)((nint)c + 4) = *(byte*)_Val2;
-        return c;
+        *(int*)self = *(int*)_Val1;
+        *(byte*)((nint)self + 4) = *(byte*)_Val2;
+        return self;
     }
 
-    internal static unsafe std.xi* exr(std.xi* c, uint* _Val1, bool* _Val2)
+    internal static unsafe std.xi* exr(std.xi* self, uint* _Val1, bool* _Val2)
     {
-        *(int*)c = *(int*)_Val1;
-        *(byte*)((nint)c + 4) = *(byte*)_Val2;
-        return c;
+        *(int*)self = *(int*)_Val1;
+        *(byte*)((nint)self + 4) = *(byte*)_Val2;
+        return self;
     }
 
     internal static unsafe CastMessage* exs(google.protobuf.MessageLite* f)
@@ -549,11 +549,11 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.xi* eza(std.xi* c, uint* _Val1, bool* _Val2)
+    internal static unsafe std.xi* eza(std.xi* self, uint* _Val1, bool* _Val2)
     {
-        *(int*)c = *(int*)_Val1;
-        *(byte*)((nint)c + 4) = *(byte*)_Val2;
-        return c;
+        *(int*)self = *(int*)_Val1;
+        *(byte*)((nint)self + 4) = *(byte*)_Val2;
+        return self;
     }
 
     internal static unsafe bool* ezb(bool* _Arg)
@@ -561,11 +561,11 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.xi* ezc(std.xi* c, uint* _Val1, bool* _Val2)
+    internal static unsafe std.xi* ezc(std.xi* self, uint* _Val1, bool* _Val2)
     {
-        *(int*)c = *(int*)_Val1;
-        *(byte*)((nint)c + 4) = *(byte*)_Val2;
-        return c;
+        *(int*)self = *(int*)_Val1;
+        *(byte*)((nint)self + 4) = *(byte*)_Val2;
+        return self;
     }
 
     internal static unsafe google.protobuf.MessageLite* ezd(CastMessage** f)

@@ -1,11 +1,11 @@
 internal partial class Module1
 {
-    internal static unsafe void emu(extensions.core_api.cast_channel.CastMessage* c, std.st* value)
+    internal static unsafe void emu(extensions.core_api.cast_channel.CastMessage* self, std.st* value)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 8;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 8;
         // The pointer at +52 is replaced only while it equals EmptyString; any other pointer is reused and
         // written over in place. Repeated calls therefore allocate at most once per message.
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 52)) != (nint)EmptyString)
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 52)) != (nint)EmptyString)
         {
         }
         else
@@ -36,65 +36,65 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 52) = (int)ptr;
+            *(int*)((nint)self + 52) = (int)ptr;
         }
         // The pointer is read back from the field instead of using ptr, so the same call serves a
         // newly allocated object and one already present.
-        eng((std.st*)*(int*)((nint)c + 52), value, 0u, uint.MaxValue);
+        eng((std.st*)*(int*)((nint)self + 52), value, 0u, uint.MaxValue);
     }
 
     /// <summary>
     /// Sets only bit 16, the bit emx sets and eqp tests, and leaves the value at +48 unchanged.
     /// </summary>
-    internal static unsafe void emv(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe void emv(extensions.core_api.cast_channel.CastMessage* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 16;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 16;
     }
 
     /// <summary>
     /// Returns the raw word at +48 without checking bit 16, so a message whose bit is clear still
     /// yields whatever that word holds.
     /// </summary>
-    internal static unsafe extensions.core_api.cast_channel.CastMessage_PayloadType emw(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe extensions.core_api.cast_channel.CastMessage_PayloadType emw(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (extensions.core_api.cast_channel.CastMessage_PayloadType)(*(int*)((nint)c + 48));
+        return (extensions.core_api.cast_channel.CastMessage_PayloadType)(*(int*)((nint)self + 48));
     }
 
     /// <summary>
     /// The presence bit is set first and the value stored after it. The enum value is not
     /// range-checked.
     /// </summary>
-    internal static unsafe void emx(extensions.core_api.cast_channel.CastMessage* c, extensions.core_api.cast_channel.CastMessage_PayloadType value)
+    internal static unsafe void emx(extensions.core_api.cast_channel.CastMessage* self, extensions.core_api.cast_channel.CastMessage_PayloadType value)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 16;
-        *(int*)((nint)c + 48) = (int)value;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 16;
+        *(int*)((nint)self + 48) = (int)value;
     }
 
     /// <summary>
     /// Sets bit 32, the bit that ena and eqr set for the field at +56 and that eqq tests.
     /// </summary>
-    internal static unsafe void emy(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe void emy(extensions.core_api.cast_channel.CastMessage* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 32;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 32;
     }
 
     /// <summary>
     /// Returns the stored pointer as is. Unlike eqr, it never allocates, so it may return EmptyString
     /// itself when nothing has been written.
     /// </summary>
-    internal static unsafe std.st* emz(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe std.st* emz(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (std.st*)*(int*)((nint)c + 56);
+        return (std.st*)*(int*)((nint)self + 56);
     }
 
     /// <summary>
     /// Works like emu but on the field at +56 with bit 32. Compare to EmptyString, allocate and store once,
     /// then hand the stored object to eng with offset 0 and count uint.MaxValue.
     /// </summary>
-    internal static unsafe void ena(extensions.core_api.cast_channel.CastMessage* c, std.st* value)
+    internal static unsafe void ena(extensions.core_api.cast_channel.CastMessage* self, std.st* value)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 32;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 56)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 32;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 56)) != (nint)EmptyString)
         {
         }
         else
@@ -119,35 +119,35 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 56) = (int)ptr;
+            *(int*)((nint)self + 56) = (int)ptr;
         }
-        eng((std.st*)*(int*)((nint)c + 56), value, 0u, uint.MaxValue);
+        eng((std.st*)*(int*)((nint)self + 56), value, 0u, uint.MaxValue);
     }
 
     /// <summary>
     /// Sets bit 64, which end and eqt also set for the field at +60 and which eqs tests.
     /// </summary>
-    internal static unsafe void enb(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe void enb(extensions.core_api.cast_channel.CastMessage* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 64;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 64;
     }
 
     /// <summary>
     /// Raw read of the pointer at +60, with no allocation; eqt is the variant that replaces EmptyString
     /// first.
     /// </summary>
-    internal static unsafe std.st* enc(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe std.st* enc(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (std.st*)*(int*)((nint)c + 60);
+        return (std.st*)*(int*)((nint)self + 60);
     }
 
     /// <summary>
     /// Same pattern as emu for the field at +60 and bit 64.
     /// </summary>
-    internal static unsafe void end(extensions.core_api.cast_channel.CastMessage* c, std.st* value)
+    internal static unsafe void end(extensions.core_api.cast_channel.CastMessage* self, std.st* value)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 64;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 60)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 64;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 60)) != (nint)EmptyString)
         {
         }
         else
@@ -172,9 +172,9 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 60) = (int)ptr;
+            *(int*)((nint)self + 60) = (int)ptr;
         }
-        eng((std.st*)*(int*)((nint)c + 60), value, 0u, uint.MaxValue);
+        eng((std.st*)*(int*)((nint)self + 60), value, 0u, uint.MaxValue);
     }
 
     /// <summary>
@@ -294,39 +294,39 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Zeroes +16 and +20 and calls enq with false to set up c, then calls eng with _Right, offset
-    /// 0 and count uint.MaxValue. c is returned so the call can be chained.
+    /// Zeroes +16 and +20 and calls enq with false to set up self, then calls eng with _Right, offset
+    /// 0 and count uint.MaxValue. self is returned so the call can be chained.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.st* ene(std.st* c, std.st* _Right)
+    internal static unsafe std.st* ene(std.st* self, std.st* _Right)
     {
-        *(int*)((nint)c + 16) = 0;
-        *(int*)((nint)c + 20) = 0;
-        enq(c, false, 0u);
-        eng(c, _Right, 0u, uint.MaxValue);
-        return c;
+        *(int*)((nint)self + 16) = 0;
+        *(int*)((nint)self + 20) = 0;
+        enq(self, false, 0u);
+        eng(self, _Right, 0u, uint.MaxValue);
+        return self;
     }
 
     /// <summary>
     /// Runs only the set-up steps the copy overload starts with, without any source.
     /// </summary>
-    internal static unsafe std.st* ene(std.st* c)
+    internal static unsafe std.st* ene(std.st* self)
     {
-        *(int*)((nint)c + 16) = 0;
-        *(int*)((nint)c + 20) = 0;
-        enq(c, false, 0u);
-        return c;
+        *(int*)((nint)self + 16) = 0;
+        *(int*)((nint)self + 20) = 0;
+        enq(self, false, 0u);
+        return self;
     }
 
     /// <summary>
-    /// Sets c up as the other overloads do, then measures _Ptr up to its first NUL byte and passes
+    /// Sets self up as the other overloads do, then measures _Ptr up to its first NUL byte and passes
     /// that length to eng.
     /// </summary>
-    internal static unsafe std.st* ene(std.st* c, sbyte* _Ptr)
+    internal static unsafe std.st* ene(std.st* self, sbyte* _Ptr)
     {
-        *(int*)((nint)c + 16) = 0;
-        *(int*)((nint)c + 20) = 0;
-        enq(c, false, 0u);
+        *(int*)((nint)self + 16) = 0;
+        *(int*)((nint)self + 20) = 0;
+        enq(self, false, 0u);
         uint count = 0u;
         // The scan below pre-increments, so it starts at index 1. The first byte is therefore
         // tested here, and a leading NUL leaves count at 0.
@@ -342,31 +342,31 @@ internal partial class Module1
             count = (uint)(nint)(ptr - _Ptr);
         }
 
-        eng(c, _Ptr, count);
-        return c;
+        eng(self, _Ptr, count);
+        return self;
     }
 
     /// <summary>
     /// Calls enq with true, the same call _CastDestroyCastChannelContext makes before delete.
     /// </summary>
-    internal static unsafe void enf(std.st* c)
+    internal static unsafe void enf(std.st* self)
     {
-        enq(c, true, 0u);
+        enq(self, true, 0u);
     }
 
     /// <summary>
     /// Forwards with offset 0 and count uint.MaxValue, the arguments the message setters also use.
     /// </summary>
-    internal static unsafe std.st* eng(std.st* c, std.st* _Right)
+    internal static unsafe std.st* eng(std.st* self, std.st* _Right)
     {
-        return eng(c, _Right, 0u, uint.MaxValue);
+        return eng(self, _Right, 0u, uint.MaxValue);
     }
 
     /// <summary>
-    /// Same NUL scan as the C-string ene overload, but c is not set up first, so it must already be
+    /// Same NUL scan as the C-string ene overload, but self is not set up first, so it must already be
     /// set up.
     /// </summary>
-    internal static unsafe std.st* eng(std.st* c, sbyte* _Ptr)
+    internal static unsafe std.st* eng(std.st* self, sbyte* _Ptr)
     {
         uint count = 0u;
         if (*_Ptr != 0)
@@ -379,21 +379,21 @@ internal partial class Module1
             count = (uint)(nint)(ptr - _Ptr);
         }
 
-        return eng(c, _Ptr, count);
+        return eng(self, _Ptr, count);
     }
 
     /// <summary>
     /// Returns the word at +16 as unsigned. enm below is identical.
     /// </summary>
-    internal static unsafe uint eni(std.st* c)
+    internal static unsafe uint eni(std.st* self)
     {
-        return (uint)(*(int*)((nint)c + 16));
+        return (uint)(*(int*)((nint)self + 16));
     }
 
     /// <summary>
     /// Measures _Ptr to its first NUL and forwards _Off and the length to the four-argument enk.
     /// </summary>
-    internal static unsafe uint enk(std.st* c, sbyte* _Ptr, uint _Off)
+    internal static unsafe uint enk(std.st* self, sbyte* _Ptr, uint _Off)
     {
         uint count = 0u;
         if (*_Ptr != 0)
@@ -406,7 +406,7 @@ internal partial class Module1
             count = (uint)(nint)(ptr - _Ptr);
         }
 
-        return enk(c, _Ptr, _Off, count);
+        return enk(self, _Ptr, _Off, count);
     }
 
     /// <summary>
@@ -414,7 +414,7 @@ internal partial class Module1
     /// as a pointer; below 16 the object's own address is used. Example: 15 selects the inline
     /// bytes and 16 selects the pointer.
     /// </summary>
-    internal static unsafe int enl(std.st* c, std.st* _Right)
+    internal static unsafe int enl(std.st* self, std.st* _Right)
     {
         uint num = (uint)(*(int*)((nint)_Right + 16));
         sbyte* ptr;
@@ -427,12 +427,12 @@ internal partial class Module1
             ptr = (sbyte*)_Right;
         }
 
-        // Passes position 0 and the word at +16 of c as the range on c's side, and _Right's data
+        // Passes position 0 and the word at +16 of self as the range on self's side, and _Right's data
         // address and +16 word on the other side.
-        return enl(c, 0u, (uint)(*(int*)((nint)c + 16)), ptr, num);
+        return enl(self, 0u, (uint)(*(int*)((nint)self + 16)), ptr, num);
     }
 
-    internal static unsafe int enl(std.st* c, sbyte* _Ptr)
+    internal static unsafe int enl(std.st* self, sbyte* _Ptr)
     {
         uint num = 0u;
         if (*_Ptr != 0)
@@ -446,34 +446,34 @@ internal partial class Module1
         }
 
         // Same as the overload above, but the length comes from a NUL scan of _Ptr.
-        return enl(c, 0u, (uint)(*(int*)((nint)c + 16)), _Ptr, num);
+        return enl(self, 0u, (uint)(*(int*)((nint)self + 16)), _Ptr, num);
     }
 
-    internal static unsafe uint enm(std.st* c)
+    internal static unsafe uint enm(std.st* self)
     {
-        return (uint)(*(int*)((nint)c + 16));
+        return (uint)(*(int*)((nint)self + 16));
     }
 
     /// <summary>
-    /// Returns true only when _Ptr lies in the half-open range from c's data address to that
+    /// Returns true only when _Ptr lies in the half-open range from self's data address to that
     /// address plus the word at +16. A null _Ptr gives false.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool enp(std.st* c, sbyte* _Ptr)
+    internal static unsafe bool enp(std.st* self, sbyte* _Ptr)
     {
         if (_Ptr != null)
         {
-            uint num = (uint)(*(int*)((nint)c + 20));
+            uint num = (uint)(*(int*)((nint)self + 20));
             sbyte* ptr;
             // Uses the same threshold of 16 on +20 as enl to choose between the stored pointer and
             // the inline bytes.
             if (16u <= num)
             {
-                ptr = (sbyte*)*(int*)c;
+                ptr = (sbyte*)*(int*)self;
             }
             else
             {
-                ptr = (sbyte*)c;
+                ptr = (sbyte*)self;
             }
 
             if ((nuint)_Ptr >= (nuint)(nint)ptr)
@@ -481,16 +481,16 @@ internal partial class Module1
                 nint num2;
                 if (16u <= num)
                 {
-                    num2 = *(int*)c;
+                    num2 = *(int*)self;
                 }
                 else
                 {
-                    num2 = (nint)c;
+                    num2 = (nint)self;
                 }
 
                 // Example: data at address 1000 with +16 equal to 5 accepts 1000 through 1004 and
                 // rejects 1005.
-                if ((nuint)(*(int*)((nint)c + 16) + num2) > (nuint)(nint)_Ptr)
+                if ((nuint)(*(int*)((nint)self + 16) + num2) > (nuint)(nint)_Ptr)
                 {
                     return true;
                 }
@@ -500,89 +500,89 @@ internal partial class Module1
         return false;
     }
 
-    internal static unsafe std.un* ens(std.un* c)
+    internal static unsafe std.un* ens(std.un* self)
     {
-        return c;
+        return self;
     }
 
     /// <summary>
-    /// Zeroes the words at +16 and +20 of c. A_0 is not read.
+    /// Zeroes the words at +16 and +20 of self. A_0 is not read.
     /// </summary>
-    internal static unsafe std.uo* ent(std.uo* c, std.un* A_0)
+    internal static unsafe std.uo* ent(std.uo* self, std.un* A_0)
     {
-        *(int*)((nint)c + 16) = 0;
-        *(int*)((nint)c + 20) = 0;
-        return c;
+        *(int*)((nint)self + 16) = 0;
+        *(int*)((nint)self + 20) = 0;
+        return self;
     }
 
-    internal static unsafe std.up* enu(std.uo* c, std.up* _Al)
+    internal static unsafe std.up* enu(std.uo* self, std.up* _Al)
     {
         return _Al;
     }
 
-    internal static unsafe std.up* env(std.up* c, std.up* _Al)
+    internal static unsafe std.up* env(std.up* self, std.up* _Al)
     {
         return _Al;
     }
 
     /// <summary>
-    /// Returns a fixed value no matter what c holds.
+    /// Returns a fixed value no matter what self holds.
     /// </summary>
-    internal static unsafe uint eny(std.st* c)
+    internal static unsafe uint eny(std.st* self)
     {
         return 4294967294u;
     }
 
-    internal static unsafe std.up* eob(std.up* c)
+    internal static unsafe std.up* eob(std.up* self)
     {
-        return c;
+        return self;
     }
 
-    internal static unsafe std.up* eob(std.up* c, std.un* _Right)
+    internal static unsafe std.up* eob(std.up* self, std.un* _Right)
     {
-        return c;
+        return self;
     }
 
     /// <summary>
     /// Deletes _Ptr. _Count is not used.
     /// </summary>
-    internal static unsafe void eoc(std.up* c, sbyte* _Ptr, uint _Count)
+    internal static unsafe void eoc(std.up* self, sbyte* _Ptr, uint _Count)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe std.un* eod(std.un* c, std.un* _Al)
+    internal static unsafe std.un* eod(std.un* self, std.un* _Al)
     {
-        return c;
+        return self;
     }
 
     /// <summary>
     /// Zeroes +16 and +20 and nothing else.
     /// </summary>
-    internal static unsafe std.us* eoe(std.us* c)
+    internal static unsafe std.us* eoe(std.us* self)
     {
-        *(int*)((nint)c + 16) = 0;
-        *(int*)((nint)c + 20) = 0;
-        return c;
+        *(int*)((nint)self + 16) = 0;
+        *(int*)((nint)self + 20) = 0;
+        return self;
     }
 
-    internal static unsafe std.un* eof(std.un* c, std.un* _Al)
+    internal static unsafe std.un* eof(std.un* self, std.un* _Al)
     {
         return _Al;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.un* ens(std.un* c, std.un* A_0)
+    internal static unsafe std.un* ens(std.un* self, std.un* A_0)
     {
-        return c;
+        return self;
     }
 
-    internal static unsafe void eog(std.un* c, sbyte* _Ptr, uint __unnamed001)
+    internal static unsafe void eog(std.un* self, sbyte* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe sbyte* eoh(std.up* c, uint _Count)
+    internal static unsafe sbyte* eoh(std.up* self, uint _Count)
     {
         void* result = null;
         if (_Count != 0)
@@ -605,23 +605,23 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns uint.MaxValue without reading c.
+    /// Returns uint.MaxValue without reading self.
     /// </summary>
-    internal static unsafe uint eoi(std.up* c)
+    internal static unsafe uint eoi(std.up* self)
     {
         return uint.MaxValue;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.uv* eoj(std.uv* c, std.uv* A_0)
+    internal static unsafe std.uv* eoj(std.uv* self, std.uv* A_0)
     {
-        return c;
+        return self;
     }
 
     /// <summary>
     /// Same allocation steps as eoh, but takes a std.un receiver that it does not read.
     /// </summary>
-    internal static unsafe sbyte* eok(std.un* c, uint _Count)
+    internal static unsafe sbyte* eok(std.un* self, uint _Count)
     {
         void* result = null;
         if (_Count != 0)
@@ -643,12 +643,12 @@ internal partial class Module1
         return (sbyte*)result;
     }
 
-    internal static unsafe uint eol(std.un* c)
+    internal static unsafe uint eol(std.un* self)
     {
         return uint.MaxValue;
     }
 
-    internal static unsafe uint eom(std.un* c)
+    internal static unsafe uint eom(std.un* self)
     {
         return uint.MaxValue;
     }
@@ -657,7 +657,7 @@ internal partial class Module1
     /// When _Ptr is non-null, copies one 32-bit word from _Val into _Ptr. A null _Ptr is skipped
     /// and the flag is still set.
     /// </summary>
-    internal static unsafe void eoq(std.up* c, sbyte** _Ptr, sbyte** _Val)
+    internal static unsafe void eoq(std.up* self, sbyte** _Ptr, sbyte** _Val)
     {
         sbyte** ptr = _Ptr;
         bool constructed = false;
@@ -679,7 +679,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void eor(std.up* c, sbyte** _Ptr)
+    internal static unsafe void eor(std.up* self, sbyte** _Ptr)
     {
     }
 
@@ -750,7 +750,7 @@ internal partial class Module1
     /// <summary>
     /// Same word copy as eoq and epa.
     /// </summary>
-    internal static unsafe void epc(std.un* c, sbyte** _Ptr, sbyte** _Val)
+    internal static unsafe void epc(std.un* self, sbyte** _Ptr, sbyte** _Val)
     {
         sbyte** ptr = _Ptr;
         bool constructed = false;
@@ -772,7 +772,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void epd(std.un* c, sbyte** _Ptr)
+    internal static unsafe void epd(std.un* self, sbyte** _Ptr)
     {
     }
 
@@ -787,121 +787,121 @@ internal partial class Module1
     /// <summary>
     /// Zeroes the first four words of the repeated-field base and returns it.
     /// </summary>
-    internal static unsafe google.protobuf.@internal.RepeatedPtrFieldBase* epq(google.protobuf.@internal.RepeatedPtrFieldBase* c)
+    internal static unsafe google.protobuf.@internal.RepeatedPtrFieldBase* epq(google.protobuf.@internal.RepeatedPtrFieldBase* self)
     {
-        *(int*)c = 0;
-        *(int*)((nint)c + 4) = 0;
-        *(int*)((nint)c + 8) = 0;
-        *(int*)((nint)c + 12) = 0;
-        return c;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        *(int*)((nint)self + 12) = 0;
+        return self;
     }
 
     /// <summary>
     /// Returns the second word, which epq sets to zero. eri reads the same word for the base at +44
     /// of an AuthResponse.
     /// </summary>
-    internal static unsafe int epr(google.protobuf.@internal.RepeatedPtrFieldBase* c)
+    internal static unsafe int epr(google.protobuf.@internal.RepeatedPtrFieldBase* self)
     {
-        return *(int*)((nint)c + 4);
+        return *(int*)((nint)self + 4);
     }
 
     /// <summary>
-    /// Returns the address c+4 itself, not a pointer stored there. eps and ept are identical.
+    /// Returns the address self+4 itself, not a pointer stored there. eps and ept are identical.
     /// </summary>
-    internal static unsafe std.st* eps(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe std.st* eps(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
-    internal static unsafe std.st* ept(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe std.st* ept(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
     /// <summary>
     /// Returns the word at +32 as is, with no locking or computation.
     /// </summary>
-    internal static unsafe int epu(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe int epu(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return *(int*)((nint)c + 32);
+        return *(int*)((nint)self + 32);
     }
 
     /// <summary>
-    /// Same c+4 address arithmetic as eps, applied to AuthChallenge. The AuthResponse, AuthError
+    /// Same self+4 address arithmetic as eps, applied to AuthChallenge. The AuthResponse, AuthError
     /// and DeviceAuthMessage accessors below repeat it.
     /// </summary>
-    internal static unsafe std.st* epv(extensions.core_api.cast_channel.AuthChallenge* c)
+    internal static unsafe std.st* epv(extensions.core_api.cast_channel.AuthChallenge* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
-    internal static unsafe std.st* epw(extensions.core_api.cast_channel.AuthChallenge* c)
+    internal static unsafe std.st* epw(extensions.core_api.cast_channel.AuthChallenge* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
-    internal static unsafe int epx(extensions.core_api.cast_channel.AuthChallenge* c)
+    internal static unsafe int epx(extensions.core_api.cast_channel.AuthChallenge* self)
     {
-        return *(int*)((nint)c + 32);
+        return *(int*)((nint)self + 32);
     }
 
-    internal static unsafe std.st* epy(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe std.st* epy(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
-    internal static unsafe std.st* epz(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe std.st* epz(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
-    internal static unsafe int eqa(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe int eqa(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return *(int*)((nint)c + 32);
+        return *(int*)((nint)self + 32);
     }
 
-    internal static unsafe std.st* eqb(extensions.core_api.cast_channel.AuthError* c)
+    internal static unsafe std.st* eqb(extensions.core_api.cast_channel.AuthError* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
-    internal static unsafe std.st* eqc(extensions.core_api.cast_channel.AuthError* c)
+    internal static unsafe std.st* eqc(extensions.core_api.cast_channel.AuthError* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
-    internal static unsafe int eqd(extensions.core_api.cast_channel.AuthError* c)
+    internal static unsafe int eqd(extensions.core_api.cast_channel.AuthError* self)
     {
-        return *(int*)((nint)c + 32);
+        return *(int*)((nint)self + 32);
     }
 
-    internal static unsafe std.st* eqe(extensions.core_api.cast_channel.DeviceAuthMessage* c)
+    internal static unsafe std.st* eqe(extensions.core_api.cast_channel.DeviceAuthMessage* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
-    internal static unsafe std.st* eqf(extensions.core_api.cast_channel.DeviceAuthMessage* c)
+    internal static unsafe std.st* eqf(extensions.core_api.cast_channel.DeviceAuthMessage* self)
     {
-        return (std.st*)((nint)c + 4);
+        return (std.st*)((nint)self + 4);
     }
 
-    internal static unsafe int eqg(extensions.core_api.cast_channel.DeviceAuthMessage* c)
+    internal static unsafe int eqg(extensions.core_api.cast_channel.DeviceAuthMessage* self)
     {
-        return *(int*)((nint)c + 32);
+        return *(int*)((nint)self + 32);
     }
 
     /// <summary>
     /// Bit 1 of the word at +28 belongs to the protocol-version value at +44 that eqi reads.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool eqh(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe bool eqh(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) & 1u) != 0;
     }
 
-    internal static unsafe extensions.core_api.cast_channel.CastMessage_ProtocolVersion eqi(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe extensions.core_api.cast_channel.CastMessage_ProtocolVersion eqi(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (extensions.core_api.cast_channel.CastMessage_ProtocolVersion)(*(int*)((nint)c + 44));
+        return (extensions.core_api.cast_channel.CastMessage_ProtocolVersion)(*(int*)((nint)self + 44));
     }
 
     /// <summary>
@@ -909,19 +909,19 @@ internal partial class Module1
     /// and eql false.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool eqj(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe bool eqj(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) >> 1 & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) >> 1 & 1u) != 0;
     }
 
     /// <summary>
     /// Mutable getter for the field at +36: sets bit 2, replaces an EmptyString pointer with a newly
     /// allocated object, and returns the stored pointer, which is never EmptyString afterwards.
     /// </summary>
-    internal static unsafe std.st* eqk(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe std.st* eqk(extensions.core_api.cast_channel.CastMessage* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 2;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 36)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 2;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 36)) != (nint)EmptyString)
         {
         }
         else
@@ -946,28 +946,28 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 36) = (int)ptr;
+            *(int*)((nint)self + 36) = (int)ptr;
         }
 
-        return (std.st*)*(int*)((nint)c + 36);
+        return (std.st*)*(int*)((nint)self + 36);
     }
 
     /// <summary>
     /// Tests bit 4, which eqm sets for the field at +40.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool eql(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe bool eql(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) >> 2 & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) >> 2 & 1u) != 0;
     }
 
     /// <summary>
     /// Same replace-once pattern as eqk, for the field at +40 with bit 4.
     /// </summary>
-    internal static unsafe std.st* eqm(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe std.st* eqm(extensions.core_api.cast_channel.CastMessage* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 4;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 40)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 4;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 40)) != (nint)EmptyString)
         {
         }
         else
@@ -992,29 +992,29 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 40) = (int)ptr;
+            *(int*)((nint)self + 40) = (int)ptr;
         }
 
-        return (std.st*)*(int*)((nint)c + 40);
+        return (std.st*)*(int*)((nint)self + 40);
     }
 
     /// <summary>
     /// Tests bit 8, which emu and eqo set for the field at +52.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool eqn(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe bool eqn(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) >> 3 & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) >> 3 & 1u) != 0;
     }
 
     /// <summary>
     /// Mutable counterpart of emu. It sets bit 8, allocates over EmptyString if needed, and returns the
     /// object so a caller can fill it in place.
     /// </summary>
-    internal static unsafe std.st* eqo(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe std.st* eqo(extensions.core_api.cast_channel.CastMessage* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 8;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 52)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 8;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 52)) != (nint)EmptyString)
         {
         }
         else
@@ -1039,37 +1039,37 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 52) = (int)ptr;
+            *(int*)((nint)self + 52) = (int)ptr;
         }
 
-        return (std.st*)*(int*)((nint)c + 52);
+        return (std.st*)*(int*)((nint)self + 52);
     }
 
     /// <summary>
     /// Tests bit 16, set by emv and emx for the value at +48.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool eqp(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe bool eqp(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) >> 4 & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) >> 4 & 1u) != 0;
     }
 
     /// <summary>
     /// Tests bit 32 for the field at +56.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool eqq(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe bool eqq(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) >> 5 & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) >> 5 & 1u) != 0;
     }
 
     /// <summary>
     /// Mutable getter for +56. After it returns, emz also yields the new pointer instead of EmptyString.
     /// </summary>
-    internal static unsafe std.st* eqr(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe std.st* eqr(extensions.core_api.cast_channel.CastMessage* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 32;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 56)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 32;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 56)) != (nint)EmptyString)
         {
         }
         else
@@ -1094,28 +1094,28 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 56) = (int)ptr;
+            *(int*)((nint)self + 56) = (int)ptr;
         }
 
-        return (std.st*)*(int*)((nint)c + 56);
+        return (std.st*)*(int*)((nint)self + 56);
     }
 
     /// <summary>
     /// Tests bit 64 for the field at +60.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool eqs(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe bool eqs(extensions.core_api.cast_channel.CastMessage* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) >> 6 & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) >> 6 & 1u) != 0;
     }
 
     /// <summary>
     /// Mutable getter for +60 with bit 64, following the same steps as eqr.
     /// </summary>
-    internal static unsafe std.st* eqt(extensions.core_api.cast_channel.CastMessage* c)
+    internal static unsafe std.st* eqt(extensions.core_api.cast_channel.CastMessage* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 64;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 60)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 64;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 60)) != (nint)EmptyString)
         {
         }
         else
@@ -1140,10 +1140,10 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 60) = (int)ptr;
+            *(int*)((nint)self + 60) = (int)ptr;
         }
 
-        return (std.st*)*(int*)((nint)c + 60);
+        return (std.st*)*(int*)((nint)self + 60);
     }
 
     /// <summary>
@@ -1151,63 +1151,63 @@ internal partial class Module1
     /// value at +36.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool equ(extensions.core_api.cast_channel.AuthChallenge* c)
+    internal static unsafe bool equ(extensions.core_api.cast_channel.AuthChallenge* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) & 1u) != 0;
     }
 
-    internal static unsafe void eqv(extensions.core_api.cast_channel.AuthChallenge* c)
+    internal static unsafe void eqv(extensions.core_api.cast_channel.AuthChallenge* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 1;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 1;
     }
 
     /// <summary>
     /// Returns the raw word at +36 whether or not bit 1 is set.
     /// </summary>
-    internal static unsafe extensions.core_api.cast_channel.SignatureAlgorithm eqw(extensions.core_api.cast_channel.AuthChallenge* c)
+    internal static unsafe extensions.core_api.cast_channel.SignatureAlgorithm eqw(extensions.core_api.cast_channel.AuthChallenge* self)
     {
-        return (extensions.core_api.cast_channel.SignatureAlgorithm)(*(int*)((nint)c + 36));
+        return (extensions.core_api.cast_channel.SignatureAlgorithm)(*(int*)((nint)self + 36));
     }
 
     /// <summary>
     /// Sets bit 1, then stores the value unchecked.
     /// </summary>
-    internal static unsafe void eqx(extensions.core_api.cast_channel.AuthChallenge* c, extensions.core_api.cast_channel.SignatureAlgorithm value)
+    internal static unsafe void eqx(extensions.core_api.cast_channel.AuthChallenge* self, extensions.core_api.cast_channel.SignatureAlgorithm value)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 1;
-        *(int*)((nint)c + 36) = (int)value;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 1;
+        *(int*)((nint)self + 36) = (int)value;
     }
 
     /// <summary>
     /// AuthResponse bit 1 covers the pointer field at +36.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool eqy(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe bool eqy(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) & 1u) != 0;
     }
 
-    internal static unsafe void eqz(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe void eqz(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 1;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 1;
     }
 
     /// <summary>
     /// Raw read of +36 without allocation, so the result can be EmptyString. erc is the allocating form.
     /// </summary>
-    internal static unsafe std.st* era(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe std.st* era(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return (std.st*)*(int*)((nint)c + 36);
+        return (std.st*)*(int*)((nint)self + 36);
     }
 
     /// <summary>
     /// Sets bit 1, allocates over EmptyString once, then gives the stored object to eng with offset 0 and
     /// count uint.MaxValue.
     /// </summary>
-    internal static unsafe void erb(extensions.core_api.cast_channel.AuthResponse* c, std.st* value)
+    internal static unsafe void erb(extensions.core_api.cast_channel.AuthResponse* self, std.st* value)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 1;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 36)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 1;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 36)) != (nint)EmptyString)
         {
         }
         else
@@ -1232,20 +1232,20 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 36) = (int)ptr;
+            *(int*)((nint)self + 36) = (int)ptr;
         }
 
-        eng((std.st*)*(int*)((nint)c + 36), value, 0u, uint.MaxValue);
+        eng((std.st*)*(int*)((nint)self + 36), value, 0u, uint.MaxValue);
     }
 
     /// <summary>
     /// Returns the field at +36 after the same replace-once steps, for callers that write into it
     /// directly.
     /// </summary>
-    internal static unsafe std.st* erc(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe std.st* erc(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 1;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 36)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 1;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 36)) != (nint)EmptyString)
         {
         }
         else
@@ -1270,41 +1270,41 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 36) = (int)ptr;
+            *(int*)((nint)self + 36) = (int)ptr;
         }
 
-        return (std.st*)*(int*)((nint)c + 36);
+        return (std.st*)*(int*)((nint)self + 36);
     }
 
     /// <summary>
     /// Tests bit 2, which ere, erg and erh set for the field at +40.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool erd(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe bool erd(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) >> 1 & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) >> 1 & 1u) != 0;
     }
 
-    internal static unsafe void ere(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe void ere(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 2;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 2;
     }
 
     /// <summary>
     /// Raw read of the pointer at +40, which may still be EmptyString.
     /// </summary>
-    internal static unsafe std.st* erf(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe std.st* erf(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return (std.st*)*(int*)((nint)c + 40);
+        return (std.st*)*(int*)((nint)self + 40);
     }
 
     /// <summary>
     /// Same setter pattern as erb, for +40 and bit 2.
     /// </summary>
-    internal static unsafe void erg(extensions.core_api.cast_channel.AuthResponse* c, std.st* value)
+    internal static unsafe void erg(extensions.core_api.cast_channel.AuthResponse* self, std.st* value)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 2;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 40)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 2;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 40)) != (nint)EmptyString)
         {
         }
         else
@@ -1329,19 +1329,19 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 40) = (int)ptr;
+            *(int*)((nint)self + 40) = (int)ptr;
         }
 
-        eng((std.st*)*(int*)((nint)c + 40), value, 0u, uint.MaxValue);
+        eng((std.st*)*(int*)((nint)self + 40), value, 0u, uint.MaxValue);
     }
 
     /// <summary>
     /// Mutable getter for +40. Once it has run, erf returns the allocated object.
     /// </summary>
-    internal static unsafe std.st* erh(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe std.st* erh(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 2;
-        if ((nint)(nuint)(uint)(*(int*)((nint)c + 40)) != (nint)EmptyString)
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 2;
+        if ((nint)(nuint)(uint)(*(int*)((nint)self + 40)) != (nint)EmptyString)
         {
         }
         else
@@ -1366,56 +1366,56 @@ internal partial class Module1
                     delete(ptr);
                 }
             }
-            *(int*)((nint)c + 40) = (int)ptr;
+            *(int*)((nint)self + 40) = (int)ptr;
         }
 
-        return (std.st*)*(int*)((nint)c + 40);
+        return (std.st*)*(int*)((nint)self + 40);
     }
 
     /// <summary>
     /// Reads +48, which is the second word of the repeated-field base at +44, the word epr returns
     /// for a base.
     /// </summary>
-    internal static unsafe int eri(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe int eri(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return *(int*)((nint)c + 48);
+        return *(int*)((nint)self + 48);
     }
 
     /// <summary>
-    /// Passes the base at c+44 and index unchanged to eyu, so any bounds rule is eyu's.
+    /// Passes the base at self+44 and index unchanged to eyu, so any bounds rule is eyu's.
     /// </summary>
-    internal static unsafe std.st* erj(extensions.core_api.cast_channel.AuthResponse* c, int index)
+    internal static unsafe std.st* erj(extensions.core_api.cast_channel.AuthResponse* self, int index)
     {
-        return eyu((google.protobuf.@internal.RepeatedPtrFieldBase*)((nint)c + 44), index);
+        return eyu((google.protobuf.@internal.RepeatedPtrFieldBase*)((nint)self + 44), index);
     }
 
     /// <summary>
-    /// Hands the base at c+44 to eyv.
+    /// Hands the base at self+44 to eyv.
     /// </summary>
-    internal static unsafe std.st* erk(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe std.st* erk(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return eyv((google.protobuf.@internal.RepeatedPtrFieldBase*)((nint)c + 44));
+        return eyv((google.protobuf.@internal.RepeatedPtrFieldBase*)((nint)self + 44));
     }
 
     /// <summary>
     /// Tests bit 8, the bit erm sets.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool erl(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe bool erl(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return (byte)((uint)(*(int*)((nint)c + 28)) >> 3 & 1u) != 0;
+        return (byte)((uint)(*(int*)((nint)self + 28)) >> 3 & 1u) != 0;
     }
 
-    internal static unsafe void erm(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe void erm(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        *(int*)((nint)c + 28) = *(int*)((nint)c + 28) | 8;
+        *(int*)((nint)self + 28) = *(int*)((nint)self + 28) | 8;
     }
 
     /// <summary>
     /// Reads the word at +60 without checking bit 8.
     /// </summary>
-    internal static unsafe extensions.core_api.cast_channel.SignatureAlgorithm ern(extensions.core_api.cast_channel.AuthResponse* c)
+    internal static unsafe extensions.core_api.cast_channel.SignatureAlgorithm ern(extensions.core_api.cast_channel.AuthResponse* self)
     {
-        return (extensions.core_api.cast_channel.SignatureAlgorithm)(*(int*)((nint)c + 60));
+        return (extensions.core_api.cast_channel.SignatureAlgorithm)(*(int*)((nint)self + 60));
     }
 }
