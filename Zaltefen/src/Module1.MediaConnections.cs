@@ -656,48 +656,48 @@ internal partial class Module1
         validation.GetNativeCallback().SQLicenseValidateDidFailCallback();
     }
 
-    internal static unsafe Gdiplus.SizeF* SizeFCopy(Gdiplus.SizeF* c, Gdiplus.SizeF* size)
+    internal static unsafe Gdiplus.SizeF* SizeFCopy(Gdiplus.SizeF* self, Gdiplus.SizeF* size)
     {
-        *(Gdiplus.SizeF*)c = *(Gdiplus.SizeF*)size;
-        return c;
+        *self = *size;
+        return self;
     }
 
-    internal static unsafe Gdiplus.Size* SizeCopy(Gdiplus.Size* c, Gdiplus.Size* size)
+    internal static unsafe Gdiplus.Size* SizeCopy(Gdiplus.Size* self, Gdiplus.Size* size)
     {
-        *(Gdiplus.Size*)c = *(Gdiplus.Size*)size;
-        return c;
+        *self = *size;
+        return self;
     }
 
-    internal static unsafe Gdiplus.PointF* PointFCopy(Gdiplus.PointF* c, Gdiplus.PointF* point)
+    internal static unsafe Gdiplus.PointF* PointFCopy(Gdiplus.PointF* self, Gdiplus.PointF* point)
     {
-        *(Gdiplus.PointF*)c = *(Gdiplus.PointF*)point;
-        return c;
+        *self = *point;
+        return self;
     }
 
-    internal static unsafe Gdiplus.Point* PointCopy(Gdiplus.Point* c, Gdiplus.Point* point)
+    internal static unsafe Gdiplus.Point* PointCopy(Gdiplus.Point* self, Gdiplus.Point* point)
     {
-        *(Gdiplus.Point*)c = *(Gdiplus.Point*)point;
-        return c;
+        *self = *point;
+        return self;
     }
 
-    internal static unsafe Gdiplus.StringFormat* StringFormatCopy(Gdiplus.StringFormat* c, Gdiplus.StringFormat* source)
+    internal static unsafe Gdiplus.StringFormat* StringFormatCopy(Gdiplus.StringFormat* self, Gdiplus.StringFormat* source)
     {
-        *(int*)c = 0;
-        *(Gdiplus.Status*)((byte*)c + 4) = (Gdiplus.Status)GdipCloneStringFormat(*(Gdiplus.GpStringFormat**)source, (Gdiplus.GpStringFormat**)c);
-        return c;
+        *(int*)self = 0;
+        *(Gdiplus.Status*)((byte*)self + 4) = (Gdiplus.Status)GdipCloneStringFormat(*(Gdiplus.GpStringFormat**)source, (Gdiplus.GpStringFormat**)self);
+        return self;
     }
 
-    internal static unsafe void GraphicsPathFromNative(Gdiplus.GraphicsPath* c, Gdiplus.GpPath* nativePath)
+    internal static unsafe void GraphicsPathFromNative(Gdiplus.GraphicsPath* self, Gdiplus.GpPath* nativePath)
     {
-        *(Gdiplus.GpPath**)c = (nativePath);
+        *(Gdiplus.GpPath**)self = (nativePath);
         return;
     }
 
-    internal static unsafe Gdiplus.Status GraphicsPathSetStatus(Gdiplus.GraphicsPath* c, Gdiplus.Status status)
+    internal static unsafe Gdiplus.Status GraphicsPathSetStatus(Gdiplus.GraphicsPath* self, Gdiplus.Status status)
     {
         if (status != Gdiplus.Status.Ok)
         {
-            *(Gdiplus.Status*)((byte*)c + 4) = (status);
+            *(Gdiplus.Status*)((byte*)self + 4) = (status);
             return status;
         }
         return Gdiplus.Status.Ok;
