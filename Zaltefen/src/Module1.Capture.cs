@@ -7,7 +7,7 @@ using extensions.core_api.cast_channel;
 
 internal unsafe partial class Module1
 {
-    internal static double hypot(double __unnamed000, double __unnamed001) => _hypot(__unnamed000, __unnamed001);
+    internal static double hypot(double x, double y) => _hypot(x, y);
 
     [SpecialName]
 internal static unsafe exception_ptr* ExceptionPtrAssign(exception_ptr* self, exception_ptr* _Rhs)
@@ -25,12 +25,12 @@ if (_Parent != null)
 }
 
 [SpecialName]
-internal static unsafe bj* EmptyAssign(bj* self, bj* A_0) => self;
+internal static unsafe bj* EmptyAssign(bj* self, bj* other) => self;
 
 [SpecialName]
-internal static unsafe D3DXFLOAT16* Float16Assign(D3DXFLOAT16* self, D3DXFLOAT16* A_0)
+internal static unsafe D3DXFLOAT16* Float16Assign(D3DXFLOAT16* self, D3DXFLOAT16* other)
 {
-*((ushort*)self) = *((ushort*)A_0);
+*((ushort*)self) = *((ushort*)other);
 return self;
 }
 
@@ -853,7 +853,7 @@ return icon;
 
 internal static unsafe sbyte* strstr(sbyte* _Str, sbyte* _SubStr) => fho(_Str, _SubStr);
 
-internal static unsafe void* @new(uint __unnamed000, void* _Where) => _Where;
+internal static unsafe void* @new(uint size, void* _Where) => _Where;
 
 internal static unsafe void delete(void* A_0, void* A_1)
 {
@@ -982,7 +982,7 @@ internal static unsafe st* GetEmptyString() => EmptyString;
 internal static unsafe _Ignore* IgnoreInit(_Ignore* self) => self;
 
 [SpecialName]
-internal static unsafe tf* PlaceholderAssign(tf* self, tf* A_0) => self;
+internal static unsafe tf* PlaceholderAssign(tf* self, tf* other) => self;
 
 internal static unsafe void CastMessageSetHasProtocolVersion(CastMessage* self) => *((int*)((sbyte*)self + 28)) = *((int*)((sbyte*)self + 28)) | 1;
 
@@ -1034,10 +1034,10 @@ delete(new_allocator);
 eng((st*)(*((int*)((sbyte*)self + 36))), value, 0, 4294967295U);
 }
 
-internal static unsafe void* StringDestroy(st* self, uint A_0)
+internal static unsafe void* StringDestroy(st* self, uint flags)
 {
 enq(self, true, 0);
-if ((A_0 & 1) is not 0)
+if ((flags & 1) is not 0)
 {
 delete(self);
 }
