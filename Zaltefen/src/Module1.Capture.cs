@@ -607,7 +607,7 @@ return true;
 internal static unsafe void StartupInit()
 {
 eic();
-ana = true;
+startupInitialized = true;
 }
 
 internal static unsafe void MagCaptureSetHidesMouseCursor(void* mg, uint hide) => *((int*)((sbyte*)mg + 24)) = (int)hide;

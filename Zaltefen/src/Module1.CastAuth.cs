@@ -14,11 +14,11 @@ internal partial class Module1
         *(int*)((nint)self + 32) = size;
     }
 
-    internal static unsafe AuthError* evr()
+    internal static unsafe AuthError* GetAuthErrorDefaultInstance()
     {
         if (AuthErrorDefaultInstance == null)
         {
-            esy();
+            InitDefaultInstances();
         }
         return AuthErrorDefaultInstance;
     }
@@ -120,19 +120,19 @@ internal partial class Module1
 
     internal static unsafe void ewf(DeviceAuthMessage* self)
     {
-        if (bhg == null)
+        if (AuthChallengeDefaultInstance == null)
         {
-            esy();
+            InitDefaultInstances();
         }
-        *(int*)((nint)self + 36) = (int)bhg;
-        if (bhf == null)
+        *(int*)((nint)self + 36) = (int)AuthChallengeDefaultInstance;
+        if (AuthResponseDefaultInstance == null)
         {
-            esy();
+            InitDefaultInstances();
         }
-        *(int*)((nint)self + 40) = (int)bhf;
+        *(int*)((nint)self + 40) = (int)AuthResponseDefaultInstance;
         if (AuthErrorDefaultInstance == null)
         {
-            esy();
+            InitDefaultInstances();
         }
         *(int*)((nint)self + 44) = (int)AuthErrorDefaultInstance;
     }
@@ -142,13 +142,13 @@ internal partial class Module1
         *(int*)((nint)self + 32) = size;
     }
 
-    internal static unsafe DeviceAuthMessage* ewk()
+    internal static unsafe DeviceAuthMessage* GetDeviceAuthMessageDefaultInstance()
     {
-        if (bhh == null)
+        if (DeviceAuthMessageDefaultInstance == null)
         {
-            esy();
+            InitDefaultInstances();
         }
-        return bhh;
+        return DeviceAuthMessageDefaultInstance;
     }
 
     internal static unsafe DeviceAuthMessage* ewl(DeviceAuthMessage* self)
@@ -189,7 +189,7 @@ internal partial class Module1
             }
             else
             {
-                challenge = (AuthChallenge*)*(int*)((nint)bhh + 36);
+                challenge = (AuthChallenge*)*(int*)((nint)DeviceAuthMessageDefaultInstance + 36);
             }
             fgt(1, (google.protobuf.MessageLite*)challenge, output);
         }
@@ -202,7 +202,7 @@ internal partial class Module1
             }
             else
             {
-                response = (AuthResponse*)*(int*)((nint)bhh + 40);
+                response = (AuthResponse*)*(int*)((nint)DeviceAuthMessageDefaultInstance + 40);
             }
             fgt(2, (google.protobuf.MessageLite*)response, output);
         }
@@ -215,7 +215,7 @@ internal partial class Module1
             }
             else
             {
-                error = (AuthError*)*(int*)((nint)bhh + 44);
+                error = (AuthError*)*(int*)((nint)DeviceAuthMessageDefaultInstance + 44);
             }
             fgt(3, (google.protobuf.MessageLite*)error, output);
         }
@@ -246,7 +246,7 @@ internal partial class Module1
                 }
                 else
                 {
-                    challengeSize = euj((AuthChallenge*)*(int*)((nint)bhh + 36));
+                    challengeSize = euj((AuthChallenge*)*(int*)((nint)DeviceAuthMessageDefaultInstance + 36));
                 }
                 int challengeLengthSize = (uint)challengeSize < 128u ? 1 : ffy((uint)challengeSize);
                 size = challengeSize + challengeLengthSize + 1;
@@ -260,7 +260,7 @@ internal partial class Module1
                 }
                 else
                 {
-                    responseSize = evc((AuthResponse*)*(int*)((nint)bhh + 40));
+                    responseSize = evc((AuthResponse*)*(int*)((nint)DeviceAuthMessageDefaultInstance + 40));
                 }
                 int responseLengthSize = (uint)responseSize < 128u ? 1 : ffy((uint)responseSize);
                 size = responseLengthSize + responseSize + size + 1;
@@ -274,7 +274,7 @@ internal partial class Module1
                 }
                 else
                 {
-                    errorSize = evw((AuthError*)*(int*)((nint)bhh + 44));
+                    errorSize = evw((AuthError*)*(int*)((nint)DeviceAuthMessageDefaultInstance + 44));
                 }
                 int errorLengthSize = (uint)errorSize < 128u ? 1 : ffy((uint)errorSize);
                 size = errorLengthSize + errorSize + size + 1;

@@ -40,10 +40,10 @@ internal partial class Module1
 
     internal static unsafe std.st* EmptyString => ProtobufGetEmptyString();
     internal static unsafe extensions.core_api.cast_channel.AuthError* AuthErrorDefaultInstance;
-    internal static unsafe extensions.core_api.cast_channel.AuthResponse* bhf;
-    internal static unsafe extensions.core_api.cast_channel.AuthChallenge* bhg;
-    internal static unsafe extensions.core_api.cast_channel.DeviceAuthMessage* bhh;
-    internal static bool ana;
+    internal static unsafe extensions.core_api.cast_channel.AuthResponse* AuthResponseDefaultInstance;
+    internal static unsafe extensions.core_api.cast_channel.AuthChallenge* AuthChallengeDefaultInstance;
+    internal static unsafe extensions.core_api.cast_channel.DeviceAuthMessage* DeviceAuthMessageDefaultInstance;
+    internal static bool startupInitialized;
     internal static unsafe void* mDNSServerStartedEvent;
     internal static unsafe void* phoneHomeJSON;
     internal static int responseStatus;
@@ -2502,8 +2502,8 @@ SetLastError = true)]
     // Engine functions that the bodies call and no declaration above covers
     [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern void eic();
-    [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
-    internal static extern void esy();
+    [DllImport("ZaltefenEngine", EntryPoint = "esy", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
+    internal static extern void InitDefaultInstances();
     [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
     internal static extern void ehu();
     [DllImport("ZaltefenEngine", CallingConvention = CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
